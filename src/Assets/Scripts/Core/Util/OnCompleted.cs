@@ -1,0 +1,6 @@
+/*
+ * Parameterless callback run when an operation finishes.
+ */
+namespace Assets.Scripts.Core.Util {
+	public delegate void OnCompleted();
+}

@@ -1,0 +1,11 @@
+/*
+ * Coin view event ids for being picked and for ending.
+ */
+namespace Assets.Scripts.Entity
+{
+    public enum CoinViewEvent
+    {
+        Picked,
+        End
+    }
+}

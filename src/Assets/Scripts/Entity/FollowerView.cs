@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.Rendering;
+using strange.extensions.mediation.impl;
+
+namespace Assets.Scripts.Entity
+{
+    public class FollowerView : EventView
+    {
+    }
+}

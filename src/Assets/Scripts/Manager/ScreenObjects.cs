@@ -1,0 +1,15 @@
+using System;
+using Assets.Scripts.Enum;
+using Assets.Scripts.Event;
+using UnityEngine;
+using strange.extensions.signal.impl;
+
+namespace Assets.Scripts.Manager
+{
+    [Serializable]
+    public struct ScreenObjects
+    {
+        public GameElement popupEnum;
+        public GameObject popupPrefab;
+    }
+}

@@ -1,0 +1,4 @@
+namespace Assets.Scripts.Model.Message
+{
+    public enum MessageState{ Unread = 0, Read = 1 }
+}

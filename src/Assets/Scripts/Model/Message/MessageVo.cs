@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Model.Message
+{
+	public class MessageVo
+	{
+		public string Title;
+		public string Content;
+		public MessageState Status;
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Service.Authentication
+{
+    public enum AuthenticationEvent
+    {
+        LoggedIn,
+        Logout,
+        LoginError,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Service
+{
+    public enum ItemType
+    {
+        Paintings,
+    }
+}

@@ -1,0 +1,26 @@
+using strange.extensions.context.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+
+namespace Assets.Scripts.Service.NetConnection
+{
+    public class DummyConnectionService : INetConnectionService
+    {
+        [Inject(ContextKeys.CONTEXT_DISPATCHER)] public IEventDispatcher dispatcher { get; set; }
+
+        public void Init(bool auto = false)
+        {
+
+        }
+        
+        public void Check()
+        {
+          
+        }
+
+
+        public bool Auto { get; set; }
+        public bool Available { get; private set; }
+        public NetConnectionStatus Status { get { return NetConnectionStatus.Reachable; } }
+        
+    } 
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Service.NetConnection
+{
+    public enum NetConnectionEvent
+    {
+        StatusChanged,
+    }
+}

@@ -1,0 +1,28 @@
+using Assets.Scripts.Service.NetConnection;
+using UnityEngine;
+
+namespace Assets.Scripts.Service.Share
+{
+    public class NativeShareService : IShareService
+    {
+        [Inject]
+        public INetConnectionService NetConnectionService { get; set; }
+
+        #region IShareService implementation
+
+        public void Share(string shareText, string imagePath = "", string url = "", string subject = "")
+        {
+            if (NetConnectionService.Available)
+            {
+                NativeShare.Share(shareText, imagePath, url, Application.productName, "text/html", false, "Select sharing app");
+            }
+        }
+        
+        public void Share(string shareText, Texture2D image, string url = "", string subject = "")
+        { 
+      
+        }
+        
+        #endregion
+    }
+}

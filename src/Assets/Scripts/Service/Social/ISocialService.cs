@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Service.Social
+{
+    public interface ISocialService
+    {
+        void Login();
+        bool Connected { get; }
+        void Logout();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Service.Social
+{
+    public enum SocialEvent
+    {
+        LoggedIn,
+        StatusChanged,
+        Logout,
+    }
+}

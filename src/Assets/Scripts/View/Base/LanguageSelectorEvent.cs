@@ -1,0 +1,7 @@
+namespace Assets.Scripts.View.Base
+{
+    public enum LanguageSelectorEvent
+    {
+        Update,
+    }
+}

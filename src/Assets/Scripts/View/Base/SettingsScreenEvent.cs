@@ -1,0 +1,8 @@
+namespace Assets.Scripts.View.Base
+{
+    public enum SettingsScreenEvent
+    {
+        Close,
+        Controllers,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.View.Base
+{
+    public enum VolumeControlEvent
+    {
+        Update,
+        ToggleMute,
+        Mute,
+        Unmute,
+    }
+}

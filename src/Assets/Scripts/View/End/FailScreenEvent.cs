@@ -1,0 +1,10 @@
+namespace Assets.Scripts.View.End
+{
+    public enum FailScreenEvent
+    {
+        Retry,
+        MainMenu,
+        Upgrade,
+        Settings,
+    }
+}

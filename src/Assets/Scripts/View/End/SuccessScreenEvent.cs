@@ -1,0 +1,12 @@
+namespace Assets.Scripts.View.End
+{
+    public enum SuccessScreenEvent
+    {
+        Retry,
+        MainMenu,
+        Completed,
+        PlaySoundSuccess,
+        PlaySoundFail,
+        Next,
+    }
+}

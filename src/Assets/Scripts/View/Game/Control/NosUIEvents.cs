@@ -1,0 +1,7 @@
+namespace Assets.Scripts.View.Game.Control
+{
+    public enum NosUIEvents
+    {
+        UpdateVehicleSpecificNosProperties
+    }
+}

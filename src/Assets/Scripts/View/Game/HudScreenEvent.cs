@@ -1,0 +1,9 @@
+namespace Assets.Scripts.View.Game
+{
+    public enum HudScreenEvent
+    {
+        ChangeCamera,
+        Pause,
+        Settings,
+    }
+}

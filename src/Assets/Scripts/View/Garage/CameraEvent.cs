@@ -1,0 +1,8 @@
+namespace Assets.Scripts.View.Garage
+{
+    public enum CameraEvent
+    {
+        FocusToTarget,
+        CameraTypeChanged
+    }
+}

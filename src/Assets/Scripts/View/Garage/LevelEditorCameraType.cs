@@ -1,0 +1,9 @@
+namespace Assets.Scripts.View.Garage
+{
+    public enum LevelEditorCameraType
+    {
+        Editor,
+        Map,
+        _SIZE
+    }
+}

@@ -1,0 +1,12 @@
+namespace Assets.Scripts.View.Menu.Garage
+{
+    public enum PaintShopEvent
+    {
+        ChangeColor,
+        Paint,
+        PlaySound,
+        EndPreviewColor,
+        PreviewColor,
+        ClickColor
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.View.Menu.Garage.Upgrade
+{
+    public enum UpgradeShopEvent
+    {
+        Back,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Assets.Scripts.View.Menu.Garage
+{
+    public enum VinylShopEvent
+    {
+        PreviewVinyl,
+        Buy,
+        PlaySound,
+        EndPreviewVinyl,
+        OnCategorySelect
+    }
+}

@@ -1,0 +1,15 @@
+namespace Assets.Scripts.View.Menu
+{
+    public enum GarageScreenEvent
+    {
+        Settings,
+        Quit,
+        AddSoftCurrency,
+        AddHardCurrency,
+        Messages,
+        Profile,
+        Next,
+        Invalid,
+        OtherGames
+    }
+}

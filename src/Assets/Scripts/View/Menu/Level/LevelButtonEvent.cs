@@ -1,0 +1,9 @@
+namespace Assets.Scripts.View.Menu.Level
+{
+    public enum LevelButtonEvent
+    {
+        Click,
+        Ready,
+        PlayAudio
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.View.Menu.Level
+{
+    public enum LevelScreenEvent
+    {
+        Garage,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.View.Menu.Level
+{
+    public enum RouteCameraEvents
+    {
+        RequestMoveToNextPage,
+        RequestMoveToPreviousPage,
+        MovedWithTouch,
+        OnRouteCameraInit
+    }
+}

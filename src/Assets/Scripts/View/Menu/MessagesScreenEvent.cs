@@ -1,0 +1,7 @@
+namespace Assets.Scripts.View.Menu
+{
+    public enum MessagesScreenEvent
+    {
+        Close,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.View.Menu.Profile
+{
+    public enum ProfileScreenEvent
+    {
+        Close,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Assets.Scripts.View.Menu.Profile
+{
+    public enum ProfileTabEvent
+    {
+        FacebookConnect,
+        GameServiceConnect,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.View.Menu.Reward
+{
+    public enum DailyRewardButtonEvent
+    {
+        GetReward,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.View.Panel
+{
+    public enum AlertPanelEvent
+    {
+        EnableLoadingIndicator,
+        DisableLoadingIndicator,
+        Click,
+        Close
+    }
+}

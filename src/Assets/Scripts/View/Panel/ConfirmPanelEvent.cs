@@ -1,0 +1,8 @@
+namespace Assets.Scripts.View.Panel
+{
+    public enum ConfirmPanelEvent
+    {
+        Cancel,
+        Confirm,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.View.Panel
+{
+    public enum ContinuePanelEvent
+    {
+        Pay,
+        Watch,
+        Retry,
+        Close,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.SimpleAndroidNotifications.Enums
+{
+    public enum NotificationExecuteMode
+    {
+        Inexact,
+        Exact,
+        ExactAndAllowWhileIdle
+    }
+}

@@ -1,0 +1,86 @@
+using Assets.Scripts.Core.Testing;
+using Assets.Scripts.Model;
+using Assets.Scripts.Service.Ad.Interfaces;
+using Assets.Scripts.Service.InHouse;
+using Assets.Scripts.Manager;
+using Assets.Scripts.Service.BackEnd;
+using Assets.Scripts.View.Panel;
+using Assets.Tests.Screen.Confirm.Scripts.Controller;
+using strange.extensions.context.api;
+using strange.extensions.context.impl;
+using UnityEngine;
+
+namespace Assets.Tests.Screen.Confirm.Scripts {
+    public class ConfirmScreenTestContext : MVCSContext {
+        public ConfirmScreenTestContext(MonoBehaviour view) : base(view) {
+        }
+
+        public ConfirmScreenTestContext(MonoBehaviour view, ContextStartupFlags flags) : base(view, flags) {
+        }
+
+        protected override void mapBindings() {
+            base.mapBindings();
+            
+            injectionBinder.Bind<IPlayerModel>().
+                To<PlayerModel>().
+                ToSingleton().
+                CrossContext();
+
+            injectionBinder.Bind<IGameModel>().
+                To<GameModel>().
+                ToSingleton().
+                CrossContext();
+
+            injectionBinder.Bind<IVehicleModel>().
+                To<VehicleModel>().
+                ToSingleton().
+                CrossContext();
+
+            injectionBinder.Bind<IScreenModel>().
+                To<ScreenModel>().
+                ToSingleton().
+                CrossContext();
+
+
+            injectionBinder.Bind<IAdService>().
+                To<TestAdService>().
+                ToSingleton().
+                CrossContext();
+
+            injectionBinder.Bind<IInHouseAdService>().
+                To<TestInHouseAdService>().
+                ToSingleton().
+                CrossContext();
+
+            injectionBinder.Bind<IBackEndService>().
+                To<TestBackEndService>().
+                ToSingleton().
+                CrossContext();
+
+            mediationBinder.Bind<ScreenManager>().To<TestScreenManagerMediator>();
+            mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();
+            mediationBinder.Bind<KeyboardListenerView>().To<KeyboardListenerMediator>();
+            mediationBinder.Bind<ConfirmPanelView>().ToAbstraction<IConfirmPanelView>().To<ConfirmPanelMediator>();
+
+            commandBinder.
+                Bind(ContextEvent.START).
+                InSequence().
+                To<AddKeyboardListener>().
+                To<InitConfirmScreenTestCommand>();
+            
+            commandBinder.
+                Bind("1").
+                To<InitConfirmScreenTestCommand>();
+
+            commandBinder.
+                Bind("2").
+                To<BuyCarConfirmCommand>();
+            
+            commandBinder.
+                Bind("3").
+                To<QuitAppConfirmCommand>();
+
+            Application.targetFrameRate = 30;
+        }
+    }
+}

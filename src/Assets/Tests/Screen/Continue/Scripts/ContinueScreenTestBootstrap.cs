@@ -1,0 +1,20 @@
+using strange.extensions.context.impl;
+using UnityEngine;
+using JetBrains.Annotations;
+
+namespace Assets.Tests.Screen.Continue.Scripts {
+    public class ContinueScreenTestBootstrap : ContextView {
+        [UsedImplicitly]
+        private void Awake() {
+            GameObject container = GameObject.Find("ScreenContainer");
+            if (container != null) {
+                int count = container.transform.childCount;
+                for (int i = 0; i < count; i++) {
+                    DestroyImmediate(container.transform.GetChild(0).gameObject);
+                }
+            }
+            
+            context = new ContinueScreenTestContext(this);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using Assets.Scripts.Enum;
+using Assets.Scripts.Model;
+using Assets.Scripts.Model.Reward;
+using strange.extensions.command.impl;
+using Event = Assets.Scripts.Event;
+
+namespace Assets.Tests.Screen.DailyReward.Scripts.Controller
+{
+    public class PassADayCommand : EventCommand
+    {
+        [Inject]
+        public IPlayerModel playerModel { get; set; }
+
+        [Inject]
+        public IRewardModel rewardModel { get; set; }
+
+
+        public override void Execute()
+        {
+            dispatcher.Dispatch(Event.ScreenEvent.ChangeScreen, GameElement.LoadingScreen);
+
+            dispatcher.Dispatch(Event.ScreenEvent.ChangeScreen, GameElement.DailyRewardScreen);
+        }
+
+        public int GetTime()
+        {
+            DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return (int)(DateTime.UtcNow - dt).TotalSeconds;
+        }
+    }
+}

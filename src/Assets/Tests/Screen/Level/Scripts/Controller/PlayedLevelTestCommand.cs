@@ -1,0 +1,52 @@
+using Assets.Scripts.Enum;
+using Assets.Scripts.Event;
+using Assets.Scripts.Model;
+using Assets.Scripts.Model.Vo;
+using strange.extensions.command.impl;
+using UnityEngine;
+
+namespace Assets.Tests.Screen.Level.Scripts.Controller
+{
+    public class PlayedLevelTestCommand : EventCommand
+    {
+        [Inject]
+        public IPlayerModel playerModel { get; set; }
+
+        [Inject]
+        public ILevelModel levelModel { get; set; }
+
+        [Inject]
+        public ISceneModel sceneModel { get; set; }
+
+        public override void Execute()
+        {
+            dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.LoadingScreen);
+            sceneModel.Clear(SceneLayer.Middle);
+
+            playerModel.Reset();
+            playerModel.CashIn(2563);
+
+            levelModel.LoadData();
+
+            var levelIndex = 20;
+            for (var i = 0; i < levelIndex; i++)
+            {
+                playerModel.AddResult(new LevelResultVo(i + 1)
+                {
+                    CollectedCoin = 24,
+                    ElapsedTime = 34585,
+                    StarCount = Random.Range(1, 4),
+
+                    RewardedCoin = 152,
+                    TotalCoin = 200,
+                });
+            }
+
+            levelModel.UnlockLevel = false;
+            playerModel.LastLevelIndex = levelIndex + 1;
+            levelModel.CurrentLevelIndex = 10;
+
+            sceneModel.LoadScene("route", SceneLayer.Middle);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Assets.Scripts.Enum;
+using Assets.Scripts.Event;
+using strange.extensions.command.impl;
+
+namespace Assets.Tests.Screen.Photo.Scripts.Controller
+{
+    public class InitPhotoScreenTestCommand : EventCommand
+    {
+        public override void Execute()
+        {
+            dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.LoadingScreen);
+            dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.PhotoScreen);
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace AudienceNetwork
+{
+    public delegate void FBRewardedVideoAdBridgeErrorCallback(string error);
+}

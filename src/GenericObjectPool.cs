@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GenericObjectPool : MonoBehaviour
+{
+	
+	void Start ()
+	{
+		
+	}
+	
+	void Update ()
+	{
+		
+	}
+}

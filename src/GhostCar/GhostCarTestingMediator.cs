@@ -1,0 +1,8 @@
+namespace GhostCar
+{
+    using strange.extensions.mediation.impl;
+
+    public class GhostCarTestingMediator : EventMediator<GhostCarView>
+    {
+    }
+}

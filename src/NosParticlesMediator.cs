@@ -1,0 +1,9 @@
+using strange.extensions.mediation.impl;
+
+public class NosParticlesMediator : EventMediator<NosParticlesView>
+{
+    public override void OnRegister()
+    {
+        dispatcher.AddListener(CollectibleVfxEvents.NosCollected, view.OnNosCollected);
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class PedalTouchFollower : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using strange.extensions.mediation.impl;
+
+public class SkyCloudsGeneratorMediator : EventMediator<SkyCloudsGeneratorView>
+{
+    public override void OnRegister()
+    {
+        view.GenerateClouds();
+    }
+}

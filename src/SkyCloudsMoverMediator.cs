@@ -1,0 +1,10 @@
+using strange.extensions.mediation.impl;
+
+public class SkyCloudsMoverMediator : EventMediator<SkyCloudsMoverView>
+{
+
+    public override void OnRegister()
+    {
+       
+    }
+}
