@@ -2,7 +2,6 @@
  * Holds a reference to a DecorationPicker object and has no behaviour of its own.
  */
 using UnityEngine;
-using UnityEngine.Video;
 
 public class DecorationBaseSelector : MonoBehaviour
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Config;
-using Assets.Scripts.Logger;
 using UnityEngine;
-using CarsSharedAssets.Logger;
-using Assets.Scripts.Logger.Loggers;
 using Facebook.Unity;
 
 public class FacebookAppLogger : IApplicationLogger

@@ -1,6 +1,5 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using strange.extensions.contextView;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 public class LeftMenuMediator : EventMediator<LeftMenuView>

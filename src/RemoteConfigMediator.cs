@@ -1,6 +1,5 @@
 using strange.extensions.mediation.impl;
 using Assets.Scripts;
-using Assets.Scripts.Upgrade;
 using Assets.Scripts.Core.Testing;
 using Assets.Scripts.Event;
 using strange.extensions.dispatcher.eventdispatcher.api;

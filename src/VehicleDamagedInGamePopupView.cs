@@ -1,4 +1,3 @@
-using Assets.Scripts.Const;
 using Assets.Scripts.Event;
 using strange.extensions.mediation.impl;
 using UnityEngine.UI;

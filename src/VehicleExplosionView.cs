@@ -1,5 +1,4 @@
 using System.Collections;
-using Assets.Scripts.Const;
 using strange.extensions.mediation.impl;
 using EVP;
 using UnityEngine;

@@ -3,7 +3,6 @@ using DG.Tweening;
 using EVP;
 using System.IO;
 using AssetBundles;
-using Assets.Scripts.IocExtensions;
 using Assets.Scripts.Model;
 using UnityEngine;
 using UnityEngine.SceneManagement;

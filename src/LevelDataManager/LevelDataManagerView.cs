@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using AssetBundles;
 using Assets.Scripts.Config;
-using Assets.Scripts.IocExtensions;
 using Assets.Scripts.Model;
 using strange.extensions.mediation.impl;
 using UnityEngine;

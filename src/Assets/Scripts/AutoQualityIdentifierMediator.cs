@@ -5,7 +5,6 @@
  * average per level in order. On the level 2 report this picks the highest level whose average
  * clears its threshold, saves and applies it, and closes the alert.
  */
-using Assets.Scripts.Controller.Event;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;

@@ -6,7 +6,6 @@
  */
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
-using Assets.Scripts.View.Other;
 using JetBrains.Annotations;
 using strange.extensions.mediation.impl;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Shared.Extensions;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
-using Assets.Scripts.AI;
 using Assets.Scripts.Behaviour;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
-using Assets.Scripts.View.Vfx;
 using JetBrains.Annotations;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;

@@ -1,4 +1,3 @@
-using Assets.Scripts.AI;
 using Assets.Scripts.Behaviour;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;

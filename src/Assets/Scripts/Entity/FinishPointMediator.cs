@@ -1,9 +1,7 @@
-using Assets.Scripts.AI;
 using Assets.Scripts.Behaviour;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
-using Assets.Scripts.View.Vfx;
 using GhostCar;
 using JetBrains.Annotations;
 using strange.extensions.dispatcher.eventdispatcher.api;

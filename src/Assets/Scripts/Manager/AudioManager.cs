@@ -1,4 +1,3 @@
-using Assets.Scripts.Signals;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using Random = UnityEngine.Random;

@@ -2,7 +2,6 @@ using System;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using UnityEngine;
-using strange.extensions.signal.impl;
 
 namespace Assets.Scripts.Manager
 {

@@ -1,7 +1,6 @@
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model.Vo;
 using UnityEngine;
-using strange.extensions.signal.impl;
 using Assets.Scripts.Event;
 
 namespace Assets.Scripts.Model

@@ -1,9 +1,7 @@
 using Assets.Scripts.Event;
 using System.Collections.Generic;
-using strange.extensions.signal.api;
 using strange.extensions.context.api;
 using Assets.Scripts.Config;
-using Assets.Scripts.AssetBundles;
 using Assets.Scripts.Helpers;
 using Assets.Scripts.Entity;
 using Assets.Scripts.Model.Vo;

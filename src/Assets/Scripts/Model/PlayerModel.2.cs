@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Assets.Scripts.Constants;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model.Vo;

@@ -7,7 +7,6 @@ using Assets.Scripts.Behaviour;
 using Assets.Scripts.Config;
 using Assets.ScriptableObjects;
 using Assets.Scripts.Event;
-using Assets.Scripts.Constants;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model.Vo;
 using Assets.Scripts.Service;

@@ -2,7 +2,6 @@ using Assets.Scripts.Config;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Vo;
 using Assets.Scripts.Service.BackEnd;
-using Assets.Scripts.Service.Platform;
 using strange.extensions.command.impl;
 using UnityEngine;
 

@@ -10,7 +10,6 @@ using strange.extensions.dispatcher.api;
 using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.SocialPlatforms;
 
 namespace Assets.Scripts.Controller.Load
 {

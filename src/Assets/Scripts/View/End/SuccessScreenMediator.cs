@@ -7,7 +7,6 @@ using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Vo;
-using Assets.Scripts.Service.Analytics.GameLog;
 using Assets.Scripts.Service.Share;
 using Assets.Scripts.View.Menu;
 using Assets.ScriptableObjects;

@@ -1,4 +1,3 @@
-using Assets.Scripts.Controller.Helper;
 using strange.extensions.mediation.impl;
 using Assets.Scripts.Event;
 using UnityEngine;

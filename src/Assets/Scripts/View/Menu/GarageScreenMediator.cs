@@ -4,7 +4,6 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Vo;
 using Assets.Scripts.Service.Ad.Enums;
-using Assets.Scripts.View.Popup;
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;

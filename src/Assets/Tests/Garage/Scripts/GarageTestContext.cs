@@ -4,7 +4,6 @@
  * garage screen, each shop view, upgrade buttons, the garage and the car lights. On START it runs
  * InitGarageTestCommand, which seeds the player and opens the garage screen.
  */
-using Assets.Scripts.Controller.Command;
 using Assets.Scripts.Core.Testing;
 using Assets.Scripts.Entity;
 using Assets.Scripts.Event;

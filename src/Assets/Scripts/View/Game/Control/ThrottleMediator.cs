@@ -1,7 +1,6 @@
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
-using Assets.Scripts.Service.Input;
 using EVP;
 using JetBrains.Annotations;
 using strange.extensions.dispatcher.eventdispatcher.api;

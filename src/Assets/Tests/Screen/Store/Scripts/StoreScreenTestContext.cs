@@ -7,7 +7,6 @@ using Assets.Scripts.Core.Testing;
 using Assets.Scripts.Manager;
 using Assets.Scripts.Model;
 using Assets.Scripts.Service.Ad.Interfaces;
-using Assets.Scripts.Service.Analytics.Interfaces;
 using Assets.Scripts.Service.Authentication;
 using Assets.Scripts.Service.Authentication.Imp;
 using Assets.Scripts.Service.BackEnd;
@@ -17,7 +16,6 @@ using Assets.Scripts.View.Panel;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
-using strange.extensions.implicitBind;
 using UnityEngine;
 
 namespace Assets.Tests.Screen.Store.Scripts

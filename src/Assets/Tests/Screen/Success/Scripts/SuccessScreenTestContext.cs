@@ -15,7 +15,6 @@ using Assets.Scripts.View.Panel;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
-using strange.extensions.implicitBind;
 using UnityEngine;
 
 namespace Assets.Tests.Screen.Success.Scripts

@@ -1,6 +1,4 @@
 using Assets.Scripts.Service.Ad.Enums;
-using Assets.Scripts.View.Menu.Common;
-using Assets.Scripts.View.Popup;
 using JetBrains.Annotations;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;

@@ -1,0 +1,254 @@
+/*
+ * Stand-in for StrangeIoC (a working replacement, written from the game's calls): commands. A
+ * command binder hears its context's dispatcher; Bind(key).To<C>()... runs the commands, injected
+ * from the context with the event; InSequence waits for each retained command's Release and stops
+ * on Fail; Once unbinds after the first run.
+ */
+using System;
+using System.Collections.Generic;
+using strange.extensions.command.api;
+using strange.extensions.context.api;
+using strange.extensions.dispatcher.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using strange.extensions.injector.api;
+using strange.extensions.injector.impl;
+
+namespace strange.extensions.command.api
+{
+    public interface ICommand
+    {
+        void Execute();
+        void Retain();
+        void Release();
+        void Fail();
+        void Cancel();
+        bool retain { get; }
+        bool cancelled { get; }
+    }
+
+    public interface ICommandBinding
+    {
+        ICommandBinding To<T>();
+        ICommandBinding To(Type command);
+        ICommandBinding InSequence();
+        ICommandBinding InParallel();
+        ICommandBinding Once();
+        ICommandBinding Pooled();
+    }
+
+    public interface ICommandBinder
+    {
+        ICommandBinding Bind(object key);
+        ICommandBinding GetBinding(object key);
+        void Unbind(object key);
+        void ReactTo(object key, object data);
+    }
+}
+
+namespace strange.extensions.command.impl
+{
+    public class Command : ICommand
+    {
+        internal Action<Command> released;
+
+        [Inject]
+        public IInjectionBinder injectionBinder { get; set; }
+
+        [Inject]
+        public ICommandBinder commandBinder { get; set; }
+
+        [Inject(ContextKeys.CONTEXT)]
+        public IContext context { get; set; }
+
+        public object data { get; set; }
+        public bool retain { get; private set; }
+        public bool cancelled { get; private set; }
+        internal bool failed;
+
+        public virtual void Execute()
+        {
+        }
+
+        public void Retain()
+        {
+            retain = true;
+        }
+
+        public void Release()
+        {
+            if (!retain)
+            {
+                return;
+            }
+            retain = false;
+            released?.Invoke(this);
+        }
+
+        public void Fail()
+        {
+            failed = true;
+            Release();
+        }
+
+        public void Cancel()
+        {
+            cancelled = true;
+        }
+    }
+
+    public class EventCommand : Command
+    {
+        [Inject(ContextKeys.CONTEXT_DISPATCHER)]
+        public IEventDispatcher dispatcher { get; set; }
+
+        [Inject]
+        public IEvent evt { get; set; }
+    }
+
+    public class CommandBinding : ICommandBinding
+    {
+        internal readonly List<Type> commands = new List<Type>();
+        internal bool sequence;
+        internal bool once;
+
+        public ICommandBinding To<T>()
+        {
+            return To(typeof(T));
+        }
+
+        public ICommandBinding To(Type command)
+        {
+            commands.Add(command);
+            return this;
+        }
+
+        public ICommandBinding InSequence()
+        {
+            sequence = true;
+            return this;
+        }
+
+        public ICommandBinding InParallel()
+        {
+            sequence = false;
+            return this;
+        }
+
+        public ICommandBinding Once()
+        {
+            once = true;
+            return this;
+        }
+
+        public ICommandBinding Pooled()
+        {
+            return this;
+        }
+    }
+
+    public class CommandBinder : ICommandBinder, ITriggerable
+    {
+        private readonly Dictionary<object, CommandBinding> _bindings = new Dictionary<object, CommandBinding>();
+        private readonly InjectionBinder _injectionBinder;
+        private readonly HashSet<Command> _retained = new HashSet<Command>();
+
+        public CommandBinder(InjectionBinder injectionBinder)
+        {
+            _injectionBinder = injectionBinder;
+        }
+
+        public ICommandBinding Bind(object key)
+        {
+            if (!_bindings.TryGetValue(key, out CommandBinding binding))
+            {
+                _bindings[key] = binding = new CommandBinding();
+            }
+            return binding;
+        }
+
+        public ICommandBinding GetBinding(object key)
+        {
+            return _bindings.TryGetValue(key, out CommandBinding binding) ? binding : null;
+        }
+
+        public void Unbind(object key)
+        {
+            _bindings.Remove(key);
+        }
+
+        public bool Trigger(object key, object data)
+        {
+            ReactTo(key, data);
+            return true;
+        }
+
+        public void ReactTo(object key, object data)
+        {
+            if (!_bindings.TryGetValue(key, out CommandBinding binding))
+            {
+                return;
+            }
+            if (binding.once)
+            {
+                _bindings.Remove(key);
+            }
+            var evt = data as IEvent;
+            if (binding.sequence)
+            {
+                RunSequence(binding.commands, 0, evt);
+            }
+            else
+            {
+                foreach (Type type in binding.commands.ToArray())
+                {
+                    Run(type, evt, null);
+                }
+            }
+        }
+
+        private void RunSequence(List<Type> commands, int index, IEvent evt)
+        {
+            for (int i = index; i < commands.Count; i++)
+            {
+                int next = i + 1;
+                Command command = Run(commands[i], evt, c =>
+                {
+                    if (!c.failed && !c.cancelled)
+                    {
+                        RunSequence(commands, next, evt);
+                    }
+                });
+                if (command.retain || command.failed || command.cancelled)
+                {
+                    return;
+                }
+            }
+        }
+
+        private Command Run(Type type, IEvent evt, Action<Command> whenReleased)
+        {
+            _injectionBinder.Bind<IEvent>().ToValue(evt);
+            Command command;
+            try
+            {
+                command = (Command)_injectionBinder.Create(type, null);
+            }
+            finally
+            {
+                _injectionBinder.Unbind<IEvent>();
+            }
+            command.data = evt;
+            command.released = c =>
+            {
+                _retained.Remove(c);
+                whenReleased?.Invoke(c);
+            };
+            command.Execute();
+            if (command.retain)
+            {
+                _retained.Add(command);
+            }
+            return command;
+        }
+    }
+}

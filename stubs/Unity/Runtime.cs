@@ -1,0 +1,706 @@
+/*
+ * Stand-in for the Unity engine's runtime services: Time (the host's game clock), Debug (one line to
+ * stdout), Application (its settings are set by the host), PlayerPrefs kept in a file under
+ * persistentDataPath, Input set by the host for one frame, Screen, SystemInfo, QualitySettings,
+ * AudioListener, Random and JsonUtility.
+ */
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static float timeSinceLevelLoad { get; private set; }
+        public static float fixedTime { get; private set; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float timeScale { get; set; } = 1f;
+        public static float smoothDeltaTime
+        {
+            get { return deltaTime; }
+        }
+        public static int frameCount
+        {
+            get { return Engine.frameCount; }
+        }
+
+        internal static void Advance(float seconds)
+        {
+            unscaledDeltaTime = seconds;
+            deltaTime = seconds * timeScale;
+            time += deltaTime;
+            fixedTime = time;
+            timeSinceLevelLoad += deltaTime;
+            unscaledTime += seconds;
+            realtimeSinceStartup += seconds;
+        }
+
+        internal static void ResetClock()
+        {
+            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = fixedTime = 0f;
+            timeScale = 1f;
+        }
+    }
+
+    public enum LogType
+    {
+        Error,
+        Assert,
+        Warning,
+        Log,
+        Exception
+    }
+
+    public static class Debug
+    {
+        public static bool isDebugBuild
+        {
+            get { return true; }
+        }
+
+        public static void Log(object message)
+        {
+            Write(LogType.Log, message);
+        }
+
+        public static void Log(object message, Object context)
+        {
+            Write(LogType.Log, message);
+        }
+
+        public static void LogFormat(string format, params object[] args)
+        {
+            Write(LogType.Log, string.Format(format, args));
+        }
+
+        public static void LogWarning(object message)
+        {
+            Write(LogType.Warning, message);
+        }
+
+        public static void LogWarning(object message, Object context)
+        {
+            Write(LogType.Warning, message);
+        }
+
+        public static void LogError(object message)
+        {
+            Write(LogType.Error, message);
+        }
+
+        public static void LogError(object message, Object context)
+        {
+            Write(LogType.Error, message);
+        }
+
+        public static void LogErrorFormat(string format, params object[] args)
+        {
+            Write(LogType.Error, string.Format(format, args));
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Engine.Errors.Add(exception);
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace);
+        }
+
+        public static void Assert(bool condition)
+        {
+            if (!condition)
+            {
+                Write(LogType.Assert, "Assertion failed");
+            }
+        }
+
+        public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f)
+        {
+        }
+
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f)
+        {
+        }
+
+        public static void Break()
+        {
+        }
+
+        private static void Write(LogType type, object message)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            string prefix = type == LogType.Log ? "" : type + ": ";
+            Console.Out.WriteLine(prefix + text.Replace("\r", ""));
+            Application.RaiseLog(text, type == LogType.Exception ? "" : Environment.StackTrace, type);
+        }
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+        LinuxEditor = 16
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork
+    }
+
+    public enum SystemLanguage
+    {
+        English = 10,
+        Turkish = 37,
+        Unknown = 42
+    }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        public static event LogCallback logMessageReceived;
+
+        /// <summary>Settings of the stand-in; the host may change them.</summary>
+        public static string identifier { get; set; } = "com.game.hillracing";
+        public static string version { get; set; } = "1.12.0";
+        public static string productName { get; set; } = "Hill Racing";
+        public static string companyName { get; set; } = "Studio";
+        public static string unityVersion
+        {
+            get { return "2019.4.0f1"; }
+        }
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static bool isEditor
+        {
+            get { return false; }
+        }
+        public static bool isMobilePlatform
+        {
+            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
+        }
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+        public static bool isFocused
+        {
+            get { return true; }
+        }
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+
+        private static string _dataPath;
+        private static string _persistentDataPath;
+
+        /// <summary>The game's Assets folder (src/Assets of the repository), found from the working folder or the binaries.</summary>
+        public static string dataPath
+        {
+            get { return _dataPath ?? (_dataPath = FindAssets()); }
+            set { _dataPath = value; }
+        }
+
+        public static string streamingAssetsPath
+        {
+            get { return Path.Combine(dataPath, "StreamingAssets"); }
+        }
+
+        /// <summary>Where the save lives; the host sets it (a folder of its own, never the repository).</summary>
+        public static string persistentDataPath
+        {
+            get
+            {
+                if (_persistentDataPath == null)
+                {
+                    _persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-standin", identifier);
+                }
+                Directory.CreateDirectory(_persistentDataPath);
+                return _persistentDataPath;
+            }
+            set { _persistentDataPath = value; }
+        }
+
+        public static string temporaryCachePath
+        {
+            get { return Path.Combine(persistentDataPath, "cache"); }
+        }
+
+        /// <summary>URLs the game opened (the stand-in logs them instead of opening a browser).</summary>
+        public static readonly List<string> OpenedUrls = new List<string>();
+
+        public static void OpenURL(string url)
+        {
+            OpenedUrls.Add(url);
+            Debug.Log("[Application] OpenURL " + url);
+        }
+
+        public static void Quit()
+        {
+            Debug.Log("[Application] Quit");
+            QuitRequested = true;
+        }
+
+        /// <summary>Set when the game asked to quit; the host then quits.</summary>
+        public static bool QuitRequested { get; set; }
+
+        internal static void RaiseLog(string condition, string stackTrace, LogType type)
+        {
+            logMessageReceived?.Invoke(condition, stackTrace, type);
+        }
+
+        private static string FindAssets()
+        {
+            foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+            {
+                for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+                {
+                    string candidate = Path.Combine(dir.FullName, "src", "Assets");
+                    if (Directory.Exists(candidate))
+                    {
+                        return candidate;
+                    }
+                }
+            }
+            return Path.Combine(Directory.GetCurrentDirectory(), "src", "Assets");
+        }
+    }
+
+    /// <summary>Key/value store kept in a file under Application.persistentDataPath.</summary>
+    public static class PlayerPrefs
+    {
+        private static Dictionary<string, string> _values;
+
+        private static string FilePath
+        {
+            get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); }
+        }
+
+        private static Dictionary<string, string> Values
+        {
+            get
+            {
+                if (_values == null)
+                {
+                    _values = new Dictionary<string, string>();
+                    if (File.Exists(FilePath))
+                    {
+                        foreach (string line in File.ReadAllLines(FilePath))
+                        {
+                            int split = line.IndexOf('=');
+                            if (split > 0)
+                            {
+                                _values[Unescape(line.Substring(0, split))] = Unescape(line.Substring(split + 1));
+                            }
+                        }
+                    }
+                }
+                return _values;
+            }
+        }
+
+        /// <summary>Forgets what was read, so the next read comes from the file again (a new run of the application).</summary>
+        public static void Reload()
+        {
+            _values = null;
+        }
+
+        public static bool HasKey(string key)
+        {
+            return Values.ContainsKey(key);
+        }
+
+        public static void DeleteKey(string key)
+        {
+            Values.Remove(key);
+        }
+
+        public static void DeleteAll()
+        {
+            Values.Clear();
+        }
+
+        public static string GetString(string key)
+        {
+            return GetString(key, "");
+        }
+
+        public static string GetString(string key, string defaultValue)
+        {
+            return Values.TryGetValue(key, out string value) ? value.Substring(2) : defaultValue;
+        }
+
+        public static int GetInt(string key)
+        {
+            return GetInt(key, 0);
+        }
+
+        public static int GetInt(string key, int defaultValue)
+        {
+            return Values.TryGetValue(key, out string value) && value.StartsWith("i:") ? int.Parse(value.Substring(2), CultureInfo.InvariantCulture) : defaultValue;
+        }
+
+        public static float GetFloat(string key)
+        {
+            return GetFloat(key, 0f);
+        }
+
+        public static float GetFloat(string key, float defaultValue)
+        {
+            return Values.TryGetValue(key, out string value) && value.StartsWith("f:") ? float.Parse(value.Substring(2), CultureInfo.InvariantCulture) : defaultValue;
+        }
+
+        public static void SetString(string key, string value)
+        {
+            Values[key] = "s:" + value;
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            Values[key] = "i:" + value.ToString(CultureInfo.InvariantCulture);
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            Values[key] = "f:" + value.ToString("R", CultureInfo.InvariantCulture);
+        }
+
+        public static void Save()
+        {
+            if (_values == null)
+            {
+                return;
+            }
+            File.WriteAllLines(FilePath, _values.Select(p => Escape(p.Key) + "=" + Escape(p.Value)));
+        }
+
+        private static string Escape(string s)
+        {
+            return s.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", "\\r").Replace("=", "\\e");
+        }
+
+        private static string Unescape(string s)
+        {
+            var sb = new StringBuilder();
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] == '\\' && i + 1 < s.Length)
+                {
+                    char c = s[++i];
+                    sb.Append(c == 'n' ? '\n' : c == 'r' ? '\r' : c == 'e' ? '=' : c);
+                }
+                else
+                {
+                    sb.Append(s[i]);
+                }
+            }
+            return sb.ToString();
+        }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1280;
+        public static int height { get; set; } = 720;
+        public static float dpi { get; set; } = 320f;
+        public static int sleepTimeout { get; set; }
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+        public static bool fullScreen { get; set; } = true;
+    }
+
+    public enum ScreenOrientation
+    {
+        Portrait = 1,
+        PortraitUpsideDown = 2,
+        LandscapeLeft = 3,
+        LandscapeRight = 4,
+        AutoRotation = 5
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier { get; set; } = "standin-device-0001";
+        public static string deviceModel { get; set; } = "Stand-in Device";
+        public static string operatingSystem { get; set; } = "Android OS 10";
+        public static int processorCount { get; set; } = Environment.ProcessorCount;
+        public static int processorFrequency { get; set; } = 2000;
+        public static int systemMemorySize { get; set; } = 4096;
+        public static int graphicsMemorySize { get; set; } = 1024;
+    }
+
+    public static class QualitySettings
+    {
+        public static string[] names { get; set; } = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
+        private static int _level = 3;
+
+        public static int GetQualityLevel()
+        {
+            return _level;
+        }
+
+        public static void SetQualityLevel(int index)
+        {
+            SetQualityLevel(index, true);
+        }
+
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges)
+        {
+            if (index >= 0 && index < names.Length)
+            {
+                _level = index;
+            }
+        }
+
+        public static int vSyncCount { get; set; }
+        public static int antiAliasing { get; set; }
+        public static float shadowDistance { get; set; }
+        public static ShadowQuality shadows { get; set; }
+        public static int pixelLightCount { get; set; }
+    }
+
+    public enum ShadowQuality
+    {
+        Disable,
+        HardOnly,
+        All
+    }
+
+    public static class AudioListener
+    {
+        public static float volume { get; set; } = 1f;
+        public static bool pause { get; set; }
+    }
+
+    public static class Random
+    {
+        private static System.Random _random = new System.Random();
+
+        public static void InitState(int seed)
+        {
+            _random = new System.Random(seed);
+        }
+
+        public static float Range(float min, float max)
+        {
+            return min + (float)_random.NextDouble() * (max - min);
+        }
+
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : _random.Next(min, max);
+        }
+
+        public static float value
+        {
+            get { return (float)_random.NextDouble(); }
+        }
+
+        public static Vector3 insideUnitSphere
+        {
+            get
+            {
+                Vector3 v;
+                do
+                {
+                    v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
+                } while (v.sqrMagnitude > 1f);
+                return v;
+            }
+        }
+
+        public static Vector2 insideUnitCircle
+        {
+            get
+            {
+                Vector2 v;
+                do
+                {
+                    v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
+                } while (v.sqrMagnitude > 1f);
+                return v;
+            }
+        }
+
+        public static Quaternion rotation
+        {
+            get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
+        }
+    }
+
+    public static class Caching
+    {
+        public static bool ready
+        {
+            get { return true; }
+        }
+
+        public static bool ClearCache()
+        {
+            return true;
+        }
+    }
+
+    public class UnityException : Exception
+    {
+        public UnityException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>Unity's JsonUtility: public and [SerializeField] fields, by name.</summary>
+    public static class JsonUtility
+    {
+        public static T FromJson<T>(string json)
+        {
+            return (T)FromJson(json, typeof(T));
+        }
+
+        public static object FromJson(string json, Type type)
+        {
+            object target = Activator.CreateInstance(type, true);
+            FromJsonOverwrite(json, target);
+            return target;
+        }
+
+        public static void FromJsonOverwrite(string json, object target)
+        {
+            if (string.IsNullOrEmpty(json))
+            {
+                return;
+            }
+            Fill(JsonNode.Parse(json) as JsonObject, target);
+        }
+
+        public static string ToJson(object obj)
+        {
+            return ToJson(obj, false);
+        }
+
+        public static string ToJson(object obj, bool prettyPrint)
+        {
+            return Write(obj).ToJsonString(new JsonSerializerOptions { WriteIndented = prettyPrint });
+        }
+
+        private static IEnumerable<FieldInfo> Fields(Type type)
+        {
+            return type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), true));
+        }
+
+        private static void Fill(JsonObject json, object target)
+        {
+            if (json == null)
+            {
+                return;
+            }
+            foreach (FieldInfo field in Fields(target.GetType()))
+            {
+                if (json.TryGetPropertyValue(field.Name, out JsonNode node))
+                {
+                    field.SetValue(target, Read(node, field.FieldType));
+                }
+            }
+        }
+
+        private static object Read(JsonNode node, Type type)
+        {
+            if (node == null)
+            {
+                return type.IsValueType ? Activator.CreateInstance(type) : null;
+            }
+            if (type == typeof(string))
+            {
+                return node.GetValue<string>();
+            }
+            if (type.IsEnum)
+            {
+                return System.Enum.ToObject(type, node.GetValue<int>());
+            }
+            if (type.IsPrimitive || type == typeof(decimal))
+            {
+                return Convert.ChangeType(node.ToString(), type, CultureInfo.InvariantCulture);
+            }
+            if (type.IsArray)
+            {
+                JsonArray items = node.AsArray();
+                Array array = Array.CreateInstance(type.GetElementType(), items.Count);
+                for (int i = 0; i < items.Count; i++)
+                {
+                    array.SetValue(Read(items[i], type.GetElementType()), i);
+                }
+                return array;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var list = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (JsonNode item in node.AsArray())
+                {
+                    list.Add(Read(item, type.GetGenericArguments()[0]));
+                }
+                return list;
+            }
+            object value = Activator.CreateInstance(type, true);
+            Fill(node as JsonObject, value);
+            return value;
+        }
+
+        private static JsonNode Write(object value)
+        {
+            switch (value)
+            {
+                case null:
+                    return null;
+                case string s:
+                    return JsonValue.Create(s);
+                case bool b:
+                    return JsonValue.Create(b);
+                case System.Enum e:
+                    return JsonValue.Create(Convert.ToInt32(e));
+                case float f:
+                    return JsonValue.Create(f);
+                case double d:
+                    return JsonValue.Create(d);
+                case System.Collections.IEnumerable items:
+                    var array = new JsonArray();
+                    foreach (object item in items)
+                    {
+                        array.Add(Write(item));
+                    }
+                    return array;
+            }
+            if (value.GetType().IsPrimitive)
+            {
+                return JsonValue.Create(Convert.ToInt64(value));
+            }
+            var obj = new JsonObject();
+            foreach (FieldInfo field in Fields(value.GetType()))
+            {
+                obj[field.Name] = Write(field.GetValue(value));
+            }
+            return obj;
+        }
+    }
+}
