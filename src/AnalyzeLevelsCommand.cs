@@ -27,6 +27,7 @@ public class AnalyzeLevelsCommand : EventCommand
     {
         levelInfoData = new LevelInfoData();
         dispatcher.AddListener(EditorEvents.ResponseLevelNames, OnLevelNamesResponse);
+        dispatcher.AddListener(EditorEvents.LevelLoaded, OnLevelLoaded);
         dispatcher.Dispatch(EditorEvents.RequestLevelNames);
         dispatcher.Dispatch(EditorEvents.ClearLevel);
 
@@ -35,6 +36,9 @@ public class AnalyzeLevelsCommand : EventCommand
             currentLevelName = levelName;
             dispatcher.Dispatch(EditorEvents.RequestLoadFromPath, levelName);
         }
+
+        dispatcher.RemoveListener(EditorEvents.ResponseLevelNames, OnLevelNamesResponse);
+        dispatcher.RemoveListener(EditorEvents.LevelLoaded, OnLevelLoaded);
 
         SaveLevelInfo();
     }
@@ -48,7 +52,7 @@ public class AnalyzeLevelsCommand : EventCommand
     private void OnLevelLoaded(IEvent payload)
     {
         LevelInfoElement info = new LevelInfoElement();
-        info.levelName = currentLevelName.Split('\\')[1].Split('.')[0];
+        info.levelName = Path.GetFileNameWithoutExtension(currentLevelName);
         int.TryParse(info.levelName.Remove(0, 5), out info.levelIndex);
         info.environment = "clouds";
 

@@ -4,6 +4,7 @@ using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
 using DG.Tweening;
 using strange.extensions.dispatcher.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using System.Collections;
 using System.Collections.Generic;

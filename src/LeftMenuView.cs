@@ -80,6 +80,8 @@ public class LeftMenuView : EventView
 
     public void AnalyzeLevels()
     {
+        LevelEditorSettings.isSendFromEditor = true;
+        dispatcher.Dispatch(EditorEvents.AnalyzeLevels);
     }
 
     private void OnApplicationQuit()
@@ -190,6 +192,7 @@ public class LeftMenuView : EventView
 
     public void RandomBeautify()
     {
+        dispatcher.Dispatch(EditorEvents.RandomBeautify);
     }
 
     public void ToggleHeatMap()
@@ -199,5 +202,6 @@ public class LeftMenuView : EventView
 
     public void RandomCoins()
     {
+        dispatcher.Dispatch(EditorEvents.RandomCoins);
     }
 }

@@ -46,7 +46,7 @@ public class VersionUpdater : MonoBehaviour {
 		
 	}
 
-    private sealed class RestrictedBinder : SerializationBinder
+    internal sealed class RestrictedBinder : SerializationBinder
     {
         public override Type BindToType(string assemblyName, string typeName)
         {

@@ -3,14 +3,18 @@
  * hooks its events and starts the first load. The events update a loaded flag and an AdResult that
  * callers poll through IsLoaded and GetResult, while Show clears the flag and resets the result
  * until events arrive. Closing the ad starts the next load on its own.
+ * It is also the AdMob interstitial adapter (IAdAdapter) of Assets.Scripts.Service.Ad.AdService:
+ * there Init starts it for ZoneId, Show(time) shows a loaded ad, clears Count, restarts the
+ * Duration timer when asked and waits for the close, which it reports to that service.
  */
 using System;
 using UnityEngine;
 using GoogleMobileAds.Api;
+using Assets.Scripts.Service.Ad.Interfaces;
 
 namespace NordeTia
 {
-    public class InterstitialAdmob : IAd
+    public class InterstitialAdmob : IAd, IAdAdapter
     {
         InterstitialAd mAd;
         AdRequest mRequest;
@@ -100,6 +104,10 @@ namespace NordeTia
             // then.
             mAdResult = AdResult.Rewarded;
             LoadAd();
+            if (mService != null)
+            {
+                mService.Close();
+            }
         }
 
         // Ağ üzerinden çekilen reklamın oynatılmasından kaynaklı uygulamadan reklamı geçerek çıkıldığını bildiren event ...
@@ -107,6 +115,59 @@ namespace NordeTia
         {
             Debug.Log("#MC_Stunt# : [INFO] => AdService/Interstitial/Admob : Leaving application...");
             mAdResult = AdResult.LeavingApp;
+        }
+
+        // IAdAdapter: set only by Init, so the IAd path (NordeTia.AdService) reports to no service.
+        IAdServiceInternal mService;
+        int mLastShowTime;
+
+        public string ZoneId { get; set; }
+        public int Count { get; set; }
+        public int Duration { get; private set; }
+
+        bool IAdAdapter.IsLoaded
+        {
+            get { return mIsLoaded; }
+        }
+
+        // Seconds left until the next timed show may run; none before the first one.
+        public int RemainingTime
+        {
+            get { return Mathf.Max(0, mLastShowTime + Duration - mService.GetTime()); }
+        }
+
+        public bool IsTimeUp
+        {
+            get { return RemainingTime == 0; }
+        }
+
+        public void Init(IAdServiceInternal adservice, int duration)
+        {
+            mService = adservice;
+            Duration = duration;
+            Initialize(ZoneId);
+        }
+
+        public void Load()
+        {
+            LoadAd();
+        }
+
+        public bool Show(bool time)
+        {
+            if (!mIsLoaded)
+            {
+                return false;
+            }
+
+            Show();
+            Count = 0;
+            if (time)
+            {
+                mLastShowTime = mService.GetTime();
+            }
+            mService.WaitForCallbacks();
+            return true;
         }
     }
 }

@@ -2,13 +2,18 @@
  * Adapts Unity Ads to IAd. Initialize starts the SDK with AppId as the game ID and prepares show
  * options whose callback maps the final ShowResult to an AdResult. Readiness is read live from
  * Advertisement.IsReady, so this class keeps no loaded flag and its LoadAd does nothing.
+ * It is also the Unity Ads rewarded adapter (IAdAdapter) of Assets.Scripts.Service.Ad.AdService:
+ * there Init starts it, Show(time) shows a ready ad, clears Count, restarts the Duration timer when
+ * asked and waits for the result; a finished ad grants that service's requested reward, and every
+ * result closes the wait.
  */
 using UnityEngine;
 using UnityEngine.Advertisements;
+using Assets.Scripts.Service.Ad.Interfaces;
 
 namespace NordeTia
 {
-    public class RewardedUnity : IAd
+    public class RewardedUnity : IAd, IAdAdapter
     {
         AdResult mAdResult;
         ShowOptions mOptions;
@@ -66,6 +71,70 @@ namespace NordeTia
                     mAdResult = AdResult.Rewarded;
                     break;
             }
+
+            if (mService != null)
+            {
+                if (Result == ShowResult.Finished)
+                {
+                    mService.RewardType = mService.RequestType;
+                }
+                mService.Close();
+            }
+        }
+
+        // IAdAdapter: set only by Init, so the IAd path (NordeTia.AdService) reports to no service.
+        IAdServiceInternal mService;
+        int mLastShowTime;
+
+        public string ZoneId { get; set; }
+        public int Count { get; set; }
+        public int Duration { get; private set; }
+
+        bool IAdAdapter.IsLoaded
+        {
+            get { return IsLoaded(); }
+        }
+
+        // Seconds left until the next timed show may run; none before the first one.
+        public int RemainingTime
+        {
+            get { return Mathf.Max(0, mLastShowTime + Duration - mService.GetTime()); }
+        }
+
+        public bool IsTimeUp
+        {
+            get { return RemainingTime == 0; }
+        }
+
+        // The adapter knows no game id: Initialize passes none, and Unity Ads keeps the one it was
+        // started with (NordeTia.AdService starts it at boot).
+        public void Init(IAdServiceInternal adservice, int duration)
+        {
+            mService = adservice;
+            Duration = duration;
+            Initialize(ZoneId);
+        }
+
+        public void Load()
+        {
+            LoadAd();
+        }
+
+        public bool Show(bool time)
+        {
+            if (!IsLoaded())
+            {
+                return false;
+            }
+
+            Show();
+            Count = 0;
+            if (time)
+            {
+                mLastShowTime = mService.GetTime();
+            }
+            mService.WaitForCallbacks();
+            return true;
         }
     }
 }

@@ -2,7 +2,9 @@
  * Stand-in for the Unity engine's prefab and scene files: a placeholder prefab is a small text file
  * where Unity would keep the prefab. It names the components of the root and of the named children,
  * sets fields, the references between them and the methods that buttons, toggles and sliders call.
- * Serialized references that it leaves out are filled with blank objects of the field's type.
+ * Serialized references that it leaves out are filled with blank objects of the field's type (engine
+ * components as blank children, game objects as inactive blank children, art as blank assets); a
+ * field of one of the game's own component types stays empty unless the file names it.
  *
  *   # comment
  *   Root: ComponentType, OtherType          an object with its components; children are indented by two spaces
@@ -11,6 +13,8 @@
  *     .ComponentType.field = @Path/To/Child a reference: @ alone is the root; the field's type picks the component
  *     .ComponentType.list = [@A, @B]        arrays and lists
  *     .Button.onClick = @Path Type.Method(1) a call wired to an event; without (arg) it passes the event's value
+ *     .ComponentType.field = $Folder/Name   an asset from Resources (a .asset file holds a ScriptableObject:
+ *                                           its type name, then `field = value` lines)
  */
 using System;
 using System.Collections;
@@ -92,6 +96,22 @@ namespace UnityEngine
             return roots;
         }
 
+        /// <summary>A ScriptableObject asset file: its type name, then `field = value` lines.</summary>
+        public static Object ParseAsset(string text, string source)
+        {
+            string[] lines = text.Replace("\r", "").Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToArray();
+            Type type = FindType(lines[0]) ?? throw new FormatException(source + ": no type " + lines[0]);
+            var asset = (Object)Activator.CreateInstance(type, true);
+            foreach (string line in lines.Skip(1))
+            {
+                string[] parts = line.TrimStart('.').Split(new[] { '=' }, 2);
+                MemberInfo member = FindMember(type, parts[0].Trim()) ?? throw new FormatException(source + ": " + type.Name + " has no member " + parts[0].Trim());
+                Type memberType = member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType;
+                SetMember(member, asset, Convert(parts.Length > 1 ? parts[1].Trim() : "", memberType, null, source));
+            }
+            return asset;
+        }
+
         public static GameObject Load(string path)
         {
             return Parse(File.ReadAllText(path), path).FirstOrDefault();
@@ -120,6 +140,7 @@ namespace UnityEngine
             {
                 return found;
             }
+            LoadAssemblies();
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;
@@ -139,6 +160,32 @@ namespace UnityEngine
             }
             _types[name] = found;
             return found;
+        }
+
+        private static bool _assembliesLoaded;
+
+        /// <summary>Loads the game's assemblies beside the host, so that their component types can be named.</summary>
+        private static void LoadAssemblies()
+        {
+            if (_assembliesLoaded)
+            {
+                return;
+            }
+            _assembliesLoaded = true;
+            foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+            {
+                try
+                {
+                    AssemblyName name = AssemblyName.GetAssemblyName(file);
+                    if (!AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetName().Name == name.Name))
+                    {
+                        Assembly.Load(name);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
         }
 
         private sealed class Assignment
@@ -286,6 +333,10 @@ namespace UnityEngine
                 }
                 return go.GetComponent(type) ?? throw new FormatException(where + ": " + go.name + " has no " + type.Name);
             }
+            if (value.StartsWith("$"))
+            {
+                return Resources.Load(value.Substring(1), type) ?? throw new FormatException(where + ": no asset " + value.Substring(1));
+            }
             if (value.Length >= 2 && value.StartsWith("\"") && value.EndsWith("\""))
             {
                 value = value.Substring(1, value.Length - 2);
@@ -302,20 +353,20 @@ namespace UnityEngine
             {
                 return ParseColor(value);
             }
+            if (type == typeof(bool))
+            {
+                return bool.Parse(value);
+            }
+            if (type != typeof(Vector2) && type != typeof(Vector3))
+            {
+                return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+            }
             float[] n = value.Split(',').Select(s => float.Parse(s.Trim(), CultureInfo.InvariantCulture)).ToArray();
             if (type == typeof(Vector2))
             {
                 return new Vector2(n[0], n[1]);
             }
-            if (type == typeof(Vector3))
-            {
-                return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
-            }
-            if (type == typeof(bool))
-            {
-                return bool.Parse(value);
-            }
-            return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+            return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
         }
 
         private static Color ParseColor(string value)
@@ -345,6 +396,12 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        /// <summary>The engine's own components (UI, camera, audio...): blanks of them are data; the game's and other libraries' are not made up.</summary>
+        private static bool IsEngineType(Type type)
+        {
+            return type.Namespace != null && (type.Namespace.StartsWith("UnityEngine") || type.Namespace == "TMPro");
         }
 
         private static bool IsGameType(Type type)
@@ -402,29 +459,21 @@ namespace UnityEngine
             {
                 return null;
             }
-            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            if (type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && IsEngineType(type)))
             {
                 var child = new GameObject(name, false);
                 child.components[0] = new RectTransform { gameObjectValue = child };
                 child.transform.Attach(go.transform, false);
-                if (IsGameType(type))
-                {
-                    child.activeSelfValue = false;
-                }
                 if (type == typeof(GameObject))
                 {
+                    child.activeSelfValue = false;
                     return child;
                 }
                 if (typeof(Transform).IsAssignableFrom(type))
                 {
                     return child.transform;
                 }
-                Component component = AddInAsset(child, type);
-                if (component is MonoBehaviour && IsGameType(type))
-                {
-                    FillFields(component, child, depth + 1);
-                }
-                return component;
+                return AddInAsset(child, type);
             }
             if (typeof(Object).IsAssignableFrom(type))
             {

@@ -514,6 +514,12 @@ namespace UnityEngine
         }
 
         public int particleCount { get; set; }
+
+        public bool enableEmission
+        {
+            get { return emission.enabled; }
+            set { emission.enabled = value; }
+        }
         public MainModule main { get; } = new MainModule();
         public EmissionModule emission { get; } = new EmissionModule();
 
@@ -535,6 +541,7 @@ namespace UnityEngine
             public MinMaxCurve startSize { get; set; }
             public MinMaxGradient startColor { get; set; }
             public float simulationSpeed { get; set; } = 1f;
+            public float startLifetimeMultiplier { get; set; } = 1f;
             public int maxParticles { get; set; } = 1000;
         }
 
@@ -679,6 +686,11 @@ namespace UnityEngine
 
         public AnimationState PlayQueued(string animation)
         {
+            return PlayQueued(animation, QueueMode.CompleteOthers);
+        }
+
+        public AnimationState PlayQueued(string animation, QueueMode queue)
+        {
             Play(animation);
             return this[animation];
         }
@@ -731,6 +743,19 @@ namespace UnityEngine
         }
     }
 
+    public enum QueueMode
+    {
+        CompleteOthers = 0,
+        PlayNow = 2
+    }
+
+    public enum AnimatorCullingMode
+    {
+        AlwaysAnimate,
+        CullUpdateTransforms,
+        CullCompletely
+    }
+
     public enum PlayMode
     {
         StopSameLayer = 0,
@@ -756,6 +781,7 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public bool applyRootMotion { get; set; }
+        public AnimatorCullingMode cullingMode { get; set; }
         public string lastPlayed { get; private set; }
 
         public void SetTrigger(string name) { _parameters[name] = true; lastPlayed = name; }
@@ -770,6 +796,7 @@ namespace UnityEngine
         public void Play(string stateName, int layer) { lastPlayed = stateName; }
         public void Play(string stateName, int layer, float normalizedTime) { lastPlayed = stateName; }
         public void Rebind() { }
+        public void StopPlayback() { lastPlayed = null; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
     }
 }
@@ -782,5 +809,18 @@ namespace UnityEngine.Rendering
         On,
         TwoSided,
         ShadowsOnly
+    }
+}
+
+namespace UnityEngine
+{
+    /// <summary>The immediate-mode GUI: nothing is drawn.</summary>
+    public static class GUI
+    {
+        public static Color color { get; set; } = Color.white;
+
+        public static void DrawTexture(Rect position, Texture image)
+        {
+        }
     }
 }

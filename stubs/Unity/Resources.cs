@@ -48,6 +48,7 @@ namespace UnityEngine
     public static class Resources
     {
         private static readonly Dictionary<string, GameObject> _prefabs = new Dictionary<string, GameObject>();
+        private static readonly Dictionary<string, Object> _assets = new Dictionary<string, Object>();
 
         public static string Folder
         {
@@ -66,7 +67,7 @@ namespace UnityEngine
 
         public static Object Load(string path, Type type)
         {
-            return Assets.Load(Folder, path, type, _prefabs);
+            return Assets.Load(Folder, path, type, _prefabs, _assets);
         }
 
         public static T[] LoadAll<T>(string path) where T : Object
@@ -91,6 +92,7 @@ namespace UnityEngine
         internal static void Forget()
         {
             _prefabs.Clear();
+            _assets.Clear();
         }
     }
 
@@ -115,7 +117,7 @@ namespace UnityEngine
                 .OrderBy(f => f.EndsWith(".prefab") ? 0 : 1).FirstOrDefault();
         }
 
-        internal static Object Load(string folder, string path, Type type, Dictionary<string, GameObject> prefabs)
+        internal static Object Load(string folder, string path, Type type, Dictionary<string, GameObject> prefabs, Dictionary<string, Object> assets)
         {
             if (IsArt(type))
             {
@@ -142,6 +144,16 @@ namespace UnityEngine
                 }
                 return typeof(Component).IsAssignableFrom(type) ? prefab.GetComponent(type) : prefab;
             }
+            if (file.EndsWith(".asset"))
+            {
+                if (!assets.TryGetValue(file, out Object asset))
+                {
+                    asset = Prefab.ParseAsset(File.ReadAllText(file), file);
+                    asset.name = Path.GetFileNameWithoutExtension(file);
+                    assets[file] = asset;
+                }
+                return type.IsInstanceOfType(asset) ? asset : null;
+            }
             if (type != typeof(Object) && type != typeof(TextAsset))
             {
                 return null;
@@ -162,6 +174,7 @@ namespace UnityEngine
         private static readonly List<AssetBundle> _loaded = new List<AssetBundle>();
         private readonly string _folder;
         private readonly Dictionary<string, GameObject> _prefabs = new Dictionary<string, GameObject>();
+        private readonly Dictionary<string, Object> _assets = new Dictionary<string, Object>();
 
         private AssetBundle(string folder)
         {
@@ -240,7 +253,7 @@ namespace UnityEngine
             {
                 return null;
             }
-            return Assets.Load(_folder, assetName, type, _prefabs);
+            return Assets.Load(_folder, assetName, type, _prefabs, _assets);
         }
 
         public AssetBundleRequest LoadAssetAsync<T>(string assetName) where T : Object

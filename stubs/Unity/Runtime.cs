@@ -178,9 +178,9 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
 
         /// <summary>Settings of the stand-in; the host may change them.</summary>
-        public static string identifier { get; set; } = "com.game.hillracing";
+        public static string identifier { get; set; } = "com.example.racinggame";
         public static string version { get; set; } = "1.12.0";
-        public static string productName { get; set; } = "Hill Racing";
+        public static string productName { get; set; } = "Racing Game";
         public static string companyName { get; set; } = "Studio";
         public static string unityVersion
         {
@@ -453,8 +453,8 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        public static string[] names { get; set; } = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
-        private static int _level = 3;
+        public static string[] names { get; set; } = { "Low", "Medium", "High" };
+        private static int _level = 1;
 
         public static int GetQualityLevel()
         {

@@ -29,6 +29,25 @@ namespace Assets.Scripts.Config
         public static float TireMaxAngle = 38f;
         public static float CameraOrbitSpeed = 6f;
 
+        // Car controller tuning that the extra settings screen (VehicleSettingsController) shows and edits.
+        public static float MaxSpeedForward = 20f;
+        public static float TireSteeringMinAngle = 10f;
+        public static float ButtonSensivity = 1f;
+        public static float TireRestorationFactor = 0.5f;
+        public static float JointDampingRate = 300f;
+        public static float JointSpringRate = 3000f;
+        public static float WheelDampingRate = 0.25f;
+        public static float TireFriction = 1.8f;
+        public static float AntiRoll = 1f;
+        public static float RollingResistance = 0.13f;
+        public static float BrakeSlip = 0.5f;
+        public static float DriveSlip = 5f;
+        public static float DriveToMaxSlip = 10f;
+        public static float BrakeToMaxSlip = 10f;
+        public static float TractionAssist = 0.5f;
+        public static float BrakeAssits = 0.5f;
+        public static float WheelMass = 20f;
+
 
         public static int CarRepairPrice = 300;
         public static int InterstitialAdDuration = 60;

@@ -32,7 +32,6 @@ using strange.extensions.context.impl;
 using Assets.Scripts.BlobShadows;
 using Assets.Scripts.Core.Testing;
 using GhostCar;
-using Assets.Scripts.Core.Testing.Quality;
 using UnityEngine;
 
 namespace Assets.Scripts.Config

@@ -10,7 +10,6 @@ using System;
 using System.Collections;
 using NordeTia;
 using UnityEngine;
-using Debug = Shared.Debug;
 
 namespace Assets.Scripts.Entity
 {

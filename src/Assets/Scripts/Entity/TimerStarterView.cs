@@ -12,7 +12,7 @@ using UnityEngine;
 
 namespace Assets.Scripts.Entity
 {
-    public class TimerStarterView : View
+    public class TimerStarterView : strange.extensions.mediation.impl.View
     {
         [Inject(ContextKeys.CONTEXT_DISPATCHER)]
         public IEventDispatcher dispatcher { get; set; }

@@ -14,7 +14,7 @@ namespace Assets.Scripts.Helpers
 
         public CrossContextBinder BindEvents<T>()
         {
-            var values = Enum.GetValues(typeof (T));
+            var values = System.Enum.GetValues(typeof (T));
             foreach (var value in values)
             {
                 crossContextBridge.Bind(value);

@@ -6,7 +6,6 @@
  * then apply the requested show type. WaitForCallbacks polls until Close is called, then reloads
  * the interstitial and dispatches AdClosed.
  */
-using Assets.Scripts.Service.Ad.Adapters;
 using Assets.Scripts.Service.Ad.Enums;
 using Assets.Scripts.Service.Ad.Interfaces;
 using Assets.Scripts.Service.NetConnection;
@@ -16,6 +15,7 @@ using strange.extensions.dispatcher.eventdispatcher.api;
 using System;
 using System.Collections;
 using UnityEngine;
+using NordeTia;
 
 namespace Assets.Scripts.Service.Ad
 {
@@ -100,8 +100,8 @@ namespace Assets.Scripts.Service.Ad
                 Debug.LogWarning("Initializing Ad Service...");
             }
 
-            this._interstitial = new AdMobInterstitial() { ZoneId = this.InterstitialZoneId };
-            this._rewarded = new UnityRewarded() { ZoneId = this.RewardedZoneId };
+            this._interstitial = new InterstitialAdmob() { ZoneId = this.InterstitialZoneId };
+            this._rewarded = new RewardedUnity() { ZoneId = this.RewardedZoneId };
 
             this._interstitial.Init(this, this.InterstitialDuration);
             this._rewarded.Init(this, this.RewardedDuration);

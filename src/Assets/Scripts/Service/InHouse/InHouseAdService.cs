@@ -58,7 +58,7 @@ namespace Assets.Scripts.Service.InHouse
         private bool _isActive;
         private int _currentCounter;
         /// <summary>
-        /// Starts at -1 so the first Consequent step selects index 0. CurrentAd throws until LoadAd
+        /// Starts at -1 so the first InOrder step selects index 0. CurrentAd throws until LoadAd
         /// has set a valid index.
         /// </summary>
         private int _currentIndex = -1;
@@ -134,7 +134,7 @@ namespace Assets.Scripts.Service.InHouse
 
         private void LoadAd()
         {
-            if (Style == InHouseAdShowStyle.Consequent)
+            if (Style == InHouseAdShowStyle.InOrder)
             {
                 _currentIndex++;
                 // Wraps to the start: with three ads the index goes 0, 1, 2, 0.

@@ -34,7 +34,7 @@ namespace Assets.Scripts.View.Car
 
         public void Initialize()
         {
-            categoryMap = new Dictionary<VehicleVinylCategories, GameObject>(Enum.GetValues(typeof(VehicleVinylCategories)).Length);
+            categoryMap = new Dictionary<VehicleVinylCategories, GameObject>(System.Enum.GetValues(typeof(VehicleVinylCategories)).Length);
             categoryMap.Add(VehicleVinylCategories.Roof, Roof);
             categoryMap.Add(VehicleVinylCategories.Hood, Hood);
             categoryMap.Add(VehicleVinylCategories.MudGuardFL, MudGuardFL);

@@ -2,7 +2,7 @@ namespace Assets.Scripts.View.Garage
 {
     public enum LevelEditorCameraType
     {
-        Editor,
+        Free,
         Map,
         _SIZE
     }

@@ -13,6 +13,7 @@ using Assets.Scripts.Model;
 using Assets.Scripts.Service.NetConnection;
 using SmartLocalization;
 using strange.extensions.mediation.impl;
+using strange.extensions.dispatcher.eventdispatcher.api;
 using NordeTia;
 using UnityEngine;
 using UnityEngine.UI;

@@ -8,6 +8,7 @@ using Assets.Scripts.Event;
 
 using Assets.Scripts.Model;
 using strange.extensions.mediation.impl;
+using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 
 namespace Assets.Scripts.View.Panel

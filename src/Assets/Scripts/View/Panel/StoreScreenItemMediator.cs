@@ -5,6 +5,7 @@
 using Assets.Scripts.Service.Authentication;
 using Assets.Scripts.Service.Purchase;
 using strange.extensions.mediation.impl;
+using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 
 

@@ -9,6 +9,7 @@ using Assets.Scripts.Model;
 using Assets.Scripts.Service.Authentication;
 using Assets.Scripts.Service.Purchase;
 using strange.extensions.mediation.impl;
+using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 
 namespace Assets.Scripts.View.Panel

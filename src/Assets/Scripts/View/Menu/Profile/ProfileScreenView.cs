@@ -5,12 +5,6 @@ using strange.extensions.mediation.impl;
 
 namespace Assets.Scripts.View.Menu.Profile
 {
-    public enum ProfileTabType
-    {
-        Achievements,
-        Leaderboard
-    }
-
     public class ProfileScreenView : EventView
     {
         public ProfileTabType SelectedTab;

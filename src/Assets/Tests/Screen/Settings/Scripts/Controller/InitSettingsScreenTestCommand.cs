@@ -15,7 +15,7 @@ namespace Assets.Tests.Screen.Settings.Scripts.Controller
         {
             dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.LoadingScreen);
 
-            playerModel.Settings.ControllerType = ControlType.SWIPE;
+            playerModel.Settings.ControllerType = ControlType.D;
             playerModel.Settings.Volume = 0.4f;
             playerModel.Settings.Music = 0.7f;
             playerModel.Settings.Quality = 1;

@@ -1,0 +1,16 @@
+/*
+ * Stand-in for Google Mobile Ads: what the user (or the network) does with the next ads, set by a
+ * host or a test through InterstitialAd.Outcome and RewardBasedVideoAd.Outcome.
+ */
+namespace GoogleMobileAds.Api
+{
+    public enum AdOutcome
+    {
+        /// <summary>Ads load; a shown ad is watched to the end, then closed.</summary>
+        Watched,
+        /// <summary>Ads load; a shown ad is closed early (a rewarded video earns nothing).</summary>
+        Closed,
+        /// <summary>No ad is to be had: every load fails.</summary>
+        FailedToLoad
+    }
+}

@@ -1,0 +1,197 @@
+/*
+ * The host example (stand-in for the Unity player): builds the roots of a scene from its scene table
+ * (Scenes/<name>.scene, in the placeholder prefab format), runs frames at 30 per second of game time,
+ * carries out the input lines (tap, key, type, enter, wait, show, quit), and quits the way the
+ * application quits. It also starts the time server stand-in and points the game's time URL at it.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using StandIns;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static class Host
+    {
+        private const float FrameTime = 1f / 30f;
+        private static TimeServer _timeServer;
+
+        public static string ScenesFolder
+        {
+            get { return Path.Combine(Application.dataPath, "..", "..", "stubs", "Player", "Scenes"); }
+        }
+
+        /// <summary>Starts the application on a scene, with its save kept in saveFolder.</summary>
+        public static void Start(string scene, string saveFolder)
+        {
+            Engine.Reset();
+            Application.persistentDataPath = saveFolder;
+            Application.QuitRequested = false;
+            PlayerPrefs.Reload();
+            if (_timeServer == null)
+            {
+                _timeServer = new TimeServer();
+            }
+            WWW.Redirects["https://currentmillis.com/"] = _timeServer.Url;
+            SceneManager.SceneProvider = BuildScene;
+            SceneManager.LoadSceneNow(scene, LoadSceneMode.Single);
+        }
+
+        /// <summary>The scene table: the roots of the named scene, or null when it has none.</summary>
+        public static IEnumerable<GameObject> BuildScene(string name)
+        {
+            string file = Path.Combine(ScenesFolder, name + ".scene");
+            return File.Exists(file) ? Prefab.Parse(File.ReadAllText(file), file) : null;
+        }
+
+        public static void Run(float seconds)
+        {
+            int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
+            for (int i = 0; i < frames && !Application.QuitRequested; i++)
+            {
+                Engine.Step(FrameTime);
+            }
+        }
+
+        /// <summary>Carries out one input line; returns what it prints.</summary>
+        public static string Execute(string line)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, 2);
+            string argument = parts.Length > 1 ? parts[1].Trim() : "";
+            switch (parts[0])
+            {
+                case "":
+                    return null;
+                case "tap":
+                    GameObject target = Find(argument);
+                    if (target == null)
+                    {
+                        return "no active object named " + argument;
+                    }
+                    Pointer.Tap(target);
+                    Engine.Step(FrameTime);
+                    return null;
+                case "key":
+                    if (!System.Enum.TryParse(argument, true, out KeyCode key))
+                    {
+                        return "no key " + argument;
+                    }
+                    Input.PressKey(key);
+                    Engine.Step(FrameTime);
+                    return null;
+                case "type":
+                    Input.Type(argument);
+                    Engine.Step(FrameTime);
+                    return null;
+                case "enter":
+                    return Enter(argument);
+                case "wait":
+                    Run(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
+                    return null;
+                case "show":
+                    return Show();
+                case "quit":
+                    Application.QuitRequested = true;
+                    return null;
+                default:
+                    return "unknown input: " + line;
+            }
+        }
+
+        /// <summary>The car (the object tagged Player) reaches the trigger of the named object.</summary>
+        private static string Enter(string name)
+        {
+            GameObject target = Find(name);
+            GameObject car = GameObject.FindGameObjectWithTag("Player");
+            if (target == null || car == null)
+            {
+                return target == null ? "no active object named " + name : "no car in the scene";
+            }
+            Collider carCollider = car.GetComponentInChildren<Collider>();
+            Collider targetCollider = target.GetComponent<Collider>();
+            foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
+            {
+                Engine.Send(behaviour, "OnTriggerEnter", carCollider);
+            }
+            foreach (MonoBehaviour behaviour in car.GetComponents<MonoBehaviour>())
+            {
+                Engine.Send(behaviour, "OnTriggerEnter", targetCollider);
+            }
+            Engine.Step(FrameTime);
+            return null;
+        }
+
+        private static GameObject Find(string name)
+        {
+            return GameObject.Find(name) ?? Engine.AllGameObjects(false).FirstOrDefault(go => go.name == name && go.activeInHierarchy);
+        }
+
+        /// <summary>The active hierarchy with each object's components and texts: how a person looks at the screen.</summary>
+        public static string Show()
+        {
+            var text = new StringBuilder();
+            foreach (GameObject root in Engine.Roots().Where(r => r.activeSelf && r.hideFlags == HideFlags.None))
+            {
+                Describe(root, 0, text);
+            }
+            return text.ToString().TrimEnd();
+        }
+
+        private static void Describe(GameObject go, int depth, StringBuilder text)
+        {
+            text.Append(new string(' ', depth * 2)).Append(go.name);
+            var parts = new List<string>();
+            foreach (Component component in go.GetComponents<Component>().Where(c => !(c is Transform)))
+            {
+                string part = component.GetType().Name;
+                switch (component)
+                {
+                    case Text label:
+                        part += " \"" + label.text + "\"";
+                        break;
+                    case TMPro.TextMeshPro label:
+                        part += " \"" + label.text + "\"";
+                        break;
+                    case Slider slider:
+                        part += " " + slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        break;
+                    case Toggle toggle:
+                        part += toggle.isOn ? " on" : " off";
+                        break;
+                    case Selectable selectable when !selectable.interactable:
+                        part += " (disabled)";
+                        break;
+                }
+                if (component is Behaviour behaviour && !behaviour.enabled)
+                {
+                    part += " (off)";
+                }
+                parts.Add(part);
+            }
+            if (parts.Count > 0)
+            {
+                text.Append(" [").Append(string.Join(", ", parts)).Append(']');
+            }
+            text.AppendLine();
+            foreach (Transform child in go.transform)
+            {
+                if (child.gameObject.activeSelf)
+                {
+                    Describe(child.gameObject, depth + 1, text);
+                }
+            }
+        }
+
+        /// <summary>Quits the way the application quits: OnApplicationQuit, then everything goes.</summary>
+        public static void Quit()
+        {
+            Engine.Quit();
+        }
+    }
+}
