@@ -1,7 +1,7 @@
 /*
  * Stand-in for StrangeIoC (a working replacement, written from the game's calls): contexts. A
  * ContextView creates its context; the context binds its core parts, runs mapBindings, mediates the
- * views that woke before it and dispatches START. The first context owns the cross-context bridge
+ * views under it (and those that woke before it) and dispatches START. The first context owns the cross-context bridge
  * (event keys relayed between all contexts' dispatchers) and the cross-context bindings that all
  * contexts share.
  */
@@ -276,9 +276,22 @@ namespace strange.extensions.context.impl
             context?.RemoveView(view);
         }
 
-        /// <summary>Mediates the views that woke before their context existed.</summary>
+        /// <summary>
+        /// Mediates the views that woke before their context existed, and the active views under the
+        /// context view that have not woken yet, so that they hear START.
+        /// </summary>
         protected void RegisterPendingViews()
         {
+            if (contextView is MonoBehaviour holder)
+            {
+                foreach (View view in holder.GetComponentsInChildren<View>())
+                {
+                    if (ContextOf(view) == this)
+                    {
+                        AddView(view);
+                    }
+                }
+            }
             foreach (View view in _pending.ToArray())
             {
                 if (view == null)

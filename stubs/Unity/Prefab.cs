@@ -152,7 +152,7 @@ namespace UnityEngine
                 {
                     types = e.Types.Where(t => t != null).ToArray();
                 }
-                found = types.FirstOrDefault(t => t.FullName == name) ?? types.FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t)) ?? found;
+                found = types.FirstOrDefault(t => t.FullName == name) ?? types.FirstOrDefault(t => t.Name == name && typeof(Object).IsAssignableFrom(t)) ?? found;
                 if (found != null && found.FullName == name)
                 {
                     break;
@@ -475,7 +475,7 @@ namespace UnityEngine
                 }
                 return AddInAsset(child, type);
             }
-            if (typeof(Object).IsAssignableFrom(type))
+            if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type))
             {
                 var asset = (Object)Activator.CreateInstance(type, true);
                 asset.name = name;

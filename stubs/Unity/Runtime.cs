@@ -113,7 +113,9 @@ namespace UnityEngine
         public static void LogException(Exception exception)
         {
             Engine.Errors.Add(exception);
-            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace);
+            string where = (exception.StackTrace ?? "").Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0) ?? "";
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + " " + where);
+            if (Environment.GetEnvironmentVariable("STANDIN_STACKS") != null) Console.Out.WriteLine(exception.StackTrace);
         }
 
         public static void Assert(bool condition)

@@ -56,6 +56,7 @@ namespace Assets.Scripts.Service.BackEnd
                     Debug.LogWarning("The save couldn't be read: " + e.Message);
                 }
             }
+            Debug.Log(_data != null ? "The save is loaded." : "No save yet: a new player.");
             dispatcher.Dispatch(BackEndEvent.DataReady);
         }
 

@@ -1,0 +1,56 @@
+/*
+ * Test helper: starts the game as the Player does (its scene table), with a save folder of the test's
+ * own, and reaches into the running contexts for the models.
+ */
+using System;
+using System.IO;
+using Player;
+using strange.extensions.context.impl;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    public sealed class GameHost : IDisposable
+    {
+        public GameHost(string scene = "Main", string saveFolder = null)
+        {
+            SaveFolder = saveFolder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            Host.Start(scene, SaveFolder);
+        }
+
+        public string SaveFolder { get; }
+
+        public T Get<T>()
+        {
+            return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<T>();
+        }
+
+        public void Wait(float seconds)
+        {
+            Host.Run(seconds);
+        }
+
+        public GameObject Find(string name)
+        {
+            return GameObject.Find(name);
+        }
+
+        public string Text(string name)
+        {
+            return Find(name).GetComponent<UnityEngine.UI.Text>().text;
+        }
+
+        public void Quit()
+        {
+            Host.Quit();
+        }
+
+        public void Dispose()
+        {
+            Engine.Reset();
+        }
+    }
+}
