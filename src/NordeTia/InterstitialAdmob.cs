@@ -10,11 +10,10 @@
 using System;
 using UnityEngine;
 using GoogleMobileAds.Api;
-using Assets.Scripts.Service.Ad.Interfaces;
 
 namespace NordeTia
 {
-    public class InterstitialAdmob : IAd, IAdAdapter
+    public class InterstitialAdmob : AdAdapter, IAd
     {
         InterstitialAd mAd;
         AdRequest mRequest;
@@ -26,7 +25,7 @@ namespace NordeTia
         bool mIsLoaded;
 
         // Reklam ağını hazırlar...
-        public void Initialize(string UnitID, string AppId = null, GameObject Canvas = null)
+        public override void Initialize(string UnitID, string AppId = null, GameObject Canvas = null)
         {
             mAd = new InterstitialAd(UnitID);
 
@@ -45,19 +44,19 @@ namespace NordeTia
         }
 
         // Reklamın varlığını döndürür ...
-        public bool IsLoaded()
+        public override bool IsLoaded()
         {
             return mIsLoaded;
         }
 
         // Reklamı ağdan çeker ...
-        public void LoadAd()
+        public override void LoadAd()
         {
             mAd.LoadAd(mRequest);
         }
 
         // Ağ üzerinden çekilen reklamı gösterir ...
-        public void Show()
+        public override void Show()
         {
             mAd.Show();
             // Cleared right after Show, so AdService will not pick this network again until the
@@ -115,59 +114,6 @@ namespace NordeTia
         {
             Debug.Log("#MC_Stunt# : [INFO] => AdService/Interstitial/Admob : Leaving application...");
             mAdResult = AdResult.LeavingApp;
-        }
-
-        // IAdAdapter: set only by Init, so the IAd path (NordeTia.AdService) reports to no service.
-        IAdServiceInternal mService;
-        int mLastShowTime;
-
-        public string ZoneId { get; set; }
-        public int Count { get; set; }
-        public int Duration { get; private set; }
-
-        bool IAdAdapter.IsLoaded
-        {
-            get { return mIsLoaded; }
-        }
-
-        // Seconds left until the next timed show may run; none before the first one.
-        public int RemainingTime
-        {
-            get { return Mathf.Max(0, mLastShowTime + Duration - mService.GetTime()); }
-        }
-
-        public bool IsTimeUp
-        {
-            get { return RemainingTime == 0; }
-        }
-
-        public void Init(IAdServiceInternal adservice, int duration)
-        {
-            mService = adservice;
-            Duration = duration;
-            Initialize(ZoneId);
-        }
-
-        public void Load()
-        {
-            LoadAd();
-        }
-
-        public bool Show(bool time)
-        {
-            if (!mIsLoaded)
-            {
-                return false;
-            }
-
-            Show();
-            Count = 0;
-            if (time)
-            {
-                mLastShowTime = mService.GetTime();
-            }
-            mService.WaitForCallbacks();
-            return true;
         }
     }
 }

@@ -9,16 +9,15 @@
  */
 using UnityEngine;
 using UnityEngine.Advertisements;
-using Assets.Scripts.Service.Ad.Interfaces;
 
 namespace NordeTia
 {
-    public class RewardedUnity : IAd, IAdAdapter
+    public class RewardedUnity : AdAdapter, IAd
     {
         AdResult mAdResult;
         ShowOptions mOptions;
 
-        public void Initialize(string UnitId, string AppId = null, GameObject Canvas = null)
+        public override void Initialize(string UnitId, string AppId = null, GameObject Canvas = null)
         {
             // AdService passes the game ID as the second argument, so AppId, not UnitId, is what
             // reaches Advertisement.Initialize.
@@ -27,18 +26,18 @@ namespace NordeTia
         }
 
         // Reklamın varlığını döndürür ...
-        public bool IsLoaded()
+        public override bool IsLoaded()
         {
             return Advertisement.IsReady();
         }
 
         // Reklamı ağdan çeker ...
-        public void LoadAd()
+        public override void LoadAd()
         {
         }
 
         // Ağ üzerinden çekilen reklamı gösterir ...
-        public void Show()
+        public override void Show()
         {
             Advertisement.Show(mOptions);
             // Initializing stays until ShowResultCallback reports Failed, Skipped or Finished.
@@ -80,61 +79,6 @@ namespace NordeTia
                 }
                 mService.Close();
             }
-        }
-
-        // IAdAdapter: set only by Init, so the IAd path (NordeTia.AdService) reports to no service.
-        IAdServiceInternal mService;
-        int mLastShowTime;
-
-        public string ZoneId { get; set; }
-        public int Count { get; set; }
-        public int Duration { get; private set; }
-
-        bool IAdAdapter.IsLoaded
-        {
-            get { return IsLoaded(); }
-        }
-
-        // Seconds left until the next timed show may run; none before the first one.
-        public int RemainingTime
-        {
-            get { return Mathf.Max(0, mLastShowTime + Duration - mService.GetTime()); }
-        }
-
-        public bool IsTimeUp
-        {
-            get { return RemainingTime == 0; }
-        }
-
-        // The adapter knows no game id: Initialize passes none, and Unity Ads keeps the one it was
-        // started with (NordeTia.AdService starts it at boot).
-        public void Init(IAdServiceInternal adservice, int duration)
-        {
-            mService = adservice;
-            Duration = duration;
-            Initialize(ZoneId);
-        }
-
-        public void Load()
-        {
-            LoadAd();
-        }
-
-        public bool Show(bool time)
-        {
-            if (!IsLoaded())
-            {
-                return false;
-            }
-
-            Show();
-            Count = 0;
-            if (time)
-            {
-                mLastShowTime = mService.GetTime();
-            }
-            mService.WaitForCallbacks();
-            return true;
         }
     }
 }

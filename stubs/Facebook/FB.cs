@@ -12,6 +12,9 @@ namespace Facebook.Unity
 {
     public static class FB
     {
+        // Real seconds a call to the service takes.
+        private const float AnswerSeconds = 0.2f;
+
         public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get; private set; }
 
@@ -27,7 +30,7 @@ namespace Facebook.Unity
         public static void Init(Action onInitComplete, Action<bool> onHideUnity = null)
         {
             Debug.Log("[Facebook] Init");
-            SdkTimer.After(SdkTimer.AnswerSeconds, () =>
+            Engine.AfterRealtime(AnswerSeconds, () =>
             {
                 IsInitialized = true;
                 onInitComplete?.Invoke();
@@ -48,7 +51,7 @@ namespace Facebook.Unity
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, Action<ILoginResult> callback)
         {
             Debug.Log("[Facebook] LogInWithReadPermissions " + string.Join(",", permissions));
-            SdkTimer.After(SdkTimer.AnswerSeconds, () =>
+            Engine.AfterRealtime(AnswerSeconds, () =>
             {
                 IsLoggedIn = IsInitialized;
                 callback(new LoginResult(IsInitialized ? null : "FB.Init() has not been called"));

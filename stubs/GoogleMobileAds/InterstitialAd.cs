@@ -11,6 +11,11 @@ namespace GoogleMobileAds.Api
 {
     public class InterstitialAd
     {
+        // Real seconds an ad loads, a video plays, and the user takes to close or skip.
+        private const float LoadSeconds = 1f;
+        private const float PlaySeconds = 3f;
+        private const float CloseSeconds = 0.5f;
+
         /// <summary>What happens to the next loads and shows; Watched unless a host or a test says otherwise.</summary>
         public static AdOutcome Outcome { get; set; }
 
@@ -37,7 +42,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             Debug.Log("[GoogleMobileAds] InterstitialAd.LoadAd " + _adUnitId);
-            SdkTimer.After(SdkTimer.LoadSeconds, () =>
+            Engine.AfterRealtime(LoadSeconds, () =>
             {
                 if (Outcome == AdOutcome.FailedToLoad)
                 {
@@ -57,9 +62,9 @@ namespace GoogleMobileAds.Api
                 return;
             }
             _loaded = false;
-            float onScreen = Outcome == AdOutcome.Watched ? SdkTimer.PlaySeconds : SdkTimer.CloseSeconds;
-            SdkTimer.After(0f, () => OnAdOpening?.Invoke(this, EventArgs.Empty));
-            SdkTimer.After(onScreen, () => OnAdClosed?.Invoke(this, EventArgs.Empty));
+            float onScreen = Outcome == AdOutcome.Watched ? PlaySeconds : CloseSeconds;
+            Engine.AfterRealtime(0f, () => OnAdOpening?.Invoke(this, EventArgs.Empty));
+            Engine.AfterRealtime(onScreen, () => OnAdClosed?.Invoke(this, EventArgs.Empty));
         }
     }
 }

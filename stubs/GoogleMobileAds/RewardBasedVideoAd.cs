@@ -13,6 +13,11 @@ namespace GoogleMobileAds.Api
 {
     public class RewardBasedVideoAd
     {
+        // Real seconds an ad loads, a video plays, and the user takes to close or skip.
+        private const float LoadSeconds = 1f;
+        private const float PlaySeconds = 3f;
+        private const float CloseSeconds = 0.5f;
+
         /// <summary>What happens to the next loads and shows; Watched unless a host or a test says otherwise.</summary>
         public static AdOutcome Outcome { get; set; }
 
@@ -56,7 +61,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId)
         {
             Debug.Log("[GoogleMobileAds] RewardBasedVideoAd.LoadAd " + adUnitId);
-            SdkTimer.After(SdkTimer.LoadSeconds, () =>
+            Engine.AfterRealtime(LoadSeconds, () =>
             {
                 if (Outcome == AdOutcome.FailedToLoad)
                 {
@@ -76,19 +81,19 @@ namespace GoogleMobileAds.Api
                 return;
             }
             _loaded = false;
-            SdkTimer.After(0f, () =>
+            Engine.AfterRealtime(0f, () =>
             {
                 OnAdOpening?.Invoke(this, EventArgs.Empty);
                 OnAdStarted?.Invoke(this, EventArgs.Empty);
             });
             if (Outcome == AdOutcome.Watched)
             {
-                SdkTimer.After(SdkTimer.PlaySeconds, () => OnAdRewarded?.Invoke(this, new Reward()));
-                SdkTimer.After(SdkTimer.PlaySeconds + SdkTimer.CloseSeconds, () => OnAdClosed?.Invoke(this, EventArgs.Empty));
+                Engine.AfterRealtime(PlaySeconds, () => OnAdRewarded?.Invoke(this, new Reward()));
+                Engine.AfterRealtime(PlaySeconds + CloseSeconds, () => OnAdClosed?.Invoke(this, EventArgs.Empty));
             }
             else
             {
-                SdkTimer.After(SdkTimer.CloseSeconds, () => OnAdClosed?.Invoke(this, EventArgs.Empty));
+                Engine.AfterRealtime(CloseSeconds, () => OnAdClosed?.Invoke(this, EventArgs.Empty));
             }
         }
     }

@@ -19,6 +19,7 @@ namespace UnityEngine
         private static readonly List<Invocation> _invokes = new List<Invocation>();
         private static readonly List<KeyValuePair<Object, float>> _toDestroy = new List<KeyValuePair<Object, float>>();
         private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
+        private static readonly List<Tuple<int, float, Action>> _realtimeCalls = new List<Tuple<int, float, Action>>();
 
         /// <summary>Exceptions thrown by the game's code inside messages and coroutines, logged as Unity does.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
@@ -387,6 +388,7 @@ namespace UnityEngine
             Physics.Simulate();
             Broadcast("Update");
             ResumeCoroutines(false);
+            RunRealtimeCalls();
             RunInvokes();
             Broadcast("LateUpdate");
             ResumeCoroutines(true);
@@ -462,6 +464,34 @@ namespace UnityEngine
             _coroutines.RemoveAll(c => c.done);
         }
 
+        /// <summary>
+        /// Calls the action on the frame loop after that many seconds of real time (which runs on while
+        /// the game's clock is paused), never before the next frame: how a device's services (ad views,
+        /// dialogs) answer the game. Used by the SDK stand-ins.
+        /// </summary>
+        internal static void AfterRealtime(float seconds, Action action)
+        {
+            _realtimeCalls.Add(Tuple.Create(frameCount, Time.realtimeSinceStartup + seconds, action));
+        }
+
+        private static void RunRealtimeCalls()
+        {
+            foreach (Tuple<int, float, Action> call in _realtimeCalls.ToArray())
+            {
+                if (call.Item1 < frameCount && call.Item2 <= Time.realtimeSinceStartup && _realtimeCalls.Remove(call))
+                {
+                    try
+                    {
+                        call.Item3();
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
+                }
+            }
+        }
+
         private static void RunInvokes()
         {
             foreach (Invocation invocation in _invokes.ToArray())
@@ -528,6 +558,7 @@ namespace UnityEngine
             _toStart.Clear();
             _invokes.Clear();
             _toDestroy.Clear();
+            _realtimeCalls.Clear();
             Errors.Clear();
             Quitting = false;
             frameCount = 0;

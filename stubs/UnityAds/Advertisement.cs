@@ -5,10 +5,17 @@
  * or a test says Skipped or Failed) and readies the next ad. Show without a ready ad answers
  * Failed. Every request is logged.
  */
+using UnityEngine;
+
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
+        // Real seconds an ad loads, a video plays, and the user takes to close or skip.
+        private const float LoadSeconds = 1f;
+        private const float PlaySeconds = 3f;
+        private const float CloseSeconds = 0.5f;
+
         /// <summary>How the next shown ads end; Finished unless a host or a test says otherwise.</summary>
         public static ShowResult Outcome { get; set; } = ShowResult.Finished;
 
@@ -33,7 +40,7 @@ namespace UnityEngine.Advertisements
                 return;
             }
             _initialized = true;
-            SdkTimer.After(SdkTimer.LoadSeconds, () => _ready = true);
+            Engine.AfterRealtime(LoadSeconds, () => _ready = true);
         }
 
         public static bool IsReady()
@@ -47,13 +54,13 @@ namespace UnityEngine.Advertisements
             Debug.Log("[UnityAds] Show" + (shown ? "" : " (no ad ready)"));
             _ready = false;
             ShowResult result = shown ? Outcome : ShowResult.Failed;
-            float onScreen = result == ShowResult.Finished ? SdkTimer.PlaySeconds : result == ShowResult.Skipped ? SdkTimer.CloseSeconds : 0f;
-            SdkTimer.After(onScreen, () =>
+            float onScreen = result == ShowResult.Finished ? PlaySeconds : result == ShowResult.Skipped ? CloseSeconds : 0f;
+            Engine.AfterRealtime(onScreen, () =>
             {
                 Debug.Log("[UnityAds] Show ended: " + result);
                 if (shown)
                 {
-                    SdkTimer.After(SdkTimer.LoadSeconds, () => _ready = true);
+                    Engine.AfterRealtime(LoadSeconds, () => _ready = true);
                 }
                 options.resultCallback?.Invoke(result);
             });

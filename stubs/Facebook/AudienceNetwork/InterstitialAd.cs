@@ -14,6 +14,11 @@ namespace AudienceNetwork
 {
     public class InterstitialAd
     {
+        // Real seconds an ad loads, a video plays, and the user takes to close or skip.
+        private const float LoadSeconds = 1f;
+        private const float PlaySeconds = 3f;
+        private const float CloseSeconds = 0.5f;
+
         /// <summary>What happens to the next loads and shows; Watched unless a host or a test says otherwise.</summary>
         public static AdOutcome Outcome { get; set; }
 
@@ -45,7 +50,7 @@ namespace AudienceNetwork
         public void LoadAd()
         {
             Debug.Log("[AudienceNetwork] InterstitialAd.LoadAd " + _placementId);
-            SdkTimer.After(SdkTimer.LoadSeconds, () =>
+            Engine.AfterRealtime(LoadSeconds, () =>
             {
                 if (Outcome == AdOutcome.FailedToLoad)
                 {
@@ -65,9 +70,9 @@ namespace AudienceNetwork
                 return;
             }
             _loaded = false;
-            float onScreen = Outcome == AdOutcome.Watched ? SdkTimer.PlaySeconds : SdkTimer.CloseSeconds;
-            SdkTimer.After(0f, () => InterstitialAdWillLogImpression?.Invoke());
-            SdkTimer.After(onScreen, () => InterstitialAdDidClose?.Invoke());
+            float onScreen = Outcome == AdOutcome.Watched ? PlaySeconds : CloseSeconds;
+            Engine.AfterRealtime(0f, () => InterstitialAdWillLogImpression?.Invoke());
+            Engine.AfterRealtime(onScreen, () => InterstitialAdDidClose?.Invoke());
         }
     }
 }

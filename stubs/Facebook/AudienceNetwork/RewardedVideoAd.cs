@@ -16,6 +16,11 @@ namespace AudienceNetwork
 {
     public class RewardedVideoAd
     {
+        // Real seconds an ad loads, a video plays, and the user takes to close or skip.
+        private const float LoadSeconds = 1f;
+        private const float PlaySeconds = 3f;
+        private const float CloseSeconds = 0.5f;
+
         /// <summary>What happens to the next loads and shows; Watched unless a host or a test says otherwise.</summary>
         public static AdOutcome Outcome { get; set; }
 
@@ -49,7 +54,7 @@ namespace AudienceNetwork
         public void LoadAd()
         {
             Debug.Log("[AudienceNetwork] RewardedVideoAd.LoadAd " + _placementId);
-            SdkTimer.After(SdkTimer.LoadSeconds, () =>
+            Engine.AfterRealtime(LoadSeconds, () =>
             {
                 if (Outcome == AdOutcome.FailedToLoad)
                 {
@@ -69,19 +74,19 @@ namespace AudienceNetwork
                 return;
             }
             _loaded = false;
-            SdkTimer.After(0f, () =>
+            Engine.AfterRealtime(0f, () =>
             {
                 RewardedVideoAdWillLogImpression?.Invoke();
                 RewardedVideoAdDidSucceed?.Invoke();
             });
             if (Outcome == AdOutcome.Watched)
             {
-                SdkTimer.After(SdkTimer.PlaySeconds, () => RewardedVideoAdComplete?.Invoke());
-                SdkTimer.After(SdkTimer.PlaySeconds + SdkTimer.CloseSeconds, () => RewardedVideoAdDidClose?.Invoke());
+                Engine.AfterRealtime(PlaySeconds, () => RewardedVideoAdComplete?.Invoke());
+                Engine.AfterRealtime(PlaySeconds + CloseSeconds, () => RewardedVideoAdDidClose?.Invoke());
             }
             else
             {
-                SdkTimer.After(SdkTimer.CloseSeconds, () => RewardedVideoAdDidClose?.Invoke());
+                Engine.AfterRealtime(CloseSeconds, () => RewardedVideoAdDidClose?.Invoke());
             }
         }
     }

@@ -1,53 +1,24 @@
 /*
  * The plain confirm dialog (GameElement.ConfirmPanel, opened for the quit question and the basic
- * alerts): it shows a title, a description, both button texts and an icon, and dispatches
- * ConfirmPanelEvent.Confirm or Cancel on click.
+ * alerts): the purchase dialog's title, description and buttons, plus the cancel button's text and
+ * an icon, which this dialog shows.
  */
-using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace Assets.Scripts.View.Panel
 {
-    public class ConfirmPanelView : EventView, IConfirmPanelView
+    public class ConfirmPanelView : PurchasePanelView, IConfirmPanelView
     {
-        public Text TitleLabel;
-        public Text DescriptionLabel;
-        public Text ConfirmButtonText;
         public Text CancelButtonText;
         public Image Icon;
 
-        public void OnConfirmClick()
-        {
-            dispatcher.Dispatch(ConfirmPanelEvent.Confirm);
-        }
-
-        public void OnCancelClick()
-        {
-            dispatcher.Dispatch(ConfirmPanelEvent.Cancel);
-        }
-
-        public string Title
-        {
-            set { TitleLabel.text = value; }
-        }
-
-        public string Description
-        {
-            set { DescriptionLabel.text = value; }
-        }
-
-        public string ConfirmButtonLabel
-        {
-            set { ConfirmButtonText.text = value; }
-        }
-
-        public string CancelButtonLabel
+        string IConfirmPanelView.CancelButtonLabel
         {
             set { CancelButtonText.text = value; }
         }
 
-        public string IconName
+        string IConfirmPanelView.IconName
         {
             set
             {
