@@ -53,7 +53,6 @@ namespace DG.Tweening
         internal bool playing = true;
         internal bool started;
         internal bool killed;
-        internal bool nested;
 
         internal abstract float Duration { get; }
 
@@ -86,27 +85,6 @@ namespace DG.Tweening
         public void Play()
         {
             playing = true;
-        }
-
-        public void Pause()
-        {
-            playing = false;
-        }
-
-        public void Restart()
-        {
-            elapsed = 0f;
-            completedLoops = 0;
-            if (started)
-            {
-                Goto(0f);
-            }
-            playing = true;
-        }
-
-        public bool IsPlaying()
-        {
-            return playing && !killed;
         }
 
         /// <summary>One frame of the tween; false once it has ended.</summary>
@@ -304,7 +282,6 @@ namespace DG.Tweening
         /// <summary>A tween put into a sequence is moved by the sequence, not by itself.</summary>
         internal static void Adopt(Tween tween)
         {
-            tween.nested = true;
             _tweens.Remove(tween);
         }
 

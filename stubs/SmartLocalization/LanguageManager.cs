@@ -3,7 +3,6 @@
  * files from Resources/Localization: Languages.txt lists `code;EnglishName;NativeName` per line, and
  * <code>.txt holds `key=value` lines (a literal \n is a newline, # starts a comment).
  */
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -12,15 +11,13 @@ namespace SmartLocalization
 {
     public class SmartCultureInfo
     {
-        public SmartCultureInfo(string languageCode, string englishName, string nativeName)
+        public SmartCultureInfo(string languageCode, string nativeName)
         {
             this.languageCode = languageCode;
-            this.englishName = englishName;
             this.nativeName = nativeName;
         }
 
         public string languageCode;
-        public string englishName;
         public string nativeName;
     }
 
@@ -46,7 +43,7 @@ namespace SmartLocalization
             foreach (string line in (list != null ? list.text : "").Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
             {
                 string[] parts = line.Split(';');
-                _languages.Add(new SmartCultureInfo(parts[0], parts.Length > 1 ? parts[1] : parts[0], parts.Length > 2 ? parts[2] : parts[0]));
+                _languages.Add(new SmartCultureInfo(parts[0], parts.Length > 2 ? parts[2] : parts[0]));
             }
             if (_languages.Count > 0)
             {

@@ -1,8 +1,8 @@
 /*
  * Stand-in for StrangeIoC (a working replacement, written from the game's calls): commands. A
  * command binder hears its context's dispatcher; Bind(key).To<C>()... runs the commands, injected
- * from the context with the event; InSequence waits for each retained command's Release and stops
- * on Fail; Once unbinds after the first run.
+ * from the context with the event; InSequence waits for each retained command's Release; Once
+ * unbinds after the first run.
  */
 using System;
 using System.Collections.Generic;
@@ -10,60 +10,30 @@ using strange.extensions.command.api;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using strange.extensions.injector.api;
 using strange.extensions.injector.impl;
 
 namespace strange.extensions.command.api
 {
-    public interface ICommand
-    {
-        void Execute();
-        void Retain();
-        void Release();
-        void Fail();
-        void Cancel();
-        bool retain { get; }
-        bool cancelled { get; }
-    }
-
     public interface ICommandBinding
     {
         ICommandBinding To<T>();
-        ICommandBinding To(Type command);
         ICommandBinding InSequence();
-        ICommandBinding InParallel();
         ICommandBinding Once();
-        ICommandBinding Pooled();
     }
 
     public interface ICommandBinder
     {
         ICommandBinding Bind(object key);
-        ICommandBinding GetBinding(object key);
-        void Unbind(object key);
-        void ReactTo(object key, object data);
     }
 }
 
 namespace strange.extensions.command.impl
 {
-    public class Command : ICommand
+    public class Command
     {
         internal Action<Command> released;
 
-        [Inject]
-        public IInjectionBinder injectionBinder { get; set; }
-
-        [Inject]
-        public ICommandBinder commandBinder { get; set; }
-
-        [Inject(ContextKeys.CONTEXT)]
-        public IContext context { get; set; }
-
-        public object data { get; set; }
         public bool retain { get; private set; }
-        public bool cancelled { get; private set; }
-        internal bool failed;
 
         public virtual void Execute()
         {
@@ -82,17 +52,6 @@ namespace strange.extensions.command.impl
             }
             retain = false;
             released?.Invoke(this);
-        }
-
-        public void Fail()
-        {
-            failed = true;
-            Release();
-        }
-
-        public void Cancel()
-        {
-            cancelled = true;
         }
     }
 
@@ -128,20 +87,9 @@ namespace strange.extensions.command.impl
             return this;
         }
 
-        public ICommandBinding InParallel()
-        {
-            sequence = false;
-            return this;
-        }
-
         public ICommandBinding Once()
         {
             once = true;
-            return this;
-        }
-
-        public ICommandBinding Pooled()
-        {
             return this;
         }
     }
@@ -164,16 +112,6 @@ namespace strange.extensions.command.impl
                 _bindings[key] = binding = new CommandBinding();
             }
             return binding;
-        }
-
-        public ICommandBinding GetBinding(object key)
-        {
-            return _bindings.TryGetValue(key, out CommandBinding binding) ? binding : null;
-        }
-
-        public void Unbind(object key)
-        {
-            _bindings.Remove(key);
         }
 
         public bool Trigger(object key, object data)
@@ -213,12 +151,9 @@ namespace strange.extensions.command.impl
                 int next = i + 1;
                 Command command = Run(commands[i], evt, c =>
                 {
-                    if (!c.failed && !c.cancelled)
-                    {
-                        RunSequence(commands, next, evt);
-                    }
+                    RunSequence(commands, next, evt);
                 });
-                if (command.retain || command.failed || command.cancelled)
+                if (command.retain)
                 {
                     return;
                 }
@@ -237,7 +172,6 @@ namespace strange.extensions.command.impl
             {
                 _injectionBinder.Unbind<IEvent>();
             }
-            command.data = evt;
             command.released = c =>
             {
                 _retained.Remove(c);

@@ -7,7 +7,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
@@ -25,15 +24,12 @@ namespace strange.framework.api
 {
     public interface IBinding
     {
-        object key { get; }
-        IBinding To(object value);
     }
 
     public interface IBinder
     {
         IBinding Bind(object key);
         IBinding GetBinding(object key);
-        void Unbind(object key);
     }
 }
 
@@ -41,20 +37,6 @@ namespace strange.framework.impl
 {
     public class Binding : IBinding
     {
-        internal readonly List<object> values = new List<object>();
-
-        public Binding(object key)
-        {
-            this.key = key;
-        }
-
-        public object key { get; }
-
-        public IBinding To(object value)
-        {
-            values.Add(value);
-            return this;
-        }
     }
 
     public class Binder : IBinder
@@ -65,7 +47,7 @@ namespace strange.framework.impl
         {
             if (!_bindings.TryGetValue(key, out Binding binding))
             {
-                _bindings[key] = binding = new Binding(key);
+                _bindings[key] = binding = new Binding();
             }
             return binding;
         }
@@ -73,11 +55,6 @@ namespace strange.framework.impl
         public IBinding GetBinding(object key)
         {
             return _bindings.TryGetValue(key, out Binding binding) ? binding : null;
-        }
-
-        public void Unbind(object key)
-        {
-            _bindings.Remove(key);
         }
     }
 }
@@ -108,11 +85,8 @@ namespace strange.extensions.context.api
 
     public interface IContext
     {
-        IContext Start();
-        void Launch();
         void AddView(object view);
         void RemoveView(object view);
-        object GetContextView();
         void OnRemove();
     }
 
@@ -221,11 +195,6 @@ namespace strange.extensions.context.impl
 
         public virtual void RemoveView(object view)
         {
-        }
-
-        public object GetContextView()
-        {
-            return contextView;
         }
 
         public virtual void OnRemove()

@@ -6,7 +6,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using strange.extensions.dispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
@@ -33,7 +32,6 @@ namespace strange.extensions.dispatcher.eventdispatcher.api
     public interface IEvent
     {
         object type { get; set; }
-        IEventDispatcher target { get; set; }
         object data { get; set; }
     }
 
@@ -43,12 +41,6 @@ namespace strange.extensions.dispatcher.eventdispatcher.api
         void AddListener(object evt, EmptyCallback callback);
         void RemoveListener(object evt, EventCallback callback);
         void RemoveListener(object evt, EmptyCallback callback);
-        bool HasListener(object evt, EventCallback callback);
-        bool HasListener(object evt, EmptyCallback callback);
-        void UpdateListener(bool toAdd, object evt, EventCallback callback);
-        void UpdateListener(bool toAdd, object evt, EmptyCallback callback);
-        void AddTriggerable(ITriggerable target);
-        void RemoveTriggerable(ITriggerable target);
     }
 }
 
@@ -56,15 +48,13 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
 {
     public class TmEvent : IEvent
     {
-        public TmEvent(object type, IEventDispatcher target, object data)
+        public TmEvent(object type, object data)
         {
             this.type = type;
-            this.target = target;
             this.data = data;
         }
 
         public object type { get; set; }
-        public IEventDispatcher target { get; set; }
         public object data { get; set; }
     }
 
@@ -97,48 +87,9 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
             Remove(evt, callback);
         }
 
-        public bool HasListener(object evt, EventCallback callback)
-        {
-            return _listeners.TryGetValue(evt, out List<Delegate> list) && list.Contains(callback);
-        }
-
-        public bool HasListener(object evt, EmptyCallback callback)
-        {
-            return _listeners.TryGetValue(evt, out List<Delegate> list) && list.Contains(callback);
-        }
-
-        public void UpdateListener(bool toAdd, object evt, EventCallback callback)
-        {
-            if (toAdd)
-            {
-                Add(evt, callback);
-            }
-            else
-            {
-                Remove(evt, callback);
-            }
-        }
-
-        public void UpdateListener(bool toAdd, object evt, EmptyCallback callback)
-        {
-            if (toAdd)
-            {
-                Add(evt, callback);
-            }
-            else
-            {
-                Remove(evt, callback);
-            }
-        }
-
         public void AddTriggerable(ITriggerable target)
         {
             _triggerables.Add(target);
-        }
-
-        public void RemoveTriggerable(ITriggerable target)
-        {
-            _triggerables.Remove(target);
         }
 
         private void Add(object evt, Delegate callback)
@@ -196,7 +147,7 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
 
         private void DispatchHere(object eventType, object data)
         {
-            var evt = new TmEvent(eventType, this, data);
+            var evt = new TmEvent(eventType, data);
             foreach (ITriggerable triggerable in _triggerables.ToArray())
             {
                 triggerable.Trigger(eventType, evt);

@@ -38,38 +38,19 @@ namespace strange.extensions.injector.api
         }
     }
 
-    public interface IInjector
-    {
-        object Inject(object target);
-    }
-
     public interface IInjectionBinding
     {
         IInjectionBinding To<T>();
-        IInjectionBinding To(object implementation);
         IInjectionBinding ToSingleton();
         IInjectionBinding ToValue(object value);
         IInjectionBinding ToName(object name);
         IInjectionBinding CrossContext();
-        Type key { get; }
-        object name { get; }
     }
 
     public interface IInjectionBinder
     {
-        IInjector injector { get; }
         IInjectionBinding Bind<T>();
-        IInjectionBinding Bind(Type key);
-        IInjectionBinding GetBinding<T>();
-        IInjectionBinding GetBinding<T>(object name);
-        IInjectionBinding GetBinding(Type key, object name);
-        void Unbind<T>();
-        void Unbind<T>(object name);
-        void Unbind(Type key, object name);
         T GetInstance<T>();
-        T GetInstance<T>(object name);
-        object GetInstance(Type key);
-        object GetInstance(Type key, object name);
     }
 }
 
@@ -158,7 +139,7 @@ namespace strange.extensions.injector.impl
         }
     }
 
-    public class InjectionBinder : IInjectionBinder, IInjector
+    public class InjectionBinder : IInjectionBinder
     {
         private readonly List<InjectionBinding> _bindings = new List<InjectionBinding>();
         private readonly InjectionBinder _crossContext;
@@ -166,11 +147,6 @@ namespace strange.extensions.injector.impl
         public InjectionBinder(InjectionBinder crossContext)
         {
             _crossContext = crossContext;
-        }
-
-        public IInjector injector
-        {
-            get { return this; }
         }
 
         public IInjectionBinding Bind<T>()
@@ -203,21 +179,6 @@ namespace strange.extensions.injector.impl
             _crossContext._bindings.Add(binding);
         }
 
-        public IInjectionBinding GetBinding<T>()
-        {
-            return GetBinding(typeof(T), null);
-        }
-
-        public IInjectionBinding GetBinding<T>(object name)
-        {
-            return GetBinding(typeof(T), name);
-        }
-
-        public IInjectionBinding GetBinding(Type key, object name)
-        {
-            return Find(key, name);
-        }
-
         private InjectionBinding Find(Type key, object name)
         {
             InjectionBinding found = _bindings.LastOrDefault(b => b.key == key && Equals(b.name, name));
@@ -233,11 +194,6 @@ namespace strange.extensions.injector.impl
             Unbind(typeof(T), null);
         }
 
-        public void Unbind<T>(object name)
-        {
-            Unbind(typeof(T), name);
-        }
-
         public void Unbind(Type key, object name)
         {
             _bindings.RemoveAll(b => b.key == key && Equals(b.name, name));
@@ -246,11 +202,6 @@ namespace strange.extensions.injector.impl
         public T GetInstance<T>()
         {
             return (T)GetInstance(typeof(T), null);
-        }
-
-        public T GetInstance<T>(object name)
-        {
-            return (T)GetInstance(typeof(T), name);
         }
 
         public object GetInstance(Type key)

@@ -27,23 +27,17 @@ namespace strange.extensions.mediation.api
 
     public interface IView
     {
-        bool requiresContext { get; set; }
-        bool registeredWithContext { get; set; }
-        bool autoRegisterWithContext { get; }
     }
 
     public interface IMediationBinding
     {
         IMediationBinding To<T>();
-        IMediationBinding To(Type mediator);
         IMediationBinding ToAbstraction<T>();
     }
 
     public interface IMediationBinder
     {
         IMediationBinding Bind<T>();
-        IMediationBinding Bind(Type view);
-        void Unbind<T>();
         void Trigger(MediationEvent evt, IView view);
     }
 }
@@ -52,7 +46,6 @@ namespace strange.extensions.mediation.impl
 {
     public class View : MonoBehaviour, IView
     {
-        public bool requiresContext { get; set; } = true;
         public bool registeredWithContext { get; set; }
         public virtual bool autoRegisterWithContext
         {
@@ -93,9 +86,6 @@ namespace strange.extensions.mediation.impl
 
     public class Mediator : MonoBehaviour
     {
-        [Inject(ContextKeys.CONTEXT_VIEW)]
-        public GameObject contextView { get; set; }
-
         public virtual void PreRegister()
         {
         }
@@ -109,10 +99,6 @@ namespace strange.extensions.mediation.impl
         }
 
         public virtual void OnEnabled()
-        {
-        }
-
-        public virtual void OnDisabled()
         {
         }
     }
@@ -178,11 +164,6 @@ namespace strange.extensions.mediation.impl
             var binding = new MediationBinding();
             _bindings[view] = binding;
             return binding;
-        }
-
-        public void Unbind<T>()
-        {
-            _bindings.Remove(typeof(T));
         }
 
         public void Trigger(MediationEvent evt, IView view)

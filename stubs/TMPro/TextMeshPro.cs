@@ -1,6 +1,6 @@
 /*
- * Stand-in for TextMesh Pro (TMPro): a 3D text component with its text, colour and font materials;
- * no rendering.
+ * Stand-in for TextMesh Pro (TMPro): a 3D text component with its text and font materials; no
+ * rendering.
  */
 using UnityEngine;
 
@@ -9,7 +9,6 @@ namespace TMPro
     public class TextMeshPro : MonoBehaviour
     {
         public string text = "";
-        public Color color = Color.white;
         public Material fontMaterial = new Material();
         public Material fontSharedMaterial = new Material();
     }

@@ -7,8 +7,6 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public float length { get; set; } = 1f;
-        public int samples { get; set; }
-        public int frequency { get; set; } = 44100;
     }
 
     public class AudioSource : Behaviour
@@ -19,15 +17,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public float spatialBlend { get; set; }
-        public float time { get; set; }
-        public float minDistance { get; set; } = 1f;
-        public float maxDistance { get; set; } = 500f;
-        public int priority { get; set; } = 128;
-        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
-        public AudioClip lastPlayedOneShot { get; private set; }
 
         public bool isPlaying
         {
@@ -46,24 +35,9 @@ namespace UnityEngine
             _startedAt = Time.time;
         }
 
-        public void Play(ulong delay)
-        {
-            Play();
-        }
-
         public void PlayDelayed(float delay)
         {
             Play();
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-            lastPlayedOneShot = clip;
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            lastPlayedOneShot = clip;
         }
 
         public void Stop()
@@ -80,14 +54,6 @@ namespace UnityEngine
         {
             Play();
         }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-        {
-        }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-        {
-        }
     }
 
     public class ScriptableObject : Object
@@ -101,24 +67,8 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
+    /// <summary>The game names this namespace (IronGateController's using line) but none of its members.</summary>
     public class AudioMixer : Object
     {
-        private readonly System.Collections.Generic.Dictionary<string, float> _values = new System.Collections.Generic.Dictionary<string, float>();
-
-        public bool SetFloat(string name, float value)
-        {
-            _values[name] = value;
-            return true;
-        }
-
-        public bool GetFloat(string name, out float value)
-        {
-            return _values.TryGetValue(name, out value);
-        }
-    }
-
-    public class AudioMixerGroup : Object
-    {
-        public AudioMixer audioMixer { get; set; }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         internal int yieldFrame;
         internal float resumeAt;
         internal bool done;
-        internal string methodName;
         private readonly IEnumerator _first;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -120,10 +119,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -171,39 +166,8 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> _predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            _predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !_predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> _predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            _predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return _predicate(); }
-        }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
-        private Action<AsyncOperation> _completed;
         private bool _isDone;
 
         public bool isDone
@@ -212,35 +176,7 @@ namespace UnityEngine
             internal set
             {
                 _isDone = value;
-                if (value)
-                {
-                    _completed?.Invoke(this);
-                }
             }
-        }
-
-        public float progress
-        {
-            get { return _isDone ? 1f : 0f; }
-        }
-
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (_isDone)
-                {
-                    value(this);
-                }
-                else
-                {
-                    _completed += value;
-                }
-            }
-            remove { _completed -= value; }
         }
     }
 }

@@ -25,7 +25,6 @@ namespace UnityEngine
         public static readonly List<Exception> Errors = new List<Exception>();
 
         public static int frameCount { get; private set; }
-        public static bool Quitting { get; private set; }
 
         public static IEnumerable<GameObject> Roots()
         {
@@ -82,14 +81,14 @@ namespace UnityEngine
             }
         }
 
-        internal static IEnumerable<Object> AllObjects(bool includeInactive)
+        internal static IEnumerable<Object> AllObjects()
         {
-            foreach (GameObject go in AllGameObjects(includeInactive))
+            foreach (GameObject go in AllGameObjects(false))
             {
                 yield return go;
                 foreach (Component component in go.components.ToArray())
                 {
-                    if (!component.destroyed && (includeInactive || !(component is Behaviour b) || b.enabled))
+                    if (!component.destroyed && (!(component is Behaviour b) || b.enabled))
                     {
                         yield return component;
                     }
@@ -231,7 +230,7 @@ namespace UnityEngine
                 object result = method.Invoke(behaviour, args);
                 if (result is IEnumerator routine && behaviour is MonoBehaviour mono && mono.gameObject.activeInHierarchy)
                 {
-                    StartCoroutine(mono, routine, message);
+                    StartCoroutine(mono, routine);
                 }
             }
             catch (TargetInvocationException e)
@@ -262,9 +261,9 @@ namespace UnityEngine
             return found;
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var coroutine = new Coroutine(owner, routine) { methodName = methodName };
+            var coroutine = new Coroutine(owner, routine);
             _coroutines.Add(coroutine);
             coroutine.Step();
             return coroutine;
@@ -275,19 +274,14 @@ namespace UnityEngine
             return _coroutines.Where(c => c.owner == owner && !c.done).ToArray();
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeatRate)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
         {
-            _invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeatRate = repeatRate });
+            _invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time });
         }
 
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        internal static void CancelInvoke(MonoBehaviour owner)
         {
-            _invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return _invokes.Any(i => i.owner == owner && (method == null || i.method == method));
+            _invokes.RemoveAll(i => i.owner == owner);
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)
@@ -370,7 +364,7 @@ namespace UnityEngine
                 {
                     coroutine.Stop();
                 }
-                CancelInvoke(mono, null);
+                CancelInvoke(mono);
             }
         }
 
@@ -394,16 +388,6 @@ namespace UnityEngine
             ResumeCoroutines(true);
             RunDestroys();
             Input.EndFrame();
-        }
-
-        /// <summary>Runs frames for a span of game time, at 30 frames per second.</summary>
-        public static void Run(float seconds)
-        {
-            int frames = Mathf.Max(1, Mathf.RoundToInt(seconds * 30f));
-            for (int i = 0; i < frames; i++)
-            {
-                Step(1f / 30f);
-            }
         }
 
         internal static void RunStarts()
@@ -500,14 +484,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (invocation.repeatRate > 0f)
-                {
-                    invocation.at += invocation.repeatRate;
-                }
-                else
-                {
-                    _invokes.Remove(invocation);
-                }
+                _invokes.Remove(invocation);
                 if (invocation.owner != null && invocation.owner.isActiveAndEnabled)
                 {
                     Send(invocation.owner, invocation.method, null);
@@ -530,7 +507,6 @@ namespace UnityEngine
         /// <summary>Quits the way the application quits: OnApplicationQuit to every active behaviour, then everything is destroyed.</summary>
         public static void Quit()
         {
-            Quitting = true;
             SendToAll("OnApplicationQuit", null);
             foreach (GameObject root in _roots.ToArray())
             {
@@ -560,7 +536,6 @@ namespace UnityEngine
             _toDestroy.Clear();
             _realtimeCalls.Clear();
             Errors.Clear();
-            Quitting = false;
             frameCount = 0;
             Time.ResetClock();
             Input.EndFrame();
@@ -578,7 +553,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public float at;
-            public float repeatRate;
         }
     }
 }

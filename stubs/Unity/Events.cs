@@ -78,23 +78,6 @@ namespace UnityEngine.Events
             persistentCalls.Add(call);
         }
 
-        public int GetPersistentEventCount()
-        {
-            return persistentCalls.Count;
-        }
-
-        public string GetPersistentMethodName(int index)
-        {
-            return persistentCalls[index].methodName;
-        }
-
-        public Object GetPersistentTarget(int index)
-        {
-            return persistentCalls[index].target;
-        }
-
-        internal abstract void ClearRuntime();
-
         protected void InvokePersistent(object[] args)
         {
             foreach (PersistentCall call in persistentCalls.ToArray())
@@ -126,21 +109,6 @@ namespace UnityEngine.Events
             _listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            _listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            _listeners.Clear();
-        }
-
-        internal override void ClearRuntime()
-        {
-            _listeners = new List<UnityAction>();
-        }
-
         public void Invoke()
         {
             InvokePersistent(new object[0]);
@@ -154,70 +122,9 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        private List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call)
-        {
-            _listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            _listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            _listeners.Clear();
-        }
-
-        internal override void ClearRuntime()
-        {
-            _listeners = new List<UnityAction<T0>>();
-        }
-
         public void Invoke(T0 arg0)
         {
             InvokePersistent(new object[] { arg0 });
-            foreach (UnityAction<T0> listener in _listeners.ToArray())
-            {
-                Run(() => listener(arg0));
-            }
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        private List<UnityAction<T0, T1>> _listeners = new List<UnityAction<T0, T1>>();
-
-        public void AddListener(UnityAction<T0, T1> call)
-        {
-            _listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0, T1> call)
-        {
-            _listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            _listeners.Clear();
-        }
-
-        internal override void ClearRuntime()
-        {
-            _listeners = new List<UnityAction<T0, T1>>();
-        }
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            InvokePersistent(new object[] { arg0, arg1 });
-            foreach (UnityAction<T0, T1> listener in _listeners.ToArray())
-            {
-                Run(() => listener(arg0, arg1));
-            }
         }
     }
 }

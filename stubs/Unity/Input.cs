@@ -1,6 +1,6 @@
 /*
- * Stand-in for the Unity engine (Input): keys, typed text, mouse, touches and the accelerometer, set
- * by the host for one frame (or held until released).
+ * Stand-in for the Unity engine (Input): keys and typed text, set by the host for one frame; the
+ * mouse, touches, axes and the accelerometer as the game reads them.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -18,11 +18,7 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -39,10 +35,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
         public static Vector3 acceleration { get; set; }
         public static bool multiTouchEnabled { get; set; } = true;
-        public static bool touchSupported
-        {
-            get { return true; }
-        }
 
         /// <summary>The host: a key pressed for one frame.</summary>
         public static void PressKey(KeyCode key)
@@ -52,37 +44,10 @@ namespace UnityEngine
             _releaseAfterFrame.Add(key);
         }
 
-        /// <summary>The host: a key held down from the next frame until ReleaseKey.</summary>
-        public static void HoldKey(KeyCode key)
-        {
-            if (_held.Add(key))
-            {
-                _down.Add(key);
-            }
-        }
-
-        public static void ReleaseKey(KeyCode key)
-        {
-            if (_held.Remove(key))
-            {
-                _up.Add(key);
-            }
-        }
-
         /// <summary>The host: text typed during the next frame.</summary>
         public static void Type(string text)
         {
             inputString += text;
-        }
-
-        public static void SetTouches(IEnumerable<Touch> touches)
-        {
-            _touches = touches.ToList();
-        }
-
-        public static void SetAxis(string axisName, float value)
-        {
-            _axes[axisName] = value;
         }
 
         internal static void EndFrame()
@@ -115,21 +80,6 @@ namespace UnityEngine
             return _up.Contains(key);
         }
 
-        public static bool GetKey(string name)
-        {
-            return _held.Any(k => k.ToString().ToLowerInvariant() == name.ToLowerInvariant());
-        }
-
-        public static bool GetKeyDown(string name)
-        {
-            return _down.Any(k => k.ToString().ToLowerInvariant() == name.ToLowerInvariant());
-        }
-
-        public static bool anyKey
-        {
-            get { return _held.Count > 0; }
-        }
-
         public static bool anyKeyDown
         {
             get { return _down.Count > 0; }
@@ -153,26 +103,6 @@ namespace UnityEngine
         public static float GetAxis(string axisName)
         {
             return _axes.TryGetValue(axisName, out float value) ? value : 0f;
-        }
-
-        public static float GetAxisRaw(string axisName)
-        {
-            return GetAxis(axisName);
-        }
-
-        public static bool GetButton(string buttonName)
-        {
-            return GetAxis(buttonName) != 0f;
-        }
-
-        public static bool GetButtonDown(string buttonName)
-        {
-            return GetAxis(buttonName) != 0f;
-        }
-
-        public static int touchCount
-        {
-            get { return _touches.Count; }
         }
 
         public static Touch[] touches

@@ -57,13 +57,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null)
@@ -75,29 +68,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
-            return Engine.StartCoroutine(this, routine, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var method = Engine.FindMethod(GetType(), methodName);
-            if (method == null)
-            {
-                return null;
-            }
-            object[] args = method.GetParameters().Length == 1 ? new[] { value } : new object[0];
-            var routine = (IEnumerator)method.Invoke(this, args);
-            Coroutine coroutine = StartCoroutine(routine);
-            if (coroutine != null)
-            {
-                coroutine.methodName = methodName;
-            }
-            return coroutine;
+            return Engine.StartCoroutine(this, routine);
         }
 
         public void StopCoroutine(Coroutine routine)
@@ -116,50 +87,9 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine coroutine in Engine.CoroutinesOf(this).Where(c => c.methodName == methodName))
-            {
-                coroutine.Stop();
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine coroutine in Engine.CoroutinesOf(this))
-            {
-                coroutine.Stop();
-            }
-        }
-
         public void Invoke(string methodName, float time)
         {
-            Engine.AddInvoke(this, methodName, time, -1f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            Engine.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Engine.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return Engine.IsInvoking(this, null);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.IsInvoking(this, methodName);
+            Engine.AddInvoke(this, methodName, time);
         }
     }
 }

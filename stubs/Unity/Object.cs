@@ -3,7 +3,6 @@
  * equal to null afterwards, Instantiate as a copy of the original, and the object searches.
  */
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -34,11 +33,6 @@ namespace UnityEngine
             var copy = (Object)MemberwiseClone();
             copy._id = ++_nextId;
             return copy;
-        }
-
-        public int GetInstanceID()
-        {
-            return _id;
         }
 
         public override string ToString()
@@ -149,11 +143,6 @@ namespace UnityEngine
             return Clone(original, parent, false, null, null);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Clone(original, null, true, position, rotation);
-        }
-
         private static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
         {
             if (original == null)
@@ -184,29 +173,14 @@ namespace UnityEngine
             return copy;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return FindObjectsOfType<T>().FirstOrDefault();
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            return FindObjectsOfType(type).FirstOrDefault();
-        }
-
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
         }
 
-        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
-        {
-            return Engine.AllObjects(includeInactive).Where(o => o is T).Cast<T>().ToArray();
-        }
-
         public static Object[] FindObjectsOfType(Type type)
         {
-            return Engine.AllObjects(false).Where(type.IsInstanceOfType).ToArray();
+            return Engine.AllObjects().Where(type.IsInstanceOfType).ToArray();
         }
     }
 

@@ -121,7 +121,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type needed in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                foreach (Type needed in new[] { require.m_Type0 })
                 {
                     if (needed != null && go.GetComponent(needed) == null)
                     {

@@ -4,7 +4,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -19,11 +18,6 @@ namespace UnityEngine
                 _shaders[name] = shader = new Shader { name = name };
             }
             return shader;
-        }
-
-        public static int PropertyToID(string name)
-        {
-            return name.GetHashCode();
         }
     }
 
@@ -41,15 +35,7 @@ namespace UnityEngine
             this.shader = shader;
         }
 
-        public Material(Material source)
-        {
-            shader = source.shader;
-            _properties = new Dictionary<string, object>(source._properties);
-            name = source.name;
-        }
-
         public Shader shader { get; set; }
-        public int renderQueue { get; set; }
 
         public Color color
         {
@@ -63,29 +49,18 @@ namespace UnityEngine
             set { SetTexture("_MainTex", value); }
         }
 
-        public Vector2 mainTextureOffset { get; set; }
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
-
         private T Get<T>(string property, T fallback)
         {
             return _properties.TryGetValue(property, out object value) && value is T t ? t : fallback;
         }
 
-        public bool HasProperty(string property) { return true; }
         public void SetColor(string property, Color value) { _properties[property] = value; }
         public Color GetColor(string property) { return Get(property, Color.white); }
         public void SetFloat(string property, float value) { _properties[property] = value; }
         public float GetFloat(string property) { return Get(property, 0f); }
-        public void SetInt(string property, int value) { _properties[property] = value; }
-        public int GetInt(string property) { return Get(property, 0); }
         public void SetTexture(string property, Texture value) { _properties[property] = value; }
         public Texture GetTexture(string property) { return Get<Texture>(property, null); }
-        public void SetVector(string property, Vector4 value) { _properties[property] = value; }
-        public Vector4 GetVector(string property) { return Get(property, Vector4.zero); }
         public void SetTextureOffset(string property, Vector2 value) { _properties[property + "_ST"] = value; }
-        public void EnableKeyword(string keyword) { _properties["#" + keyword] = true; }
-        public void DisableKeyword(string keyword) { _properties.Remove("#" + keyword); }
-        public bool IsKeywordEnabled(string keyword) { return _properties.ContainsKey("#" + keyword); }
     }
 
     public enum TextureFormat
@@ -95,31 +70,12 @@ namespace UnityEngine
         ARGB32 = 5
     }
 
-    public enum FilterMode
-    {
-        Point,
-        Bilinear,
-        Trilinear
-    }
-
-    public enum TextureWrapMode
-    {
-        Repeat,
-        Clamp
-    }
-
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public class Texture2D : Texture
     {
-        private Color[] _pixels;
-
         public Texture2D() : this(2, 2)
         {
         }
@@ -130,106 +86,28 @@ namespace UnityEngine
 
         public Texture2D(int width, int height, TextureFormat format, bool mipChain)
         {
-            this.width = width;
-            this.height = height;
-            this.format = format;
-            _pixels = new Color[width * height];
         }
 
-        public TextureFormat format { get; private set; }
-
-        public static Texture2D whiteTexture
-        {
-            get
-            {
-                var texture = new Texture2D(4, 4);
-                texture.SetPixels(Enumerable.Repeat(Color.white, 16).ToArray());
-                return texture;
-            }
-        }
-
-        public Color GetPixel(int x, int y) { return _pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-        public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) _pixels[y * width + x] = color; }
-        public Color[] GetPixels() { return (Color[])_pixels.Clone(); }
-        public void SetPixels(Color[] colors) { _pixels = (Color[])colors.Clone(); }
+        public void SetPixel(int x, int y, Color color) { }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
 
         public void ReadPixels(Rect source, int destX, int destY)
         {
-        }
-
-        public bool Resize(int newWidth, int newHeight)
-        {
-            width = newWidth;
-            height = newHeight;
-            _pixels = new Color[newWidth * newHeight];
-            return true;
-        }
-
-        /// <summary>A real PNG of the texture's pixels.</summary>
-        public byte[] EncodeToPNG()
-        {
-            return Png.Encode(width, height, _pixels);
-        }
-
-        public byte[] EncodeToJPG()
-        {
-            return EncodeToPNG();
-        }
-
-        public bool LoadImage(byte[] data)
-        {
-            return data != null && data.Length > 0;
         }
     }
 
     public class RenderTexture : Texture
     {
-        public RenderTexture(int width, int height, int depth)
-        {
-            this.width = width;
-            this.height = height;
-        }
-
-        public static RenderTexture active { get; set; }
-
-        public static RenderTexture GetTemporary(int width, int height)
-        {
-            return new RenderTexture(width, height, 0);
-        }
-
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
-        {
-            return new RenderTexture(width, height, depthBuffer);
-        }
-
-        public static void ReleaseTemporary(RenderTexture temp)
-        {
-        }
-
-        public bool Create() { return true; }
-        public void Release() { }
     }
 
     public class Sprite : Object
     {
         public Texture2D texture { get; set; }
-        public Rect rect { get; set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture, rect = rect };
-        }
     }
 
     public class Mesh : Object
     {
         public Vector3[] vertices { get; set; } = new Vector3[0];
-        public int[] triangles { get; set; } = new int[0];
-        public Bounds bounds { get; set; }
-        public void RecalculateNormals() { }
-        public void RecalculateBounds() { }
     }
 
     public class Renderer : Component
@@ -239,10 +117,6 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
         public bool isVisible { get; set; } = true;
-        public bool receiveShadows { get; set; }
-        public Rendering.ShadowCastingMode shadowCastingMode { get; set; }
-        public Bounds bounds { get; set; }
-        public int sortingOrder { get; set; }
 
         public Material sharedMaterial
         {
@@ -261,19 +135,9 @@ namespace UnityEngine
             get { return _materials ?? (_materials = new[] { material }); }
             set { _materials = value; }
         }
-
-        public Material[] sharedMaterials
-        {
-            get { return materials; }
-            set { materials = value; }
-        }
     }
 
     public class MeshRenderer : Renderer
-    {
-    }
-
-    public class SkinnedMeshRenderer : Renderer
     {
     }
 
@@ -281,7 +145,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
     }
 
     public class LineRenderer : Renderer
@@ -295,60 +158,20 @@ namespace UnityEngine
         }
 
         public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
-        public Vector3 GetPosition(int index) { return _positions[index]; }
-        public void SetPositions(Vector3[] positions) { _positions = (Vector3[])positions.Clone(); }
-    }
-
-    public class TrailRenderer : Renderer
-    {
-        public float time { get; set; }
-        public bool emitting { get; set; } = true;
-        public void Clear() { }
     }
 
     public class MeshFilter : Component
     {
         public Mesh mesh { get; set; } = new Mesh();
-        public Mesh sharedMesh { get; set; }
-    }
-
-    public enum LightType
-    {
-        Spot,
-        Directional,
-        Point
-    }
-
-    public enum LightShadows
-    {
-        None,
-        Hard,
-        Soft
     }
 
     public class Light : Behaviour
     {
         public float intensity { get; set; } = 1f;
-        public Color color { get; set; } = Color.white;
-        public float range { get; set; } = 10f;
-        public LightType type { get; set; }
-        public LightShadows shadows { get; set; }
-        public float shadowStrength { get; set; } = 1f;
     }
 
     public class Projector : Behaviour
     {
-        public Material material { get; set; }
-        public float orthographicSize { get; set; }
-        public float farClipPlane { get; set; }
-    }
-
-    public enum CameraClearFlags
-    {
-        Skybox = 1,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
     }
 
     public class Camera : Behaviour
@@ -362,11 +185,8 @@ namespace UnityEngine
             }
         }
 
-        public static Camera current { get; private set; }
-
         public static void SetupCurrent(Camera cur)
         {
-            current = cur;
         }
 
         public float fieldOfView { get; set; } = 60f;
@@ -375,28 +195,6 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float aspect { get; set; } = 16f / 9f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; }
-        public RenderTexture targetTexture { get; set; }
-        public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public bool allowHDR { get; set; }
-        public DepthTextureMode depthTextureMode { get; set; }
-
-        public int pixelWidth
-        {
-            get { return Screen.width; }
-        }
-
-        public int pixelHeight
-        {
-            get { return Screen.height; }
-        }
-
-        public void Render()
-        {
-        }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
@@ -415,11 +213,6 @@ namespace UnityEngine
             return transform.TransformPoint(new Vector3((position.x - Screen.width / 2f) / 100f, (position.y - Screen.height / 2f) / 100f, position.z));
         }
 
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            return ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
-        }
-
         public Vector3 ScreenToViewportPoint(Vector3 position)
         {
             return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
@@ -431,38 +224,16 @@ namespace UnityEngine
         }
     }
 
-    [Flags]
-    public enum DepthTextureMode
-    {
-        None = 0,
-        Depth = 1,
-        DepthNormals = 2
-    }
-
     public struct Ray
     {
         public Ray(Vector3 origin, Vector3 direction)
         {
-            this.origin = origin;
-            this.direction = direction.normalized;
-        }
-
-        public Vector3 origin { get; set; }
-        public Vector3 direction { get; set; }
-
-        public Vector3 GetPoint(float distance)
-        {
-            return origin + direction * distance;
         }
     }
 
     public static class RenderSettings
     {
         public static Color ambientLight { get; set; } = Color.gray;
-        public static bool fog { get; set; }
-        public static Color fogColor { get; set; }
-        public static float fogDensity { get; set; }
-        public static Material skybox { get; set; }
     }
 
     public static class Graphics
@@ -474,24 +245,14 @@ namespace UnityEngine
         public static void Blit(Texture source, RenderTexture dest, Material mat)
         {
         }
-
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass)
-        {
-        }
     }
 
     public static class Gizmos
     {
         public static Color color { get; set; }
-        public static Matrix4x4 matrix { get; set; }
         public static void DrawRay(Vector3 from, Vector3 direction) { }
-        public static void DrawRay(Ray ray) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawSphere(Vector3 center, float radius) { }
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
-        public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawIcon(Vector3 center, string name) { }
     }
 
     public class ParticleSystem : Component
@@ -499,16 +260,6 @@ namespace UnityEngine
         private bool _playing;
 
         public bool isPlaying
-        {
-            get { return _playing; }
-        }
-
-        public bool isStopped
-        {
-            get { return !_playing; }
-        }
-
-        public bool isEmitting
         {
             get { return _playing; }
         }
@@ -524,46 +275,27 @@ namespace UnityEngine
         public EmissionModule emission { get; } = new EmissionModule();
 
         public void Play() { _playing = true; }
-        public void Play(bool withChildren) { _playing = true; }
         public void Stop() { _playing = false; }
-        public void Stop(bool withChildren) { _playing = false; }
-        public void Pause() { _playing = false; }
         public void Clear() { particleCount = 0; }
         public void Emit(int count) { particleCount += count; }
-        public void Simulate(float t) { }
 
         public class MainModule
         {
-            public float duration { get; set; } = 1f;
-            public bool loop { get; set; }
-            public MinMaxCurve startLifetime { get; set; }
-            public MinMaxCurve startSpeed { get; set; }
-            public MinMaxCurve startSize { get; set; }
             public MinMaxGradient startColor { get; set; }
-            public float simulationSpeed { get; set; } = 1f;
             public float startLifetimeMultiplier { get; set; } = 1f;
-            public int maxParticles { get; set; } = 1000;
         }
 
         public class EmissionModule
         {
             public bool enabled { get; set; } = true;
             public MinMaxCurve rateOverTime { get; set; }
-            public MinMaxCurve rateOverDistance { get; set; }
         }
 
         public struct MinMaxCurve
         {
             public MinMaxCurve(float constant)
             {
-                this.constant = constant;
-                constantMin = constant;
-                constantMax = constant;
             }
-
-            public float constant { get; set; }
-            public float constantMin { get; set; }
-            public float constantMax { get; set; }
 
             public static implicit operator MinMaxCurve(float constant)
             {
@@ -597,21 +329,13 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
-        public float length { get; set; } = 1f;
-        public WrapMode wrapMode { get; set; }
     }
 
     public class AnimationState
     {
-        public string name { get; set; }
         public float speed { get; set; } = 1f;
-        public float time { get; set; }
-        public float normalizedTime { get; set; }
         public float length { get; set; } = 1f;
         public WrapMode wrapMode { get; set; }
-        public bool enabled { get; set; }
-        public float weight { get; set; }
-        public AnimationClip clip { get; set; }
     }
 
     /// <summary>Legacy animation: plays named clips; a clip ends after its length in game time.</summary>
@@ -622,7 +346,6 @@ namespace UnityEngine
         private float _startedAt;
 
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
 
         public AnimationState this[string clipName]
@@ -631,7 +354,7 @@ namespace UnityEngine
             {
                 if (!_states.TryGetValue(clipName, out AnimationState state))
                 {
-                    _states[clipName] = state = new AnimationState { name = clipName, clip = new AnimationClip { name = clipName } };
+                    _states[clipName] = state = new AnimationState();
                 }
                 return state;
             }
@@ -664,31 +387,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool Play(PlayMode mode)
-        {
-            return Play();
-        }
-
-        public bool Play(string animation, PlayMode mode)
-        {
-            return Play(animation);
-        }
-
-        public void CrossFade(string animation)
-        {
-            Play(animation);
-        }
-
-        public void CrossFade(string animation, float fadeLength)
-        {
-            Play(animation);
-        }
-
-        public AnimationState PlayQueued(string animation)
-        {
-            return PlayQueued(animation, QueueMode.CompleteOthers);
-        }
-
         public AnimationState PlayQueued(string animation, QueueMode queue)
         {
             Play(animation);
@@ -706,35 +404,6 @@ namespace UnityEngine
             {
                 _playing = null;
             }
-        }
-
-        public void Rewind()
-        {
-            _startedAt = Time.time;
-        }
-
-        public void Rewind(string name)
-        {
-            Rewind();
-        }
-
-        public void Sample()
-        {
-        }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            this[newName].clip = clip;
-        }
-
-        public AnimationClip GetClip(string name)
-        {
-            return this[name].clip;
-        }
-
-        public int GetClipCount()
-        {
-            return _states.Count;
         }
 
         public System.Collections.IEnumerator GetEnumerator()
@@ -756,64 +425,16 @@ namespace UnityEngine
         CullCompletely
     }
 
-    public enum PlayMode
-    {
-        StopSameLayer = 0,
-        StopAll = 4
-    }
-
-    public class RuntimeAnimatorController : Object
-    {
-    }
-
-    public struct AnimatorStateInfo
-    {
-        public float normalizedTime { get; set; }
-        public float length { get; set; }
-        public bool IsName(string name) { return false; }
-    }
-
-    /// <summary>Animator: its parameters are data; triggers and states are recorded.</summary>
+    /// <summary>Animator: nothing is animated.</summary>
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
-
-        public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public bool applyRootMotion { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
-        public string lastPlayed { get; private set; }
 
-        public void SetTrigger(string name) { _parameters[name] = true; lastPlayed = name; }
-        public void ResetTrigger(string name) { _parameters.Remove(name); }
-        public void SetBool(string name, bool value) { _parameters[name] = value; }
-        public bool GetBool(string name) { return _parameters.TryGetValue(name, out object v) && v is bool b && b; }
-        public void SetFloat(string name, float value) { _parameters[name] = value; }
-        public float GetFloat(string name) { return _parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void SetInteger(string name, int value) { _parameters[name] = value; }
-        public int GetInteger(string name) { return _parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public void Play(string stateName) { lastPlayed = stateName; }
-        public void Play(string stateName, int layer) { lastPlayed = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { lastPlayed = stateName; }
-        public void Rebind() { }
-        public void StopPlayback() { lastPlayed = null; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+        public void Play(string stateName) { }
+        public void Play(string stateName, int layer, float normalizedTime) { }
+        public void StopPlayback() { }
     }
-}
 
-namespace UnityEngine.Rendering
-{
-    public enum ShadowCastingMode
-    {
-        Off,
-        On,
-        TwoSided,
-        ShadowsOnly
-    }
-}
-
-namespace UnityEngine
-{
     /// <summary>The immediate-mode GUI: nothing is drawn.</summary>
     public static class GUI
     {

@@ -70,23 +70,9 @@ namespace UnityEngine
             return Assets.Load(Folder, path, type, _prefabs, _assets);
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            string folder = Path.Combine(Folder, path);
-            if (!Directory.Exists(folder))
-            {
-                return new T[0];
-            }
-            return Directory.GetFiles(folder).Select(f => Load<T>(Path.Combine(path, Path.GetFileNameWithoutExtension(f)))).Where(o => o != null).ToArray();
-        }
-
         public static AsyncOperation UnloadUnusedAssets()
         {
             return new AsyncOperation { isDone = true };
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
         }
 
         internal static void Forget()
@@ -182,11 +168,6 @@ namespace UnityEngine
             name = Path.GetFileName(folder);
         }
 
-        public bool isStreamedSceneAssetBundle
-        {
-            get { return !Directory.GetFiles(_folder).Any(f => !f.EndsWith(".txt")); }
-        }
-
         public static AssetBundle LoadFromFile(string path)
         {
             if (!Directory.Exists(path))
@@ -212,11 +193,6 @@ namespace UnityEngine
             return request;
         }
 
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
-        {
-            _loaded.Clear();
-        }
-
         internal static void Forget()
         {
             _loaded.Clear();
@@ -227,24 +203,9 @@ namespace UnityEngine
             return Directory.GetFiles(_folder).Select(f => Path.GetFileName(f).ToLowerInvariant()).ToArray();
         }
 
-        public string[] GetAllScenePaths()
-        {
-            return new string[0];
-        }
-
-        public bool Contains(string assetName)
-        {
-            return Assets.Find(_folder, assetName) != null;
-        }
-
         public T LoadAsset<T>(string assetName) where T : Object
         {
             return LoadAsset(assetName, typeof(T)) as T;
-        }
-
-        public Object LoadAsset(string assetName)
-        {
-            return LoadAsset(assetName, typeof(Object));
         }
 
         public Object LoadAsset(string assetName, Type type)
@@ -254,13 +215,6 @@ namespace UnityEngine
                 return null;
             }
             return Assets.Load(_folder, assetName, type, _prefabs, _assets);
-        }
-
-        public AssetBundleRequest LoadAssetAsync<T>(string assetName) where T : Object
-        {
-            var request = new AssetBundleRequest { asset = LoadAsset<T>(assetName) };
-            request.isDone = true;
-            return request;
         }
 
         public T[] LoadAllAssets<T>() where T : Object
@@ -273,11 +227,6 @@ namespace UnityEngine
                 .Where(a => a != null && !(a is TextAsset && typeof(T) != typeof(TextAsset))).ToArray();
         }
 
-        public Object[] LoadAllAssets()
-        {
-            return LoadAllAssets<Object>();
-        }
-
         public void Unload(bool unloadAllLoadedObjects)
         {
             _loaded.Remove(this);
@@ -287,15 +236,5 @@ namespace UnityEngine
     public class AssetBundleCreateRequest : AsyncOperation
     {
         public AssetBundle assetBundle { get; internal set; }
-    }
-
-    public class AssetBundleRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
     }
 }

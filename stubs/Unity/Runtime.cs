@@ -27,14 +27,6 @@ namespace UnityEngine
         public static float fixedTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
-        public static float smoothDeltaTime
-        {
-            get { return deltaTime; }
-        }
-        public static int frameCount
-        {
-            get { return Engine.frameCount; }
-        }
 
         internal static void Advance(float seconds)
         {
@@ -65,32 +57,12 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild
-        {
-            get { return true; }
-        }
-
         public static void Log(object message)
         {
             Write(LogType.Log, message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write(LogType.Log, message);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write(LogType.Log, string.Format(format, args));
-        }
-
         public static void LogWarning(object message)
-        {
-            Write(LogType.Warning, message);
-        }
-
-        public static void LogWarning(object message, Object context)
         {
             Write(LogType.Warning, message);
         }
@@ -100,42 +72,12 @@ namespace UnityEngine
             Write(LogType.Error, message);
         }
 
-        public static void LogError(object message, Object context)
-        {
-            Write(LogType.Error, message);
-        }
-
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            Write(LogType.Error, string.Format(format, args));
-        }
-
         public static void LogException(Exception exception)
         {
             Engine.Errors.Add(exception);
             string where = (exception.StackTrace ?? "").Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0) ?? "";
             Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + " " + where);
             if (Environment.GetEnvironmentVariable("STANDIN_STACKS") != null) Console.Out.WriteLine(exception.StackTrace);
-        }
-
-        public static void Assert(bool condition)
-        {
-            if (!condition)
-            {
-                Write(LogType.Assert, "Assertion failed");
-            }
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f)
-        {
-        }
-
-        public static void Break()
-        {
         }
 
         private static void Write(LogType type, object message)
@@ -183,32 +125,10 @@ namespace UnityEngine
         public static string identifier { get; set; } = "com.example.racinggame";
         public static string version { get; set; } = "1.12.0";
         public static string productName { get; set; } = "Racing Game";
-        public static string companyName { get; set; } = "Studio";
-        public static string unityVersion
-        {
-            get { return "2019.4.0f1"; }
-        }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-        public static bool isMobilePlatform
-        {
-            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-        }
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-        public static bool isFocused
-        {
-            get { return true; }
-        }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         private static string _dataPath;
         private static string _persistentDataPath;
@@ -238,11 +158,6 @@ namespace UnityEngine
                 return _persistentDataPath;
             }
             set { _persistentDataPath = value; }
-        }
-
-        public static string temporaryCachePath
-        {
-            get { return Path.Combine(persistentDataPath, "cache"); }
         }
 
         /// <summary>URLs the game opened (the stand-in logs them instead of opening a browser).</summary>
@@ -334,11 +249,6 @@ namespace UnityEngine
             Values.Remove(key);
         }
 
-        public static void DeleteAll()
-        {
-            Values.Clear();
-        }
-
         public static string GetString(string key)
         {
             return GetString(key, "");
@@ -349,26 +259,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out string value) ? value.Substring(2) : defaultValue;
         }
 
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
-        public static int GetInt(string key, int defaultValue)
-        {
-            return Values.TryGetValue(key, out string value) && value.StartsWith("i:") ? int.Parse(value.Substring(2), CultureInfo.InvariantCulture) : defaultValue;
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return Values.TryGetValue(key, out string value) && value.StartsWith("f:") ? float.Parse(value.Substring(2), CultureInfo.InvariantCulture) : defaultValue;
-        }
-
         public static void SetString(string key, string value)
         {
             Values[key] = "s:" + value;
@@ -377,11 +267,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value)
         {
             Values[key] = "i:" + value.ToString(CultureInfo.InvariantCulture);
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Values[key] = "f:" + value.ToString("R", CultureInfo.InvariantCulture);
         }
 
         public static void Save()
@@ -421,36 +306,13 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi { get; set; } = 320f;
-        public static int sleepTimeout { get; set; }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static bool fullScreen { get; set; } = true;
-    }
-
-    public enum ScreenOrientation
-    {
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier { get; set; } = "standin-device-0001";
-        public static string deviceModel { get; set; } = "Stand-in Device";
-        public static string operatingSystem { get; set; } = "Android OS 10";
         public static int processorCount { get; set; } = Environment.ProcessorCount;
         public static int processorFrequency { get; set; } = 2000;
-        public static int systemMemorySize { get; set; } = 4096;
-        public static int graphicsMemorySize { get; set; } = 1024;
     }
 
     public static class QualitySettings
@@ -463,11 +325,6 @@ namespace UnityEngine
             return _level;
         }
 
-        public static void SetQualityLevel(int index)
-        {
-            SetQualityLevel(index, true);
-        }
-
         public static void SetQualityLevel(int index, bool applyExpensiveChanges)
         {
             if (index >= 0 && index < names.Length)
@@ -475,35 +332,16 @@ namespace UnityEngine
                 _level = index;
             }
         }
-
-        public static int vSyncCount { get; set; }
-        public static int antiAliasing { get; set; }
-        public static float shadowDistance { get; set; }
-        public static ShadowQuality shadows { get; set; }
-        public static int pixelLightCount { get; set; }
-    }
-
-    public enum ShadowQuality
-    {
-        Disable,
-        HardOnly,
-        All
     }
 
     public static class AudioListener
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public static class Random
     {
         private static System.Random _random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            _random = new System.Random(seed);
-        }
 
         public static float Range(float min, float max)
         {
@@ -514,42 +352,6 @@ namespace UnityEngine
         {
             return max <= min ? min : _random.Next(min, max);
         }
-
-        public static float value
-        {
-            get { return (float)_random.NextDouble(); }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                Vector3 v;
-                do
-                {
-                    v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                } while (v.sqrMagnitude > 1f);
-                return v;
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                Vector2 v;
-                do
-                {
-                    v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                } while (v.sqrMagnitude > 1f);
-                return v;
-            }
-        }
-
-        public static Quaternion rotation
-        {
-            get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
-        }
     }
 
     public static class Caching
@@ -557,11 +359,6 @@ namespace UnityEngine
         public static bool ready
         {
             get { return true; }
-        }
-
-        public static bool ClearCache()
-        {
-            return true;
         }
     }
 

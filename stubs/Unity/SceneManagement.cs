@@ -29,55 +29,15 @@ namespace UnityEngine.SceneManagement
             get { return _name ?? ""; }
         }
 
-        public string path
-        {
-            get { return "Assets/Scenes/" + name + ".unity"; }
-        }
-
         public bool isLoaded
         {
             get { return _name != null && SceneManager.loaded.Contains(_name); }
-        }
-
-        public int buildIndex
-        {
-            get { return SceneManager.loaded.IndexOf(_name); }
-        }
-
-        public int rootCount
-        {
-            get { return GetRootGameObjects().Length; }
-        }
-
-        public bool IsValid()
-        {
-            return isLoaded;
         }
 
         public GameObject[] GetRootGameObjects()
         {
             string sceneName = _name;
             return Engine.Roots().Where(r => r.sceneName == sceneName).ToArray();
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Scene s && s._name == _name;
-        }
-
-        public override int GetHashCode()
-        {
-            return (_name ?? "").GetHashCode();
-        }
-
-        public static bool operator ==(Scene a, Scene b)
-        {
-            return a._name == b._name;
-        }
-
-        public static bool operator !=(Scene a, Scene b)
-        {
-            return a._name != b._name;
         }
     }
 
@@ -93,11 +53,6 @@ namespace UnityEngine.SceneManagement
         public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityEngine.Events.UnityAction<Scene> sceneUnloaded;
         public static event UnityEngine.Events.UnityAction<Scene, Scene> activeSceneChanged;
-
-        public static int sceneCount
-        {
-            get { return loaded.Count; }
-        }
 
         public static Scene GetActiveScene()
         {
@@ -119,11 +74,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetSceneByName(string name)
         {
             return loaded.Contains(name) ? new Scene(name) : new Scene(null);
-        }
-
-        public static Scene GetSceneAt(int index)
-        {
-            return new Scene(loaded[index]);
         }
 
         /// <summary>Loads a scene at once; the host uses it for the first scene.</summary>
@@ -185,11 +135,6 @@ namespace UnityEngine.SceneManagement
             _pending.Add(() => LoadSceneNow(name, mode));
         }
 
-        public static AsyncOperation LoadSceneAsync(string name)
-        {
-            return LoadSceneAsync(name, LoadSceneMode.Single);
-        }
-
         public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode)
         {
             var operation = new AsyncOperation();
@@ -210,11 +155,6 @@ namespace UnityEngine.SceneManagement
                 operation.isDone = true;
             });
             return operation;
-        }
-
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
-        {
-            return UnloadSceneAsync(scene.name);
         }
 
         /// <summary>Runs the loads and unloads asked for since the last frame.</summary>

@@ -24,7 +24,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             if (Application.internetReachability == NetworkReachability.NotReachable)
             {
                 _request = Task.FromException<byte[]>(new HttpRequestException("Cannot resolve destination host"));
@@ -50,8 +49,6 @@ namespace UnityEngine
         {
             return new WWW(url);
         }
-
-        public string url { get; }
 
         public bool isDone
         {

@@ -5,8 +5,6 @@
  * or a test says Skipped or Failed) and readies the next ad. Show without a ready ad answers
  * Failed. Every request is logged.
  */
-using UnityEngine;
-
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement

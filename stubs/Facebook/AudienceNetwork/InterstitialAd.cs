@@ -7,7 +7,6 @@
  * delegates (src/AudienceNetwork) belong to the game's assembly, which no stand-in can name.
  */
 using System;
-using Facebook.Unity;
 using UnityEngine;
 
 namespace AudienceNetwork

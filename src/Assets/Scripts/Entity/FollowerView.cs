@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Rendering;
 using strange.extensions.mediation.impl;
 
 namespace Assets.Scripts.Entity
