@@ -1,6 +1,7 @@
 /*
  * The start-up: the Main scene boots through loading, login and the save to the garage, and the save
- * made when the application quits is what the next start loads.
+ * made when the application quits is what the next start loads, also from the old save key; a save
+ * that can't be read leaves a new player.
  */
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
@@ -27,18 +28,21 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void TheSaveMadeOnQuitIsLoadedOnTheNextStart()
+        private static string SaveWithCoins(int coins)
         {
-            string saves;
             using (var first = new GameHost())
             {
                 first.Wait(5);
-                first.Get<IPlayerModel>().Coin = 1234;
+                first.Get<IPlayerModel>().Coin = coins;
                 first.Quit();
-                saves = first.SaveFolder;
+                return first.SaveFolder;
             }
-            PlayerPrefs.Reload();
+        }
+
+        [Fact]
+        public void TheSaveMadeOnQuitIsLoadedOnTheNextStart()
+        {
+            string saves = SaveWithCoins(1234);
 
             using (var second = new GameHost(saveFolder: saves))
             {
@@ -46,6 +50,41 @@ namespace Game.Tests
 
                 Assert.Equal(1234, second.Get<IPlayerModel>().Coin);
                 Assert.Equal("1234", second.Text("SoftCurrencyLabel"));
+            }
+        }
+
+        [Fact]
+        public void ASaveUnderTheOldKeyIsMovedAndLoaded()
+        {
+            string saves = SaveWithCoins(777);
+            PlayerPrefs.Reload();
+            PlayerPrefs.SetString("hillClimbRaceSave", PlayerPrefs.GetString(Application.identifier));
+            PlayerPrefs.DeleteKey(Application.identifier);
+            PlayerPrefs.Save();
+
+            using (var game = new GameHost(saveFolder: saves))
+            {
+                game.Wait(5);
+
+                Assert.Equal(777, game.Get<IPlayerModel>().Coin);
+                Assert.False(PlayerPrefs.HasKey("hillClimbRaceSave"));
+            }
+        }
+
+        [Fact]
+        public void ASaveThatCannotBeReadLeavesANewPlayer()
+        {
+            string saves = SaveWithCoins(777);
+            PlayerPrefs.Reload();
+            PlayerPrefs.SetString(Application.identifier, "not a save");
+            PlayerPrefs.Save();
+
+            using (var game = new GameHost(saveFolder: saves))
+            {
+                game.Wait(5);
+
+                Assert.Equal(5000, game.Get<IPlayerModel>().Coin);
+                Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
             }
         }
     }
