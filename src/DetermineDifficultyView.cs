@@ -3,7 +3,6 @@
  * players failed them, from the recorded fails in the heatmap data (the file InputView shows as
  * the heatmap), counting apart the fails where the time ran out.
  */
-using System.IO;
 using System.Linq;
 using System.Text;
 using strange.extensions.mediation.impl;
@@ -15,17 +14,11 @@ public class DetermineDifficultyView : EventView
     public GameObject difficultyArea;
     public Text difficultyTextField;
 
-    private const string heatmapPath = "SILEd/Heatmap/heatmapdata.json";
-
     public void DetermineDifficulty()
     {
         difficultyArea.SetActive(!difficultyArea.activeSelf);
 
-        InputView.HeatmapData heatmapData;
-        using (StreamReader reader = new StreamReader(heatmapPath))
-        {
-            heatmapData = JsonUtility.FromJson<InputView.HeatmapData>(reader.ReadToEnd());
-        }
+        InputView.HeatmapData heatmapData = InputView.LoadHeatmapData();
 
         StringBuilder text = new StringBuilder();
         foreach (var level in heatmapData.rows.GroupBy(row => row.level_id).OrderByDescending(rows => rows.Count()))

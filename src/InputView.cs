@@ -1737,12 +1737,7 @@ public class InputView : EventView
         {
             return;
         }
-        string heatmapPath = "SILEd/Heatmap/heatmapdata.json";
-        HeatmapData heatmapData;
-        using (StreamReader reader = new StreamReader(heatmapPath))
-        {
-            heatmapData = JsonUtility.FromJson<HeatmapData>(reader.ReadToEnd());
-        }
+        HeatmapData heatmapData = LoadHeatmapData();
         List<HeatmapDataRow> levelRows = heatmapData.rows.FindAll(x => x.level_id == currentLevelIndex);
         Vector3 failPosition;
         GameObject heatmapRoot = new GameObject();
@@ -1830,6 +1825,15 @@ public class InputView : EventView
             {
                 renderersInObject[i].material.color = color;
             }
+        }
+    }
+
+    /// <summary>The recorded fails that the heatmap and the difficulty read-out show.</summary>
+    public static HeatmapData LoadHeatmapData()
+    {
+        using (StreamReader reader = new StreamReader("SILEd/Heatmap/heatmapdata.json"))
+        {
+            return JsonUtility.FromJson<HeatmapData>(reader.ReadToEnd());
         }
     }
 

@@ -298,8 +298,7 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
-            float start = 0f;
-            return Add(new Tweener(null, duration, () => start = getter(), t => setter(start + (endValue - start) * t)));
+            return ShortcutExtensions.Float(null, duration, () => getter(), x => setter(x), endValue);
         }
 
         public static Sequence Sequence()
@@ -365,7 +364,7 @@ namespace DG.Tweening
             return DOTween.Add(new Tweener(target, duration, () => start = get(), t => set(Vector3.LerpUnclamped(start, end, t))));
         }
 
-        private static Tweener Float(Component target, float duration, Func<float> get, Action<float> set, float end)
+        internal static Tweener Float(object target, float duration, Func<float> get, Action<float> set, float end)
         {
             float start = 0f;
             return DOTween.Add(new Tweener(target, duration, () => start = get(), t => set(start + (end - start) * t)));

@@ -69,7 +69,7 @@ namespace Player
                 case "":
                     return null;
                 case "tap":
-                    GameObject target = Find(argument);
+                    GameObject target = GameObject.Find(argument);
                     if (target == null)
                     {
                         return "no active object named " + argument;
@@ -107,7 +107,7 @@ namespace Player
         /// <summary>The car (the object tagged Player) reaches the trigger of the named object.</summary>
         private static string Enter(string name)
         {
-            GameObject target = Find(name);
+            GameObject target = GameObject.Find(name);
             GameObject car = GameObject.FindGameObjectWithTag("Player");
             if (target == null || car == null)
             {
@@ -125,11 +125,6 @@ namespace Player
             }
             Engine.Step(FrameTime);
             return null;
-        }
-
-        private static GameObject Find(string name)
-        {
-            return GameObject.Find(name) ?? Engine.AllGameObjects(false).FirstOrDefault(go => go.name == name && go.activeInHierarchy);
         }
 
         /// <summary>The active hierarchy with each object's components and texts: how a person looks at the screen.</summary>

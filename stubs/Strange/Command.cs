@@ -98,7 +98,6 @@ namespace strange.extensions.command.impl
     {
         private readonly Dictionary<object, CommandBinding> _bindings = new Dictionary<object, CommandBinding>();
         private readonly InjectionBinder _injectionBinder;
-        private readonly HashSet<Command> _retained = new HashSet<Command>();
 
         public CommandBinder(InjectionBinder injectionBinder)
         {
@@ -172,16 +171,8 @@ namespace strange.extensions.command.impl
             {
                 _injectionBinder.Unbind<IEvent>();
             }
-            command.released = c =>
-            {
-                _retained.Remove(c);
-                whenReleased?.Invoke(c);
-            };
+            command.released = whenReleased;
             command.Execute();
-            if (command.retain)
-            {
-                _retained.Add(command);
-            }
             return command;
         }
     }

@@ -86,7 +86,6 @@ namespace strange.extensions.context.api
     public interface IContext
     {
         void AddView(object view);
-        void RemoveView(object view);
         void OnRemove();
     }
 
@@ -193,10 +192,6 @@ namespace strange.extensions.context.impl
         {
         }
 
-        public virtual void RemoveView(object view)
-        {
-        }
-
         public virtual void OnRemove()
         {
             if (firstContext == this)
@@ -234,15 +229,16 @@ namespace strange.extensions.context.impl
             context.AddView(view);
         }
 
+        /// <summary>A destroyed view's mediators hear OnRemove from the binder that mediated it.</summary>
         internal static void Unregister(View view)
         {
             _pending.Remove(view);
-            if (!view.registeredWithContext)
+            if (view.mediationBinder != null)
             {
-                return;
+                view.mediationBinder.Trigger(MediationEvent.DESTROYED, view);
+                view.mediationBinder = null;
+                view.registeredWithContext = false;
             }
-            IContext context = ContextOf(view);
-            context?.RemoveView(view);
         }
 
         /// <summary>
@@ -374,13 +370,8 @@ namespace strange.extensions.context.impl
                 return;
             }
             target.registeredWithContext = true;
+            target.mediationBinder = mediationBinder;
             mediationBinder.Trigger(MediationEvent.AWAKE, target);
-        }
-
-        public override void RemoveView(object view)
-        {
-            mediationBinder.Trigger(MediationEvent.DESTROYED, (IView)view);
-            ((View)view).registeredWithContext = false;
         }
 
         public override void OnRemove()

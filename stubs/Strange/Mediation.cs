@@ -2,7 +2,7 @@
  * Stand-in for StrangeIoC (a working replacement, written from the game's calls): views and
  * mediators. When a view wakes, the context of the nearest ContextView above it (or the first context
  * when there is none) injects it and adds its bound mediators to its game object, injected with the
- * view; when the view is destroyed they hear OnRemove. Views whose own Awake hides the base one are
+ * view; they hear OnEnabled when the view is enabled and OnRemove when it is destroyed. Views whose own Awake hides the base one are
  * still mediated, since the engine stand-in tells the view it wakes.
  */
 using System;
@@ -21,8 +21,7 @@ namespace strange.extensions.mediation.api
     {
         AWAKE,
         DESTROYED,
-        ENABLED,
-        DISABLED
+        ENABLED
     }
 
     public interface IView
@@ -47,6 +46,9 @@ namespace strange.extensions.mediation.impl
     public class View : MonoBehaviour, IView
     {
         public bool registeredWithContext { get; set; }
+
+        /// <summary>The binder of the context that mediates this view.</summary>
+        internal IMediationBinder mediationBinder;
         public virtual bool autoRegisterWithContext
         {
             get { return true; }
@@ -58,6 +60,11 @@ namespace strange.extensions.mediation.impl
             {
                 Context.Register(this);
             }
+        }
+
+        internal override void EngineEnable()
+        {
+            mediationBinder?.Trigger(MediationEvent.ENABLED, this);
         }
 
         internal override void EngineDestroy()
@@ -179,12 +186,20 @@ namespace strange.extensions.mediation.impl
                         Mediate(behaviour, binding);
                     }
                     break;
+                case MediationEvent.ENABLED:
                 case MediationEvent.DESTROYED:
                     if (binding != null)
                     {
                         foreach (Mediator mediator in behaviour.GetComponents<Mediator>().Where(m => binding.mediators.Contains(m.GetType())))
                         {
-                            mediator.OnRemove();
+                            if (evt == MediationEvent.ENABLED)
+                            {
+                                mediator.OnEnabled();
+                            }
+                            else
+                            {
+                                mediator.OnRemove();
+                            }
                         }
                     }
                     break;

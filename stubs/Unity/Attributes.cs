@@ -3,6 +3,8 @@
  * honoured by AddComponent; the others only mark.
  */
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -40,6 +42,12 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent)
         {
             m_Type0 = requiredComponent;
+        }
+
+        /// <summary>The components that a component type asks its game object to have.</summary>
+        internal static IEnumerable<Type> Of(Type type)
+        {
+            return type.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>().Select(r => r.m_Type0);
         }
     }
 

@@ -22,11 +22,11 @@ namespace UnityEngine
         {
             get
             {
-                if (_startedAt < 0f)
+                if (_startedAt < 0f || clip == null)
                 {
                     return false;
                 }
-                return loop || clip == null || Time.time - _startedAt < clip.length / Mathf.Max(0.01f, Mathf.Abs(pitch));
+                return loop || Time.time - _startedAt < clip.length / Mathf.Max(0.01f, Mathf.Abs(pitch));
             }
         }
 

@@ -20,18 +20,16 @@ namespace UnityEngine
         internal int yieldFrame;
         internal float resumeAt;
         internal bool done;
-        private readonly IEnumerator _first;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            _first = routine;
             stack.Push(routine);
         }
 
         internal bool Runs(IEnumerator routine)
         {
-            return ReferenceEquals(_first, routine) || stack.Contains(routine);
+            return stack.Contains(routine);
         }
 
         internal void Stop()
@@ -168,15 +166,6 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        private bool _isDone;
-
-        public bool isDone
-        {
-            get { return _isDone; }
-            internal set
-            {
-                _isDone = value;
-            }
-        }
+        public bool isDone { get; internal set; }
     }
 }

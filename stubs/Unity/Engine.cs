@@ -18,7 +18,7 @@ namespace UnityEngine
         private static readonly List<Behaviour> _toStart = new List<Behaviour>();
         private static readonly List<Invocation> _invokes = new List<Invocation>();
         private static readonly List<KeyValuePair<Object, float>> _toDestroy = new List<KeyValuePair<Object, float>>();
-        private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<Tuple<Type, string>, MethodInfo> _methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
         private static readonly List<Tuple<int, float, Action>> _realtimeCalls = new List<Tuple<int, float, Action>>();
 
         /// <summary>Exceptions thrown by the game's code inside messages and coroutines, logged as Unity does.</summary>
@@ -174,6 +174,14 @@ namespace UnityEngine
             {
                 behaviour.enabledState = true;
                 Send(behaviour, "OnEnable", null);
+                try
+                {
+                    behaviour.EngineEnable();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
                 if (!behaviour.started && !_toStart.Contains(behaviour))
                 {
                     _toStart.Add(behaviour);
@@ -242,7 +250,7 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name)
         {
-            string key = type.FullName + "::" + name;
+            var key = Tuple.Create(type, name);
             if (_methods.TryGetValue(key, out MethodInfo found))
             {
                 return found;
@@ -375,11 +383,10 @@ namespace UnityEngine
             Time.Advance(deltaTime);
             SceneManagement.SceneManager.RunPending();
             RunStarts();
-            if (Time.timeScale > 0f)
+            while (Time.NextFixedStep())
             {
                 Broadcast("FixedUpdate");
             }
-            Physics.Simulate();
             Broadcast("Update");
             ResumeCoroutines(false);
             RunRealtimeCalls();

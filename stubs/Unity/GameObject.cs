@@ -93,14 +93,11 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
+            foreach (Type needed in RequireComponent.Of(type))
             {
-                foreach (Type needed in new[] { require.m_Type0 })
+                if (GetComponent(needed) == null)
                 {
-                    if (needed != null && GetComponent(needed) == null)
-                    {
-                        AddComponent(needed);
-                    }
+                    AddComponent(needed);
                 }
             }
             Component component = (Component)Activator.CreateInstance(type, true);
@@ -236,16 +233,15 @@ namespace UnityEngine
         {
             if (name.Contains("/"))
             {
+                // A path: from a root when it starts with '/', else from any object of the first name.
                 string[] parts = name.Trim('/').Split(new[] { '/' }, 2);
-                foreach (GameObject root in Engine.Roots())
+                IEnumerable<GameObject> starts = name.StartsWith("/") ? Engine.Roots().Where(r => r.activeInHierarchy) : Engine.AllGameObjects(false);
+                foreach (GameObject start in starts.Where(s => s.name == parts[0]))
                 {
-                    if (root.name == parts[0] && root.activeInHierarchy)
+                    Transform found = start.transform.Find(parts[1]);
+                    if (found != null && found.gameObject.activeInHierarchy)
                     {
-                        Transform found = root.transform.Find(parts[1]);
-                        if (found != null && found.gameObject.activeInHierarchy)
-                        {
-                            return found.gameObject;
-                        }
+                        return found.gameObject;
                     }
                 }
                 return null;

@@ -49,6 +49,11 @@ namespace UnityEngine
         {
         }
 
+        /// <summary>Told after the OnEnable message.</summary>
+        internal virtual void EngineEnable()
+        {
+        }
+
         /// <summary>Told after the OnDestroy message.</summary>
         internal virtual void EngineDestroy()
         {

@@ -158,7 +158,7 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             if (parent != null)
             {
-                copy.transform.SetParent(parent, worldStays);
+                copy.transform.Attach(parent, worldStays);
             }
             if (position.HasValue)
             {

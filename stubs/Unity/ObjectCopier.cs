@@ -76,16 +76,12 @@ namespace UnityEngine
         }
 
         /// <summary>Engine components keep all their state; the game's components their serialized fields.</summary>
-        private static bool KeepsAllState(Type type)
-        {
-            return type.Namespace != null && (type.Namespace.StartsWith("UnityEngine") || type.Namespace == "TMPro");
-        }
-
         private static void CopyFields(Component source, Component target, Dictionary<Object, Object> map)
         {
             Type type = source.GetType();
+            bool keepsAllState = Prefab.IsEngineType(type);
             IEnumerable<FieldInfo> fields;
-            if (KeepsAllState(type))
+            if (keepsAllState)
             {
                 var all = new List<FieldInfo>();
                 const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -101,20 +97,11 @@ namespace UnityEngine
             }
             foreach (FieldInfo field in fields)
             {
-                if (field.IsInitOnly || (!KeepsAllState(type) && !Serializable(field.FieldType)))
+                if (field.IsInitOnly || (!keepsAllState && !Serializable(field.FieldType)))
                 {
                     continue;
                 }
-                field.SetValue(target, CopyValue(field.GetValue(source), map, 0, KeepsAllState(type)));
-            }
-            if (source is RectTransform rectSource)
-            {
-                var rectTarget = (RectTransform)target;
-                rectTarget.anchoredPosition = rectSource.anchoredPosition;
-                rectTarget.sizeDelta = rectSource.sizeDelta;
-                rectTarget.anchorMin = rectSource.anchorMin;
-                rectTarget.anchorMax = rectSource.anchorMax;
-                rectTarget.pivot = rectSource.pivot;
+                field.SetValue(target, CopyValue(field.GetValue(source), map, 0, keepsAllState));
             }
         }
 

@@ -143,10 +143,6 @@ namespace UnityEngine
     /// <summary>No physics world: rays hit nothing.</summary>
     public static class Physics
     {
-        internal static void Simulate()
-        {
-        }
-
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit();

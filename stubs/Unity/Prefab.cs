@@ -69,7 +69,7 @@ namespace UnityEngine
                     foreach (string typeName in head[1].Split(',').Select(t => t.Trim()).Where(t => t.Length > 0))
                     {
                         Type type = FindType(typeName) ?? throw new FormatException(source + ":" + lineNumber + ": no component type " + typeName);
-                        if (go.GetComponent(type) == null || !typeof(Transform).IsAssignableFrom(type))
+                        if (!typeof(Transform).IsAssignableFrom(type))
                         {
                             AddInAsset(go, type);
                         }
@@ -119,14 +119,11 @@ namespace UnityEngine
 
         internal static Component AddInAsset(GameObject go, Type type)
         {
-            foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
+            foreach (Type needed in RequireComponent.Of(type))
             {
-                foreach (Type needed in new[] { require.m_Type0 })
+                if (go.GetComponent(needed) == null)
                 {
-                    if (needed != null && go.GetComponent(needed) == null)
-                    {
-                        AddInAsset(go, needed);
-                    }
+                    AddInAsset(go, needed);
                 }
             }
             var component = (Component)Activator.CreateInstance(type, true);
@@ -399,7 +396,7 @@ namespace UnityEngine
         }
 
         /// <summary>The engine's own components (UI, camera, audio...): blanks of them are data; the game's and other libraries' are not made up.</summary>
-        private static bool IsEngineType(Type type)
+        internal static bool IsEngineType(Type type)
         {
             return type.Namespace != null && (type.Namespace.StartsWith("UnityEngine") || type.Namespace == "TMPro");
         }

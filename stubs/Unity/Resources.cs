@@ -79,15 +79,33 @@ namespace UnityEngine
         {
             _prefabs.Clear();
             _assets.Clear();
+            Assets.Forget();
         }
     }
 
     internal static class Assets
     {
+        private static readonly Dictionary<string, string> _found = new Dictionary<string, string>();
+
         /// <summary>The file for an asset path: the exact name with any extension, or the name itself.</summary>
         internal static string Find(string folder, string path)
         {
             string full = Path.Combine(folder, path);
+            if (!_found.TryGetValue(full, out string file))
+            {
+                file = Locate(full);
+                _found[full] = file;
+            }
+            return file;
+        }
+
+        internal static void Forget()
+        {
+            _found.Clear();
+        }
+
+        private static string Locate(string full)
+        {
             if (File.Exists(full))
             {
                 return full;

@@ -18,7 +18,15 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime { get; private set; }
+        private static float _deltaTime;
+        private static bool _inFixedStep;
+
+        /// <summary>The frame's scaled time step; inside FixedUpdate, the fixed step.</summary>
+        public static float deltaTime
+        {
+            get { return _inFixedStep ? fixedDeltaTime : _deltaTime; }
+        }
+
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
@@ -31,17 +39,27 @@ namespace UnityEngine
         internal static void Advance(float seconds)
         {
             unscaledDeltaTime = seconds;
-            deltaTime = seconds * timeScale;
-            time += deltaTime;
-            fixedTime = time;
-            timeSinceLevelLoad += deltaTime;
+            _deltaTime = seconds * timeScale;
+            time += _deltaTime;
+            timeSinceLevelLoad += _deltaTime;
             unscaledTime += seconds;
             realtimeSinceStartup += seconds;
         }
 
+        /// <summary>Starts the next fixed step when the game clock has reached it.</summary>
+        internal static bool NextFixedStep()
+        {
+            _inFixedStep = fixedTime + fixedDeltaTime <= time;
+            if (_inFixedStep)
+            {
+                fixedTime += fixedDeltaTime;
+            }
+            return _inFixedStep;
+        }
+
         internal static void ResetClock()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = fixedTime = 0f;
+            _deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = fixedTime = 0f;
             timeScale = 1f;
         }
     }
@@ -76,16 +94,16 @@ namespace UnityEngine
         {
             Engine.Errors.Add(exception);
             string where = (exception.StackTrace ?? "").Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0) ?? "";
-            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + " " + where);
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + " " + where, exception.StackTrace ?? "");
             if (Environment.GetEnvironmentVariable("STANDIN_STACKS") != null) Console.Out.WriteLine(exception.StackTrace);
         }
 
-        private static void Write(LogType type, object message)
+        private static void Write(LogType type, object message, string stackTrace = null)
         {
             string text = message == null ? "Null" : message.ToString();
             string prefix = type == LogType.Log ? "" : type + ": ";
             Console.Out.WriteLine(prefix + text.Replace("\r", ""));
-            Application.RaiseLog(text, type == LogType.Exception ? "" : Environment.StackTrace, type);
+            Application.RaiseLog(text, stackTrace, type);
         }
     }
 
@@ -180,7 +198,7 @@ namespace UnityEngine
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
-            logMessageReceived?.Invoke(condition, stackTrace, type);
+            logMessageReceived?.Invoke(condition, stackTrace ?? Environment.StackTrace, type);
         }
 
         private static string FindAssets()
@@ -196,7 +214,7 @@ namespace UnityEngine
                     }
                 }
             }
-            return Path.Combine(Directory.GetCurrentDirectory(), "src", "Assets");
+            throw new DirectoryNotFoundException("src/Assets is not above the working folder or the binaries: set Application.dataPath.");
         }
     }
 
