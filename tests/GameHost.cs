@@ -33,6 +33,14 @@ namespace Game.Tests
             Host.Run(seconds);
         }
 
+        /// <summary>One of the Player's input lines (tap, key, type, enter, wait, show); fails on what the Player reports as an error.</summary>
+        public string Do(string line)
+        {
+            string output = Host.Execute(line);
+            Assert.False(output != null && (output.StartsWith("no ") || output.StartsWith("unknown")), output);
+            return output;
+        }
+
         public GameObject Find(string name)
         {
             return GameObject.Find(name);
