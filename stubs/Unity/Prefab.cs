@@ -304,7 +304,7 @@ namespace UnityEngine
             {
                 Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
                 string inner = value.Trim().TrimStart('[').TrimEnd(']');
-                List<object> items = inner.Trim().Length == 0 ? new List<object>() : inner.Split(',').Select(s => Convert(s.Trim(), element, root, where)).ToList();
+                List<object> items = inner.Trim().Length == 0 ? new List<object>() : SplitItems(inner).Select(s => Convert(s.Trim(), element, root, where)).ToList();
                 if (type.IsArray)
                 {
                     Array array = Array.CreateInstance(element, items.Count);
@@ -320,6 +320,17 @@ namespace UnityEngine
                     list.Add(item);
                 }
                 return list;
+            }
+            if (value.StartsWith("{"))
+            {
+                object item = Activator.CreateInstance(type);
+                foreach (string pair in value.Trim('{', '}').Split(';'))
+                {
+                    string[] nameValue = pair.Split(new[] { ':' }, 2);
+                    MemberInfo member = FindMember(type, nameValue[0].Trim()) ?? throw new FormatException(where + ": " + type.Name + " has no member " + nameValue[0].Trim());
+                    SetMember(member, item, Convert(nameValue[1].Trim(), member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType, root, where));
+                }
+                return item;
             }
             if (value.StartsWith("@"))
             {
@@ -364,6 +375,24 @@ namespace UnityEngine
                 return new Vector2(n[0], n[1]);
             }
             return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
+        }
+
+        /// <summary>The items of a list, split at the commas outside {braces}.</summary>
+        private static IEnumerable<string> SplitItems(string inner)
+        {
+            int depth = 0, start = 0;
+            for (int i = 0; i <= inner.Length; i++)
+            {
+                if (i == inner.Length || (inner[i] == ',' && depth == 0))
+                {
+                    yield return inner.Substring(start, i - start);
+                    start = i + 1;
+                }
+                else if (inner[i] == '{' || inner[i] == '}')
+                {
+                    depth += inner[i] == '{' ? 1 : -1;
+                }
+            }
         }
 
         private static Color ParseColor(string value)
