@@ -14,7 +14,12 @@ using Assets.Scripts.Service;
 using Assets.Scripts.Service.Ad;
 using Assets.Scripts.Service.Ad.Enums;
 using Assets.Scripts.Service.Ad.Interfaces;
+using Assets.Scripts.Service.Achievements;
+using Assets.Scripts.Service.Authentication;
+using Assets.Scripts.Service.Authentication.Imp;
+using Assets.Scripts.Service.Leaderboard;
 using Assets.Scripts.Service.NetConnection;
+using Assets.Scripts.Service.Purchase;
 using Assets.Scripts.Service.Social;
 using Assets.Scripts.View.Base;
 using Assets.Scripts.View.Car;
@@ -24,6 +29,7 @@ using Assets.Scripts.View.Game.Control;
 using Assets.Scripts.View.Menu;
 using Assets.Scripts.View.Menu.Garage;
 using Assets.Scripts.View.Menu.Level;
+using Assets.Scripts.View.Menu.Profile;
 using Assets.Scripts.View.Menu.Reward;
 using Assets.Scripts.View.Panel;
 using Assets.Scripts.Service.BackEnd;
@@ -84,6 +90,10 @@ public class MainContext : MVCSContext
 			injectionBinder.Bind<InventoryService>().ToSingleton().CrossContext();
 			injectionBinder.Bind<ISocialService>().To<TestSocialService>().ToSingleton().CrossContext();
 			injectionBinder.Bind<INetConnectionService>().To<NetConnectionService>().ToSingleton().CrossContext();
+			injectionBinder.Bind<IPurchaseService>().To<DummyPurchaseService>().ToSingleton().CrossContext();
+			injectionBinder.Bind<IAuthenticationService>().To<DummyAuthService>().ToSingleton().CrossContext();
+			injectionBinder.Bind<IAcvievementsService>().To<TestAchievementsService>().ToSingleton().CrossContext();
+			injectionBinder.Bind<ILeaderboardService>().To<TestLeaderboardService>().ToSingleton().CrossContext();
 
 			mediationBinder.Bind<RemoteConfig>().To<RemoteConfigMediator>();
 
@@ -128,6 +138,13 @@ public class MainContext : MVCSContext
 			mediationBinder.Bind<CarShopView>().To<CarShopMediator>();
 			mediationBinder.Bind<PaintShopView>().To<PaintShopMediator>();
 			mediationBinder.Bind<VinylShopView>().To<VinylShopMediator>();
+			mediationBinder.Bind<StoreScreenView>().To<StoreScreenMediator>();
+			mediationBinder.Bind<StoreScreenItemView>().To<StoreScreenItemMediator>();
+			mediationBinder.Bind<MessagesScreenView>().To<MessagesScreenMediator>();
+			mediationBinder.Bind<ProfileScreenView>().To<ProfileScreenMediator>();
+			mediationBinder.Bind<ProfileTabView>().To<ProfileTabMediator>();
+			mediationBinder.Bind<AchievementsTabView>().To<AchievementsTabMediator>();
+			mediationBinder.Bind<LeaderboardTabView>().To<LeaderboardTabMediator>();
 
 			mediationBinder.Bind<LevelButtonView>().To<LevelButtonMediator>();
 			mediationBinder.Bind<LevelScreenView>().To<LevelScreenMediator>();

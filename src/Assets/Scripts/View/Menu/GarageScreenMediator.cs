@@ -89,14 +89,14 @@ namespace Assets.Scripts.View.Menu
 		private void OnAddSoftCurrency(IEvent payload)
 		{
 			dispatcher.Dispatch(GameEvent.PlayAudio, AudioClipType.Click);
-			dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.IapScreen);
+			dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.StoreScreen);
 			Destroy(gameObject);
 		}
 
 		private void OnAddHardCurrency(IEvent payload)
 		{
 			dispatcher.Dispatch(GameEvent.PlayAudio, AudioClipType.Click);
-			dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.IapScreen);
+			dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.StoreScreen);
 
 			Destroy(gameObject);
 		}

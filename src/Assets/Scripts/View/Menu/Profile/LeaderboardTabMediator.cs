@@ -16,7 +16,7 @@ namespace Assets.Scripts.View.Menu.Profile
 
         public override void OnRegister()
         {
-            if (!gameObject.activeSelf)
+            if (view == null || !gameObject.activeSelf)
             {
                 return;
             }
