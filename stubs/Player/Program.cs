@@ -14,7 +14,7 @@ namespace Player
         public static int Main(string[] args)
         {
             string scene = args.Length > 0 ? args[0] : "Main";
-            string saves = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "racing-game-player");
+            string saves = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "racing-game-player");
             Host.Start(scene, saves);
             string line;
             while (!Application.QuitRequested && (line = Console.ReadLine()) != null)
