@@ -1,7 +1,7 @@
 /*
  * StrangeIoC context for the garage scene: it binds the garage, car light, camera target, camera
- * controller, photo effect and vehicle colour views to their mediators, and runs the garage init
- * command on start.
+ * controller, photo effect, vehicle colour and vinyl decal views to their mediators, and runs the
+ * garage init command on start.
  */
 using Assets.Scripts.Controller.Init;
 using Assets.Scripts.Entity;
@@ -39,6 +39,7 @@ namespace Assets.Scripts.Config
             mediationBinder.Bind<GarageCameraController>().To<GarageCameraMediator>();
             mediationBinder.Bind<PhotoEffectView>().To<PhotoEffectMediator>();
             mediationBinder.Bind<VehicleColorController>().To<VehicleColorControllerMediator>();
+            mediationBinder.Bind<VehicleDecalController>().To<VehicleDecalMediator>();
             // Once removes this binding after its first execution, so a repeated START event does
             // not rerun garage initialisation.
             commandBinder.Bind(ContextEvent.START).To<InitGarageCommand>().Once();

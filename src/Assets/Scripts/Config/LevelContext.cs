@@ -36,6 +36,7 @@ public class LevelContext : MVCSContext
 
 			mediationBinder.Bind<BalloonMark>().To<BalloonMarkMediator>();
 			mediationBinder.Bind<VehicleColorController>().To<VehicleColorControllerMediator>();
+			mediationBinder.Bind<VehicleDecalController>().To<VehicleDecalMediator>();
 
 			mediationBinder.Bind<LevelDataManager.LevelDataManagerView>().To<LevelDataManager.LevelDataManagerMediator>();
 			mediationBinder.Bind<FailPlane>().To<FailPlaneMediator>();

@@ -128,6 +128,7 @@ public class MainContext : MVCSContext
 			mediationBinder.Bind<CarShopView>().To<CarShopMediator>();
 			mediationBinder.Bind<PaintShopView>().To<PaintShopMediator>();
 			mediationBinder.Bind<VinylShopView>().To<VinylShopMediator>();
+			mediationBinder.Bind<RimShopView>().To<RimShopMediator>();
 
 			mediationBinder.Bind<LevelButtonView>().To<LevelButtonMediator>();
 			mediationBinder.Bind<LevelScreenView>().To<LevelScreenMediator>();

@@ -71,7 +71,10 @@ namespace Assets.Scripts.View.Car
 
         public override void OnRemove()
         {
-           
+            dispatcher.RemoveListener(GameEvent.CarLoaded, CarLoaded);
+            dispatcher.RemoveListener(PaintShopEvent.ChangeColor, OnColorChanged);
+            dispatcher.RemoveListener(PaintShopEvent.PreviewColor, OnColorPreview);
+            dispatcher.RemoveListener(PaintShopEvent.EndPreviewColor, OnPreviewEnded);
         }
     }
 }

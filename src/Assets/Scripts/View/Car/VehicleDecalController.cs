@@ -75,6 +75,22 @@ namespace Assets.Scripts.View.Car
 
         public void SetVinyls(Dictionary<VehicleVinylCategories, string> vinyls)
         {
+            foreach (var targets in categoryMap.Values)
+            {
+                SetDecalTexture(targets, null);
+            }
+            if (vinyls == null)
+            {
+                return;
+            }
+            foreach (KeyValuePair<VehicleVinylCategories, string> vinyl in vinyls)
+            {
+                VehicleVinyl item = GetItem(vinyl.Value);
+                if (item != null)
+                {
+                    SetDecalTexture(categoryMap[vinyl.Key], item.decalImage);
+                }
+            }
         }
 
         public void FocusCameraToPart(VehicleVinylCategories category)

@@ -60,5 +60,13 @@ namespace Assets.Scripts.View.Car
         {
             view.Preview((VehicleVinylItem)payload.data);
         }
+
+        public override void OnRemove()
+        {
+            dispatcher.RemoveListener(VinylShopEvent.PreviewVinyl, OnPreviewVinyl);
+            dispatcher.RemoveListener(VinylShopEvent.EndPreviewVinyl, OnEndPreviewVinyl);
+            dispatcher.RemoveListener(VinylShopEvent.OnCategorySelect, OnCategorySelect);
+            view.dispatcher.RemoveListener(GameEvent.CameraFocus, OnCameraFocus);
+        }
     }
 }

@@ -41,6 +41,9 @@ namespace Assets.Scripts.View.Menu.Garage
 			if (!gameObject.activeSelf)
 				return;
 
+			if (view == null)
+				return;
+
 			view.BuyButton.SetActive(false);
 			view.dispatcher.AddListener(PaintShopEvent.ClickColor, OnClickColor);
 			view.dispatcher.AddListener(PaintShopEvent.ChangeColor, OnChangeColor);
@@ -115,6 +118,7 @@ namespace Assets.Scripts.View.Menu.Garage
 			view.RemoveItems();
 			dispatcher.Dispatch(PaintShopEvent.EndPreviewColor);
 
+			view.dispatcher.RemoveListener(PaintShopEvent.ClickColor, OnClickColor);
 			view.dispatcher.RemoveListener(PaintShopEvent.ChangeColor, OnChangeColor);
 			view.dispatcher.RemoveListener(PaintShopEvent.Paint, OnPaint);
 		}

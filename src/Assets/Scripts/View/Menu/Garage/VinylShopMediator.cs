@@ -27,6 +27,10 @@ namespace Assets.Scripts.View.Menu.Garage
 			{
 				return;
 			}
+			if (view == null)
+			{
+				return;
+			}
 			view.dispatcher.AddListener(VinylShopEvent.PreviewVinyl, OnPreviewVinyl);
 			view.dispatcher.AddListener(VinylShopEvent.Buy, OnBuyVinyl);
 			view.dispatcher.AddListener(VinylShopEvent.OnCategorySelect, OnCategorySelect);
@@ -81,6 +85,7 @@ namespace Assets.Scripts.View.Menu.Garage
 
 			view.dispatcher.RemoveListener(VinylShopEvent.PreviewVinyl, OnPreviewVinyl);
 			view.dispatcher.RemoveListener(VinylShopEvent.Buy, OnBuyVinyl);
+			view.dispatcher.RemoveListener(VinylShopEvent.OnCategorySelect, OnCategorySelect);
 		}
 	}
 }
