@@ -138,6 +138,7 @@ public class MainContext : MVCSContext
 			mediationBinder.Bind<CarShopView>().To<CarShopMediator>();
 			mediationBinder.Bind<PaintShopView>().To<PaintShopMediator>();
 			mediationBinder.Bind<VinylShopView>().To<VinylShopMediator>();
+			mediationBinder.Bind<RimShopView>().To<RimShopMediator>();
 			mediationBinder.Bind<StoreScreenView>().To<StoreScreenMediator>();
 			mediationBinder.Bind<StoreScreenItemView>().To<StoreScreenItemMediator>();
 			mediationBinder.Bind<MessagesScreenView>().To<MessagesScreenMediator>();
