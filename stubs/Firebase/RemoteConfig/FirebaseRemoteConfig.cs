@@ -1,8 +1,12 @@
 /*
- * Stand-in for Firebase Remote Config (Firebase.RemoteConfig.FirebaseRemoteConfig): no server is
- * here, so a fetch completes with nothing newer than the app's defaults, activating it changes
- * nothing, and every value read is the default that the app set (as text, the way the service keeps
- * it; a key with no default reads empty). Every request is logged.
+ * Stand-in for Firebase Remote Config (Firebase.RemoteConfig.FirebaseRemoteConfig): the app sets its
+ * defaults; a fetch asks the project's console (Published: no values unless a host or a test
+ * publishes some) and answers a moment later, failing while the device is offline and answering
+ * from its cache when the last successful fetch is less than 12 hours old; ActivateFetched makes the
+ * fetched values the ones read; a value read is the activated one, else the app's default (as text,
+ * the way the service keeps it; a key with neither reads empty). As with the SDK, a continuation of
+ * the fetch's task that asks no scheduler runs on a worker thread, not the frame loop's. Every
+ * request is logged.
  */
 using System;
 using System.Collections.Generic;
@@ -14,7 +18,17 @@ namespace Firebase.RemoteConfig
 {
     public static class FirebaseRemoteConfig
     {
+        // Real seconds a fetch takes, and how long a successful one is kept.
+        private const float FetchSeconds = 1f;
+        private const float CacheSeconds = 12 * 60 * 60;
+
+        /// <summary>The values published on the project's console (the server); a host or a test sets them.</summary>
+        public static readonly Dictionary<string, string> Published = new Dictionary<string, string>();
+
         private static readonly Dictionary<string, string> _defaults = new Dictionary<string, string>();
+        private static Dictionary<string, string> _fetched;
+        private static Dictionary<string, string> _activated = new Dictionary<string, string>();
+        private static float? _lastFetchTime;
 
         public static ConfigSettings Settings { get; set; }
 
@@ -22,9 +36,13 @@ namespace Firebase.RemoteConfig
 
         static FirebaseRemoteConfig()
         {
+            // The app's defaults stay: every start sets them again.
             Engine.Resets += () =>
             {
-                _defaults.Clear();
+                Published.Clear();
+                _fetched = null;
+                _activated = new Dictionary<string, string>();
+                _lastFetchTime = null;
                 Info = new ConfigInfo();
             };
         }
@@ -32,29 +50,64 @@ namespace Firebase.RemoteConfig
         public static void SetDefaults(IDictionary<string, object> defaults)
         {
             Debug.Log("[Firebase] RemoteConfig.SetDefaults (" + defaults.Count + " keys)");
-            _defaults.Clear();
-            foreach (KeyValuePair<string, object> pair in defaults)
+            lock (_defaults)
             {
-                _defaults[pair.Key] = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
+                _defaults.Clear();
+                foreach (KeyValuePair<string, object> pair in defaults)
+                {
+                    _defaults[pair.Key] = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
+                }
             }
         }
 
         public static Task FetchAsync()
         {
-            Debug.Log("[Firebase] RemoteConfig.FetchAsync: nothing newer than the defaults");
-            Info = new ConfigInfo { LastFetchStatus = LastFetchStatus.Success };
-            return Task.CompletedTask;
+            Debug.Log("[Firebase] RemoteConfig.FetchAsync");
+            var answer = new TaskCompletionSource<bool>();
+            Engine.AfterRealtime(FetchSeconds, () =>
+            {
+                if (Application.internetReachability == NetworkReachability.NotReachable)
+                {
+                    Debug.Log("[Firebase] RemoteConfig fetch failed: no connection");
+                    Info = new ConfigInfo { LastFetchStatus = LastFetchStatus.Failure, LastFetchFailureReason = FetchFailureReason.Error };
+                }
+                else if (_lastFetchTime.HasValue && Time.realtimeSinceStartup - _lastFetchTime.Value < CacheSeconds)
+                {
+                    Debug.Log("[Firebase] RemoteConfig fetched from the cache");
+                    Info = new ConfigInfo { LastFetchStatus = LastFetchStatus.Success };
+                }
+                else
+                {
+                    _fetched = new Dictionary<string, string>(Published);
+                    _lastFetchTime = Time.realtimeSinceStartup;
+                    Debug.Log("[Firebase] RemoteConfig fetched " + _fetched.Count + " published values");
+                    Info = new ConfigInfo { LastFetchStatus = LastFetchStatus.Success };
+                }
+                answer.SetResult(true);
+            });
+            return answer.Task;
         }
 
         public static void ActivateFetched()
         {
             Debug.Log("[Firebase] RemoteConfig.ActivateFetched");
+            if (_fetched != null)
+            {
+                _activated = _fetched;
+                _fetched = null;
+            }
         }
 
         public static ConfigValue GetValue(string key)
         {
             string value;
-            _defaults.TryGetValue(key, out value);
+            if (!_activated.TryGetValue(key, out value))
+            {
+                lock (_defaults)
+                {
+                    _defaults.TryGetValue(key, out value);
+                }
+            }
             return new ConfigValue(value ?? string.Empty);
         }
     }

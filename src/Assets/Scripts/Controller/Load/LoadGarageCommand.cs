@@ -2,6 +2,7 @@
  * Opens the garage: shows the loading screen, stores the requested shop tab, then either switches
  * straight to the garage screen when its scene is already loaded or resets scene and game state
  * and loads the garage scene into the middle layer, clearing the background layer.
+ * Each opening asks for the remote config again, so a fetch that failed offline is retried.
  */
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
@@ -19,6 +20,7 @@ namespace Assets.Scripts.Controller.Load
         public override void Execute()
         {
             dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.LoadingScreen);
+            dispatcher.Dispatch(GameEvent.FetchFirebase);
             // Event data must be a boxed ShopType; without data the garage opens on the car shop.
             if (evt.data != null)
             {

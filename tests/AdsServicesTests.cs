@@ -1,0 +1,327 @@
+/*
+ * Ads, analytics, remote config, notifications, the network check and the social service, as the
+ * Main scene joins them: the garage's rewarded ad for a car too dear (watched: the prize, the reward
+ * panel, the save; skipped; the first network without an ad; neither network with an ad to show:
+ * the try-later alert), the pause screen's interstitial once a minute, the ad service of the pause
+ * test scene with its AdMob and Unity adapters closing through AdClosedCommand, analytics reaching
+ * both SDKs with Firebase's offline queue, a published remote value applied at start and fetched
+ * again when the garage opens after an offline start, the gift button and the share service
+ * following the connection, the local notifications, and the social services' login and logout.
+ */
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Assets.SimpleAndroidNotifications;
+using Assets.Scripts.Config;
+using Assets.Scripts.Event;
+using Assets.Scripts.Model;
+using Assets.Scripts.Service.Ad.Enums;
+using Assets.Scripts.Service.Ad.Interfaces;
+using Assets.Scripts.Service.NetConnection;
+using Assets.Scripts.Service.Share;
+using Assets.Scripts.Service.Social;
+using Assets.Scripts.View.Game;
+using Firebase.RemoteConfig;
+using GoogleMobileAds.Api;
+using NordeTia;
+using strange.extensions.context.impl;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class AdsServicesTests : IDisposable
+    {
+        private readonly ConcurrentQueue<string> _log = new ConcurrentQueue<string>();
+        private readonly int _prize = GameConfig.garageWatchAdCoinPrize;
+
+        public AdsServicesTests()
+        {
+            Application.logMessageReceived += OnLog;
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            GameConfig.garageWatchAdCoinPrize = _prize;
+        }
+
+        private void OnLog(string condition, string stackTrace, LogType type)
+        {
+            _log.Enqueue(condition);
+        }
+
+        private int Logged(string start)
+        {
+            return _log.Count(line => line.StartsWith(start));
+        }
+
+        private static MVCSContext Main
+        {
+            get { return (MVCSContext)Context.firstContext; }
+        }
+
+        // Garage: the car shop's second next car (the Buggy, 15000) is dearer than a new player's coins.
+        private static void BuyTheBuggy(GameHost game)
+        {
+            game.Do("tap NextCarButton");
+            game.Wait(1);
+            game.Do("tap NextCarButton");
+            game.Wait(1);
+            game.Do("tap BuyButton");
+            game.Wait(1);
+        }
+
+        private static void WatchTheAd(GameHost game)
+        {
+            game.Do("tap WatchAdPanel(Clone)/WatchButton");
+            game.Wait(5);
+        }
+
+        [Fact]
+        public void WatchingTheAdForACarTooDearGivesThePrizeWithTheRewardPanelAndSaves()
+        {
+            using (var game = new GameHost())
+            {
+                game.Wait(5);
+                BuyTheBuggy(game);
+                WatchTheAd(game);
+
+                Assert.Equal(5500, game.Get<IPlayerModel>().Coin);
+                Assert.Equal("5500", game.Text("SoftCurrencyLabel"));
+                Assert.Equal("500", game.Text("RewardPanel(Clone)/DescriptionLabel"));
+                Assert.Equal(1, Logged("[Firebase] LogEvent mainMenuRewardedVideoClicked"));
+                Assert.Equal(1, Logged("[Facebook] LogAppEvent mainMenuRewardedVideoClicked"));
+                Assert.Empty(Engine.Errors);
+
+                using (var next = new GameHost(saveFolder: game.SaveFolder))
+                {
+                    next.Wait(5);
+                    Assert.Equal(5500, next.Get<IPlayerModel>().Coin);
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData(AdOutcome.Closed, ShowResult.Finished, 5000, null)]
+        [InlineData(AdOutcome.FailedToLoad, ShowResult.Finished, 5500, "RewardPanel(Clone)")]
+        [InlineData(AdOutcome.FailedToLoad, ShowResult.Failed, 5000, "AlertPanel(Clone)")]
+        public void ASkippedAdGivesNothingTheNextNetworkStandsInAndNoAdAsksToTryLater(AdOutcome admob, ShowResult unity, int coins, string panel)
+        {
+            using (var game = new GameHost())
+            {
+                RewardBasedVideoAd.Outcome = admob;
+                Advertisement.Outcome = unity;
+                game.Wait(5);
+                BuyTheBuggy(game);
+                WatchTheAd(game);
+
+                Assert.Equal(coins, game.Get<IPlayerModel>().Coin);
+                Assert.Equal(panel, new[] { "RewardPanel(Clone)", "AlertPanel(Clone)" }.SingleOrDefault(name => game.Find(name) != null));
+                if (panel == "AlertPanel(Clone)")
+                {
+                    Assert.Equal("Try again later", game.Text("AlertPanel(Clone)/TitleLabel"));
+                }
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        // The pause screen as the screen manager opens it in a level (its placeholder comes with the level).
+        private static void OpenThePauseScreen()
+        {
+            var pause = new GameObject("PauseScreen");
+            pause.transform.SetParent(GameObject.Find("ScreenContainer").transform, false);
+            pause.AddComponent<PauseScreenView>();
+        }
+
+        [Fact]
+        public void ThePauseScreenShowsAnInterstitialOnceAMinute()
+        {
+            using (var game = new GameHost())
+            {
+                game.Wait(5);
+                // No interstitial yet in this run of the game (the clock is static).
+                typeof(Ads).GetField("lastAdTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
+
+                OpenThePauseScreen();
+                game.Wait(4);
+                game.Find("PauseScreen").GetComponent<PauseScreenView>().OnResumeClick();
+                OpenThePauseScreen();
+                game.Wait(4);
+
+                Assert.Equal(1, Logged("[GoogleMobileAds] InterstitialAd.Show"));
+                Assert.Equal(1, Logged("#MC_Stunt# : [INFO] => AdService/Interstitial/Admob : Ad Closed"));
+                Assert.Equal(1, Logged("[Firebase] LogEvent pauseGameInterstitialSeen"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheAdServiceOfThePauseTestSceneShowsItsUnityAdAndPaysThroughAdClosedCommand()
+        {
+            using (var game = new GameHost())
+            {
+                game.Wait(5);
+                Main.injectionBinder.Bind<IAdService>().To<Assets.Scripts.Service.Ad.AdService>().ToSingleton();
+                IAdService ads = game.Get<IAdService>();
+                ads.InterstitialZoneId = "interstitial";
+                ads.RewardedZoneId = "rewardedVideo";
+                ads.Init();
+                game.Wait(2);
+                Assert.True(ads.IsInterstitialAdAvailable());
+
+                ads.RequestType = AdRewardType.Coin;
+                Assert.True(ads.ShowRewardBasedVideo(AdShowType.Now));
+                game.Wait(5);
+
+                Assert.Equal(5500, game.Get<IPlayerModel>().Coin);
+                Assert.Equal("500", game.Text("RewardPanel(Clone)/DescriptionLabel"));
+                Assert.Equal(AdRewardType.None, ads.RequestType);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void AnalyticsReachBothSdksAndFirebaseKeepsOfflineEventsUntilTheyAreSent()
+        {
+            using (var game = new GameHost())
+            {
+                game.Wait(5);
+                Application.internetReachability = NetworkReachability.NotReachable;
+                game.Do("tap NextCarButton");
+                game.Wait(1);
+                game.Do("tap BuyButton");
+                game.Wait(1);
+                game.Do("tap PurchasePanel(Clone)/ConfirmButton");
+                game.Wait(1);
+
+                Assert.Equal(1, Logged("[Facebook] LogAppEvent car"));
+                Assert.Equal(0, Logged("[Firebase] LogEvent carPurchased"));
+
+                Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+                // As a level's success sends them.
+                game.Get<IApplicationLogger>().SendOfflineLogs();
+                game.Get<IApplicationLogger>().SendOfflineLogs();
+
+                Assert.Equal(1, Logged("[Firebase] LogEvent carPurchased"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void APublishedValueIsAppliedAtStartAndPaidForTheAd()
+        {
+            using (var game = new GameHost())
+            {
+                FirebaseRemoteConfig.Published["garageWatchAdCoinPrize"] = "800";
+                game.Wait(5);
+                // The fetch's continuation runs on a worker thread, as on a device.
+                Assert.True(SpinWait.SpinUntil(() => GameConfig.garageWatchAdCoinPrize == 800, 2000));
+
+                BuyTheBuggy(game);
+                WatchTheAd(game);
+
+                Assert.Equal(5800, game.Get<IPlayerModel>().Coin);
+                Assert.Equal(1, Logged("[Firebase] RemoteConfig.SetDefaults"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void AFetchThatFailedOfflineIsMadeAgainWhenTheGarageOpens()
+        {
+            using (var game = new GameHost())
+            {
+                FirebaseRemoteConfig.Published["garageWatchAdCoinPrize"] = "800";
+                Application.internetReachability = NetworkReachability.NotReachable;
+                game.Wait(5);
+                Assert.Equal(500, GameConfig.garageWatchAdCoinPrize);
+
+                Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+                // As the route screen's back button opens the garage.
+                Main.dispatcher.Dispatch(GameEvent.LoadGarage);
+                game.Wait(3);
+
+                Assert.True(SpinWait.SpinUntil(() => GameConfig.garageWatchAdCoinPrize == 800, 2000));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheGiftButtonAndTheShareServiceFollowTheConnection()
+        {
+            using (var game = new GameHost())
+            {
+                game.Wait(5);
+                int changes = 0;
+                Main.dispatcher.AddListener(NetConnectionEvent.StatusChanged, () => changes++);
+                int shared = NativeShare.Shared.Count;
+                Assert.NotNull(game.Find("GiftButton"));
+
+                Application.internetReachability = NetworkReachability.NotReachable;
+                Main.dispatcher.Dispatch(GameEvent.LoadGarage);
+                game.Wait(2);
+                game.Get<IShareService>().Share("offline");
+
+                Assert.Equal(1, changes);
+                Assert.Null(game.Find("GiftButton"));
+                Assert.Equal(shared, NativeShare.Shared.Count);
+
+                Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+                Main.dispatcher.Dispatch(GameEvent.LoadGarage);
+                game.Wait(2);
+                game.Get<IShareService>().Share("online");
+
+                Assert.Equal(2, changes);
+                Assert.NotNull(game.Find("GiftButton"));
+                Assert.StartsWith("online", NativeShare.Shared.Last());
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheStartSchedulesTheComeBackNotifications()
+        {
+            using (var game = new GameHost())
+            {
+                game.Wait(1);
+
+                Assert.Equal(new[] { "1.00:00:00", "2.00:00:00", "3.00:00:00", "7.00:00:00", "30.00:00:00" }, NotificationManager.Scheduled.Select(n => n.Split(' ')[0]));
+                Assert.All(NotificationManager.Scheduled, n => Assert.EndsWith("New levels ready ! Come back and play...", n));
+            }
+        }
+
+        // MainContext binds TestSocialService; FacebookService signs in through the Facebook SDK.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TheSocialServiceLogsInAndOutAndTellsTheProfileTab(bool facebook)
+        {
+            using (var game = new GameHost())
+            {
+                game.Wait(5);
+                if (facebook)
+                {
+                    Main.injectionBinder.Bind<ISocialService>().To<FacebookService>().ToSingleton();
+                }
+                ISocialService social = game.Get<ISocialService>();
+                int changes = 0;
+                Main.dispatcher.AddListener(SocialEvent.StatusChanged, () => changes++);
+
+                social.Login();
+                game.Wait(1);
+                Assert.True(social.Connected);
+                Assert.Equal(1, changes);
+
+                social.Logout();
+                Assert.False(social.Connected);
+                Assert.Equal(2, changes);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+    }
+}
