@@ -7,6 +7,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
@@ -201,7 +202,7 @@ namespace strange.extensions.context.impl
         }
 
         /// <summary>The context that mediates a view: the nearest ContextView's, or the first one.</summary>
-        private static IContext ContextOf(View view)
+        protected static IContext ContextOf(View view)
         {
             for (Transform t = view.transform; t != null; t = t.parent)
             {
@@ -242,14 +243,14 @@ namespace strange.extensions.context.impl
         }
 
         /// <summary>
-        /// Mediates the views that woke before their context existed, and the active views under the
-        /// context view that have not woken yet, so that they hear START.
+        /// Mediates the views that woke before their context existed, and the views under the context
+        /// view that have not woken yet (inactive ones too, as the library does), so that they hear START.
         /// </summary>
         protected void RegisterPendingViews()
         {
             if (contextView is MonoBehaviour holder)
             {
-                foreach (View view in holder.GetComponentsInChildren<View>())
+                foreach (View view in holder.GetComponentsInChildren<View>(true))
                 {
                     if (ContextOf(view) == this)
                     {
@@ -371,6 +372,14 @@ namespace strange.extensions.context.impl
             }
             target.registeredWithContext = true;
             target.mediationBinder = mediationBinder;
+            // As the library does, the views below a view are mediated with it, the inactive ones too.
+            foreach (View child in target.GetComponentsInChildren<View>(true).Reverse())
+            {
+                if (child != target && ContextOf(child) == this)
+                {
+                    AddView(child);
+                }
+            }
             mediationBinder.Trigger(MediationEvent.AWAKE, target);
         }
 

@@ -210,7 +210,7 @@ namespace strange.extensions.mediation.impl
         {
             foreach (Type type in binding.mediators)
             {
-                if (view == null || !view.gameObject.activeInHierarchy)
+                if (view == null)
                 {
                     return;
                 }

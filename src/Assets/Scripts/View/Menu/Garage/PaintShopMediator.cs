@@ -41,9 +41,6 @@ namespace Assets.Scripts.View.Menu.Garage
 			if (!gameObject.activeSelf)
 				return;
 
-			if (view == null)
-				return;
-
 			view.BuyButton.SetActive(false);
 			view.dispatcher.AddListener(PaintShopEvent.ClickColor, OnClickColor);
 			view.dispatcher.AddListener(PaintShopEvent.ChangeColor, OnChangeColor);

@@ -27,10 +27,6 @@ namespace Assets.Scripts.View.Menu.Garage
 			{
 				return;
 			}
-			if (view == null)
-			{
-				return;
-			}
 			view.dispatcher.AddListener(VinylShopEvent.PreviewVinyl, OnPreviewVinyl);
 			view.dispatcher.AddListener(VinylShopEvent.Buy, OnBuyVinyl);
 			view.dispatcher.AddListener(VinylShopEvent.OnCategorySelect, OnCategorySelect);

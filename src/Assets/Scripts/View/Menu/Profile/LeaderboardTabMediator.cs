@@ -16,7 +16,7 @@ namespace Assets.Scripts.View.Menu.Profile
 
         public override void OnRegister()
         {
-            if (view == null || !gameObject.activeSelf)
+            if (!gameObject.activeSelf)
             {
                 return;
             }
