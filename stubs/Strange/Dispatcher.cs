@@ -2,7 +2,8 @@
  * Stand-in for StrangeIoC (a working replacement, written from the game's calls): the event
  * dispatcher. Any object, enum value or string is a key; listeners take the IEvent or nothing;
  * triggerables (a context's command binder) hear every event first; a context's dispatcher relays
- * the keys of the cross-context bridge to the other contexts.
+ * the keys of the cross-context bridge to the other contexts first, as the bridge (the first
+ * triggerable of a context's dispatcher) does.
  */
 using System;
 using System.Collections.Generic;
@@ -132,7 +133,6 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
             {
                 data = wrapped.data;
             }
-            DispatchHere(eventType, data);
             if (relays != null && relays(eventType))
             {
                 foreach (EventDispatcher other in contextDispatchers.ToArray())
@@ -143,6 +143,7 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
                     }
                 }
             }
+            DispatchHere(eventType, data);
         }
 
         private void DispatchHere(object eventType, object data)

@@ -50,6 +50,12 @@ namespace UnityEngine
             inputString += text;
         }
 
+        /// <summary>The host: the first finger at a screen position, in a phase (Began, Moved, Ended), for the next frame.</summary>
+        public static void SetTouch(Vector2 position, TouchPhase phase)
+        {
+            _touches = new List<Touch> { new Touch { position = position, phase = phase } };
+        }
+
         internal static void EndFrame()
         {
             _down.Clear();

@@ -76,6 +76,10 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
+        private readonly int _width;
+        private readonly int _height;
+        private readonly byte[] _pixels;
+
         public Texture2D() : this(2, 2)
         {
         }
@@ -86,13 +90,75 @@ namespace UnityEngine
 
         public Texture2D(int width, int height, TextureFormat format, bool mipChain)
         {
+            _width = width;
+            _height = height;
+            _pixels = new byte[width * height * 4];
         }
 
-        public void SetPixel(int x, int y, Color color) { }
+        public void SetPixel(int x, int y, Color color)
+        {
+            int i = (y * _width + x) * 4;
+            _pixels[i] = (byte)Mathf.Round(Mathf.Clamp01(color.r) * 255f);
+            _pixels[i + 1] = (byte)Mathf.Round(Mathf.Clamp01(color.g) * 255f);
+            _pixels[i + 2] = (byte)Mathf.Round(Mathf.Clamp01(color.b) * 255f);
+            _pixels[i + 3] = (byte)Mathf.Round(Mathf.Clamp01(color.a) * 255f);
+        }
+
         public void Apply() { }
 
+        /// <summary>No renderer: the screen has no image to read, the texture keeps its pixels.</summary>
         public void ReadPixels(Rect source, int destX, int destY)
         {
+        }
+
+        /// <summary>The texture as a PNG file: 8-bit RGBA, the bottom row (y = 0) last.</summary>
+        public byte[] EncodeToPNG()
+        {
+            var data = new System.IO.MemoryStream();
+            using (var zlib = new System.IO.Compression.ZLibStream(data, System.IO.Compression.CompressionLevel.Fastest, true))
+            {
+                for (int y = _height - 1; y >= 0; y--)
+                {
+                    zlib.WriteByte(0);
+                    zlib.Write(_pixels, y * _width * 4, _width * 4);
+                }
+            }
+            byte[] header = { 0, 0, 0, 0, 0, 0, 0, 0, 8, 6, 0, 0, 0 };
+            BigEndian(header, 0, (uint)_width);
+            BigEndian(header, 4, (uint)_height);
+            var png = new System.IO.MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            WriteChunk(png, "IHDR", header);
+            WriteChunk(png, "IDAT", data.ToArray());
+            WriteChunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        private static void WriteChunk(System.IO.Stream png, string type, byte[] data)
+        {
+            var chunk = new byte[data.Length + 12];
+            BigEndian(chunk, 0, (uint)data.Length);
+            System.Text.Encoding.ASCII.GetBytes(type, 0, 4, chunk, 4);
+            Array.Copy(data, 0, chunk, 8, data.Length);
+            uint crc = 0xFFFFFFFF;
+            for (int i = 4; i < chunk.Length - 4; i++)
+            {
+                crc ^= chunk[i];
+                for (int k = 0; k < 8; k++)
+                {
+                    crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+                }
+            }
+            BigEndian(chunk, chunk.Length - 4, ~crc);
+            png.Write(chunk, 0, chunk.Length);
+        }
+
+        private static void BigEndian(byte[] buffer, int offset, uint value)
+        {
+            buffer[offset] = (byte)(value >> 24);
+            buffer[offset + 1] = (byte)(value >> 16);
+            buffer[offset + 2] = (byte)(value >> 8);
+            buffer[offset + 3] = (byte)value;
         }
     }
 

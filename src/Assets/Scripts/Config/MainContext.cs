@@ -128,6 +128,8 @@ public class MainContext : MVCSContext
 			mediationBinder.Bind<CarShopView>().To<CarShopMediator>();
 			mediationBinder.Bind<PaintShopView>().To<PaintShopMediator>();
 			mediationBinder.Bind<VinylShopView>().To<VinylShopMediator>();
+			mediationBinder.Bind<Assets.Scripts.View.Menu.Garage.Upgrade.UpgradeShopView>().To<Assets.Scripts.View.Menu.Garage.Upgrade.UpgradeShopMediator>();
+			mediationBinder.Bind<Assets.Scripts.View.Menu.Garage.Upgrade.UpgradeButtonView>().To<Assets.Scripts.View.Menu.Garage.Upgrade.UpgradeButtonMediator>();
 
 			mediationBinder.Bind<LevelButtonView>().To<LevelButtonMediator>();
 			mediationBinder.Bind<LevelScreenView>().To<LevelScreenMediator>();

@@ -47,6 +47,9 @@ namespace Assets.Scripts.Entity
         {
             dispatcher.RemoveListener(Event.GameEvent.Brake, OnBrake);
             dispatcher.RemoveListener(Event.GameEvent.Reverse, OnReverse);
+            dispatcher.RemoveListener(GarageEvent.ViewCarFront, OnViewCarFront);
+            dispatcher.RemoveListener(GarageEvent.ViewCarBack, OnViewCarBack);
+            dispatcher.RemoveListener(GarageEvent.ViewCarNone, ViewCarNone);
         }
     }
 }

@@ -158,7 +158,7 @@ namespace Assets.Scripts.Model
 
         public float CurrentVehicleUpgradeValueByType(UpgradeType type, VehicleStateVo status)
         {
-            return 0;
+            return CurrentVehicle.UpdrageMap[type].PropertyValues[0].List[status.Updrages[type]];
         }
 
         public VehicleVo GetVehicleById(int id)
@@ -218,6 +218,11 @@ namespace Assets.Scripts.Model
 
         public void SetUpgrades(VehicleStateVo state)
         {
+            VehicleController controller = Vehicle.GetComponent<VehicleController>();
+            controller.maxSpeedForward = CurrentVehicleUpgradeValueByType(UpgradeType.Engine, state);
+            controller.maxBrakeForce = CurrentVehicleUpgradeValueByType(UpgradeType.Brakes, state);
+            controller.tireFriction = CurrentVehicleUpgradeValueByType(UpgradeType.Tires, state);
+            controller.nosTankCapacity = CurrentVehicleUpgradeValueByType(UpgradeType.FuelTank, state);
         }
 
         public int Count

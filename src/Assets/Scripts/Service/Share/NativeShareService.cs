@@ -1,3 +1,4 @@
+using System.IO;
 using Assets.Scripts.Service.NetConnection;
 using UnityEngine;
 
@@ -19,8 +20,10 @@ namespace Assets.Scripts.Service.Share
         }
         
         public void Share(string shareText, Texture2D image, string url = "", string subject = "")
-        { 
-      
+        {
+            string imagePath = Path.Combine(Application.persistentDataPath, "photo.png");
+            File.WriteAllBytes(imagePath, image.EncodeToPNG());
+            Share(shareText, imagePath, url, subject);
         }
         
         #endregion
