@@ -28,6 +28,7 @@ using Assets.Scripts.View.Game;
 using Assets.Scripts.View.Game.Control;
 using Assets.Scripts.View.Menu;
 using Assets.Scripts.View.Menu.Garage;
+using Assets.Scripts.View.Menu.Garage.Upgrade;
 using Assets.Scripts.View.Menu.Level;
 using Assets.Scripts.View.Menu.Profile;
 using Assets.Scripts.View.Menu.Reward;
@@ -146,6 +147,8 @@ public class MainContext : MVCSContext
 			mediationBinder.Bind<ProfileTabView>().To<ProfileTabMediator>();
 			mediationBinder.Bind<AchievementsTabView>().To<AchievementsTabMediator>();
 			mediationBinder.Bind<LeaderboardTabView>().To<LeaderboardTabMediator>();
+			mediationBinder.Bind<UpgradeShopView>().To<UpgradeShopMediator>();
+			mediationBinder.Bind<UpgradeButtonView>().To<UpgradeButtonMediator>();
 
 			mediationBinder.Bind<LevelButtonView>().To<LevelButtonMediator>();
 			mediationBinder.Bind<LevelScreenView>().To<LevelScreenMediator>();
