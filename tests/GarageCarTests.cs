@@ -110,11 +110,19 @@ namespace Game.Tests
         [InlineData(3, 5000, false, "Full")]
         public void AnUpgradeWithoutCoinsOrAtItsLastLevelBuysNothing(int level, int coins, bool watchAdPanel, string price)
         {
-            using (var game = new GameHost())
+            string saves;
+            using (var first = new GameHost())
+            {
+                first.Wait(5);
+                first.Get<IPlayerModel>().Coin = coins;
+                Jeep(first).Updrages[UpgradeType.Engine] = level;
+                first.Quit();
+                saves = first.SaveFolder;
+            }
+
+            using (var game = new GameHost(saveFolder: saves))
             {
                 game.Wait(5);
-                game.Get<IPlayerModel>().Coin = coins;
-                Jeep(game).Updrages[UpgradeType.Engine] = level;
                 game.Do("tap UpgradeTab");
                 Assert.Equal(price, game.Text("EnginePriceLabel"));
 

@@ -22,10 +22,6 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 			{
 				return;
 			}
-			if(view == null)
-			{
-				return;
-			}
 			view.dispatcher.AddListener(UpgradeShopEvent.Back, OnBack);
 
 			dispatcher.AddListener(AdEvent.AdClosed, OnAdClosed);
