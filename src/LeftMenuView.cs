@@ -164,15 +164,15 @@ public class LeftMenuView : EventView
         {
             case PlacementMode.SequentialMode:
                 SetCategoryButtonEnabledState(true);
-                cameraModeText.text = "Sequential Mode";
+                placementModeText.text = "Sequential Mode";
                 break;
             case PlacementMode.FreePlacementMode:
                 SetCategoryButtonEnabledState(true);
-                cameraModeText.text = "Free Placement";
+                placementModeText.text = "Free Placement";
                 break;
             case PlacementMode.DecorationMode:
                 SetCategoryButtonEnabledState(false);
-                cameraModeText.text = "Decorator Mode";
+                placementModeText.text = "Decorator Mode";
                 break;
             default:
                 break;

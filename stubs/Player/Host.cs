@@ -1,7 +1,7 @@
 /*
  * The host example (stand-in for the Unity player): builds the roots of a scene from its scene table
  * (Scenes/<name>.scene, in the placeholder prefab format), runs frames at 30 per second of game time,
- * carries out the input lines (tap, key, type, enter, wait, show, quit), and quits the way the
+ * carries out the input lines (tap, point, key, type, enter, wait, show, quit), and quits the way the
  * application quits. It also starts the time server stand-in and points the game's time URL at it.
  */
 using System;
@@ -21,17 +21,24 @@ namespace Player
     {
         private const float FrameTime = 1f / 30f;
         private static TimeServer _timeServer;
+        private static Collider _pointed;
 
         public static string ScenesFolder
         {
             get { return Path.Combine(Application.dataPath, "..", "..", "stubs", "Player", "Scenes"); }
         }
 
-        /// <summary>Starts the application on a scene, with its save kept in saveFolder.</summary>
+        /// <summary>Starts the application on a scene, with its save kept in saveFolder, which is also the working
+        /// folder: it plays the Unity project's folder, where the level editor reads and writes.</summary>
         public static void Start(string scene, string saveFolder)
         {
             Engine.Reset();
+            _pointed = null;
             Application.persistentDataPath = saveFolder;
+            CopyMissing(Path.Combine(Application.dataPath, "ExternalAssets"), Path.Combine(saveFolder, "Assets", "ExternalAssets"));
+            CopyMissing(Path.Combine(Application.streamingAssetsPath, "Android", "levels"), Path.Combine(saveFolder, "Assets", "ExternalAssets", "Levels"), "Level?.xml");
+            CopyMissing(Path.Combine(Application.dataPath, "..", "SILEd"), Path.Combine(saveFolder, "SILEd"));
+            Directory.SetCurrentDirectory(Directory.CreateDirectory(saveFolder).FullName);
             Application.QuitRequested = false;
             PlayerPrefs.Reload();
             if (_timeServer == null)
@@ -41,6 +48,21 @@ namespace Player
             WWW.Redirects["https://currentmillis.com/"] = _timeServer.Url;
             SceneManager.SceneProvider = BuildScene;
             SceneManager.LoadSceneNow(scene, LoadSceneMode.Single);
+        }
+
+        /// <summary>Copies the project's files (the level editor's levels, the levels the bundle is built from, and its
+        /// data) that the working folder does not have yet.</summary>
+        private static void CopyMissing(string from, string to, string pattern = "*")
+        {
+            foreach (string file in Directory.Exists(from) ? Directory.GetFiles(from, pattern, SearchOption.AllDirectories) : new string[0])
+            {
+                string target = Path.Combine(to, Path.GetRelativePath(from, file));
+                if (!File.Exists(target))
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    File.Copy(file, target);
+                }
+            }
         }
 
         /// <summary>The scene table: the roots of the named scene, or null when it has none.</summary>
@@ -75,14 +97,31 @@ namespace Player
                         return "no active object named " + argument;
                     }
                     Pointer.Tap(target);
+                    ClickInWorld(target);
                     Engine.Step(FrameTime);
                     return null;
                 case "key":
-                    if (!System.Enum.TryParse(argument, true, out KeyCode key))
+                    // Keys held together: `key LeftControl+Z`.
+                    foreach (string name in argument.Split('+'))
                     {
-                        return "no key " + argument;
+                        if (!System.Enum.TryParse(name, true, out KeyCode key))
+                        {
+                            return "no key " + name;
+                        }
+                        Input.PressKey(key);
+                        if (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse6 && _pointed != null && Camera.main != null)
+                        {
+                            Input.mousePosition = Camera.main.WorldToScreenPoint(_pointed.transform.position);
+                        }
                     }
-                    Input.PressKey(key);
+                    Engine.Step(FrameTime);
+                    return null;
+                case "point":
+                    GameObject over = GameObject.Find(argument);
+                    if (over == null || !PointAt(over))
+                    {
+                        return "no active object of the world named " + argument;
+                    }
                     Engine.Step(FrameTime);
                     return null;
                 case "type":
@@ -102,6 +141,30 @@ namespace Player
                 default:
                     return "unknown input: " + line;
             }
+        }
+
+        /// <summary>A tap on an object of the world: the mouse goes over it and its left button is pressed for a frame.</summary>
+        private static void ClickInWorld(GameObject target)
+        {
+            if (PointAt(target))
+            {
+                Input.PressKey(KeyCode.Mouse0);
+            }
+        }
+
+        /// <summary>The mouse goes to where the main camera shows an object of the world (one with a collider and no
+        /// UI) and stays on it for the next mouse buttons (`key LeftControl+Mouse0`), wherever the camera moves.</summary>
+        private static bool PointAt(GameObject target)
+        {
+            Camera camera = Camera.main;
+            if (camera == null || target.GetComponentInChildren<Collider>() == null || target.GetComponentInParent<Canvas>() != null
+                || target.GetComponent<UIBehaviour>() != null)
+            {
+                return false;
+            }
+            _pointed = target.GetComponentInChildren<Collider>();
+            Input.mousePosition = camera.WorldToScreenPoint(_pointed.transform.position);
+            return true;
         }
 
         /// <summary>The car (the object tagged Player) reaches the trigger of the named object.</summary>

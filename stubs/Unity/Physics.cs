@@ -1,8 +1,10 @@
 /*
  * Stand-in for the Unity engine's physics: no simulation. Rigidbodies, colliders and wheel colliders
- * are data that the game sets and reads; the host sends the trigger messages.
+ * are data that the game sets and reads; the host sends the trigger messages. Rays are cast against
+ * the colliders' boxes (a box collider's center and size as its prefab sets them, a unit box else).
  */
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -87,6 +89,8 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
     }
 
     public class SphereCollider : Collider
@@ -140,19 +144,67 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>No physics world: rays hit nothing.</summary>
+    /// <summary>No physics world: rays hit the nearest collider box in their way.</summary>
     public static class Physics
     {
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit();
-            return false;
+            float nearest = float.MaxValue;
+            Vector3 unit = direction.normalized;
+            foreach (Collider collider in Engine.AllGameObjects(false).SelectMany(go => go.GetComponents<Collider>()).Where(c => c.enabled))
+            {
+                float distance = Entry(collider, origin, unit);
+                if (distance >= 0f && distance <= maxDistance && distance < nearest)
+                {
+                    nearest = distance;
+                    hitInfo = new RaycastHit { collider = collider, point = origin + unit * distance };
+                }
+            }
+            return hitInfo.collider != null;
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            return Raycast(ray.origin, ray.direction, out hitInfo, float.MaxValue);
+        }
+
+        /// <summary>How far along the ray it enters the collider's box, or -1 (a ray starting inside does not hit it).</summary>
+        private static float Entry(Collider collider, Vector3 origin, Vector3 direction)
+        {
+            Vector3 center = Vector3.zero;
+            Vector3 half = Vector3.one * 0.5f;
+            if (collider is BoxCollider box)
+            {
+                center = box.center;
+                half = box.size * 0.5f;
+            }
+            Transform transform = collider.transform;
+            Vector3 localStart = transform.InverseTransformPoint(origin) - center;
+            Vector3 localStep = transform.InverseTransformPoint(origin + direction) - center - localStart;
+            float[] start = { localStart.x, localStart.y, localStart.z };
+            float[] step = { localStep.x, localStep.y, localStep.z };
+            float[] size = { half.x, half.y, half.z };
+            float enter = 0f;
+            float exit = float.MaxValue;
+            bool inside = true;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                inside &= Mathf.Abs(start[axis]) <= size[axis];
+                if (Mathf.Abs(step[axis]) < 1e-6f)
+                {
+                    if (Mathf.Abs(start[axis]) > size[axis])
+                    {
+                        return -1f;
+                    }
+                    continue;
+                }
+                float a = (-size[axis] - start[axis]) / step[axis];
+                float b = (size[axis] - start[axis]) / step[axis];
+                enter = Mathf.Max(enter, Mathf.Min(a, b));
+                exit = Mathf.Min(exit, Mathf.Max(a, b));
+            }
+            return enter <= exit && !inside ? enter : -1f;
         }
     }
 }

@@ -228,7 +228,12 @@ namespace UnityEngine
     {
         public Ray(Vector3 origin, Vector3 direction)
         {
+            this.origin = origin;
+            this.direction = direction.normalized;
         }
+
+        public Vector3 origin { get; }
+        public Vector3 direction { get; }
     }
 
     public static class RenderSettings

@@ -324,9 +324,41 @@ namespace UnityEngine.UI
         }
     }
 
-    public class InputField : Selectable
+    /// <summary>A text field: a tap focuses it with its text selected, then typed text replaces the selection
+    /// and is added at the end ('\b' erases a letter).</summary>
+    public class InputField : Selectable, IPointerClickHandler
     {
         public string text = "";
+        private bool _focused;
+        private bool _allSelected;
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            _focused = IsInteractable();
+            _allSelected = _focused;
+        }
+
+        private void Update()
+        {
+            if (!_focused || Input.inputString.Length == 0)
+            {
+                return;
+            }
+            if (_allSelected)
+            {
+                text = "";
+                _allSelected = false;
+            }
+            foreach (char letter in Input.inputString)
+            {
+                text = letter == '\b' ? text.Substring(0, System.Math.Max(0, text.Length - 1)) : text + letter;
+            }
+        }
+
+        private void OnDisable()
+        {
+            _focused = false;
+        }
     }
 
     public class LayoutGroup : UIBehaviour
