@@ -7,6 +7,7 @@
  * photo screen (Shoot hides the buttons, runs the photo effect, shares a PNG file, unlocks the
  * camera; Back returns to the garage).
  */
+using System;
 using System.IO;
 using System.Reflection;
 using Assets.Scripts.Enum;
@@ -28,16 +29,9 @@ namespace Game.Tests
             return game.Get<IPlayerModel>().GetVehicleById(1);
         }
 
-        /// <summary>A finger drag over the screen, frame by frame, as the host would play it.</summary>
         private static void Drag(GameHost game, float dx, float dy)
         {
-            var start = new Vector2(600, 300);
-            Input.SetTouch(start, TouchPhase.Began);
-            game.Wait(0);
-            Input.SetTouch(start + new Vector2(dx, dy), TouchPhase.Moved);
-            game.Wait(0);
-            Input.SetTouch(start + new Vector2(dx, dy), TouchPhase.Ended);
-            game.Wait(0);
+            game.Do(FormattableString.Invariant($"drag {dx} {dy}"));
         }
 
         private static Transform Camera(GameHost game)

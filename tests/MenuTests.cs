@@ -83,7 +83,7 @@ namespace Game.Tests
                 IPlayerModel player = game.Get<IPlayerModel>();
 
                 game.Do("tap MuteButton");
-                game.Find("MusicSlider").GetComponent<Slider>().value = 0.25f;
+                game.Do("slide MusicSlider 0.25");
                 game.Do("tap PreviousQualityButton");
                 game.Do("tap ReverseCameraButton");
 

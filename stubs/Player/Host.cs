@@ -1,7 +1,7 @@
 /*
  * The host example (stand-in for the Unity player): builds the roots of a scene from its scene table
  * (Scenes/<name>.scene, in the placeholder prefab format), runs frames at 30 per second of game time,
- * carries out the input lines (tap, point, key, type, enter, wait, show, quit), and quits the way the
+ * carries out the input lines (tap, point, key, type, drag, slide, enter, wait, show, quit), and quits the way the
  * application quits. It also starts the time server stand-in and points the game's time URL at it.
  */
 using System;
@@ -128,6 +128,18 @@ namespace Player
                     Input.Type(argument);
                     Engine.Step(FrameTime);
                     return null;
+                case "drag":
+                    return Drag(argument);
+                case "slide":
+                    string[] nameValue = argument.Split(' ');
+                    UnityEngine.UI.Slider slider = GameObject.Find(nameValue[0])?.GetComponent<UnityEngine.UI.Slider>();
+                    if (slider == null)
+                    {
+                        return "no active slider named " + nameValue[0];
+                    }
+                    slider.value = float.Parse(nameValue[nameValue.Length - 1], System.Globalization.CultureInfo.InvariantCulture);
+                    Engine.Step(FrameTime);
+                    return null;
                 case "enter":
                     return Enter(argument);
                 case "wait":
@@ -165,6 +177,19 @@ namespace Player
             _pointed = target.GetComponentInChildren<Collider>();
             Input.mousePosition = camera.WorldToScreenPoint(_pointed.transform.position);
             return true;
+        }
+
+        /// <summary>A one-finger drag over the screen by (dx, dy) pixels: touch began, moved and ended on three frames.</summary>
+        private static string Drag(string argument)
+        {
+            float[] delta = argument.Split(' ').Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            var start = new Vector2(Screen.width / 2f, Screen.height / 2f);
+            foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
+            {
+                Input.SetTouch(phase == TouchPhase.Began ? start : start + new Vector2(delta[0], delta[1]), phase);
+                Engine.Step(FrameTime);
+            }
+            return null;
         }
 
         /// <summary>The car (the object tagged Player) reaches the trigger of the named object.</summary>
