@@ -1,7 +1,7 @@
 /*
  * The host example (stand-in for the Unity player): builds the roots of a scene from its scene table
  * (Scenes/<name>.scene, in the placeholder prefab format), runs frames at 30 per second of game time,
- * carries out the input lines (tap, key, type, enter, wait, show, quit), and quits the way the
+ * carries out the input lines (tap, key, type, enter, drag, wait, show, quit), and quits the way the
  * application quits. It also starts the time server stand-in and points the game's time URL at it.
  */
 using System;
@@ -91,6 +91,8 @@ namespace Player
                     return null;
                 case "enter":
                     return Enter(argument);
+                case "drag":
+                    return Drag(argument);
                 case "wait":
                     Run(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
                     return null;
@@ -127,6 +129,27 @@ namespace Player
             return null;
         }
 
+        /// <summary>A drag across the screen by dx, dy pixels: the mouse pressed, moved over ten frames, released.</summary>
+        private static string Drag(string argument)
+        {
+            string[] parts = argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length != 2 || !float.TryParse(parts[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float dx)
+                || !float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float dy))
+            {
+                return "unknown input: drag " + argument;
+            }
+            Input.HoldKey(KeyCode.Mouse0);
+            Engine.Step(FrameTime);
+            for (int i = 0; i < 10; i++)
+            {
+                Input.mousePosition += new Vector3(dx / 10f, dy / 10f, 0f);
+                Engine.Step(FrameTime);
+            }
+            Input.ReleaseKey(KeyCode.Mouse0);
+            Engine.Step(FrameTime);
+            return null;
+        }
+
         /// <summary>The active hierarchy with each object's components and texts: how a person looks at the screen.</summary>
         public static string Show()
         {
@@ -152,6 +175,19 @@ namespace Player
                         break;
                     case TMPro.TextMeshPro label:
                         part += " \"" + label.text + "\"";
+                        break;
+                    case SpriteRenderer sprite when sprite.sprite != null:
+                        part += " " + sprite.sprite.name;
+                        break;
+                    case Image image when image.sprite != null:
+                        part += " " + image.sprite.name;
+                        break;
+                    case Camera camera:
+                        part += " at " + camera.transform.position;
+                        break;
+                    case Animation animation when animation.isPlaying:
+                    case ParticleSystem particles when particles.isPlaying:
+                        part += " playing";
                         break;
                     case Slider slider:
                         part += " " + slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture);

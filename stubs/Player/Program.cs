@@ -1,6 +1,6 @@
 /*
  * The host example's entry: dotnet run --project stubs/Player -- <scene>. Reads input lines from
- * stdin (tap <name>, key <KeyCode>, type <text>, enter <name>, wait <seconds>, show, quit) and quits
+ * stdin (tap <name>, key <KeyCode>, type <text>, enter <name>, drag <dx> <dy>, wait <seconds>, show, quit) and quits
  * the way the application quits at the end of input.
  */
 using System;

@@ -44,6 +44,20 @@ namespace UnityEngine
             _releaseAfterFrame.Add(key);
         }
 
+        /// <summary>The host: a key (or mouse button) pressed and held until ReleaseKey.</summary>
+        public static void HoldKey(KeyCode key)
+        {
+            _down.Add(key);
+            _held.Add(key);
+        }
+
+        /// <summary>The host: a held key released during the next frame.</summary>
+        public static void ReleaseKey(KeyCode key)
+        {
+            _held.Remove(key);
+            _up.Add(key);
+        }
+
         /// <summary>The host: text typed during the next frame.</summary>
         public static void Type(string text)
         {

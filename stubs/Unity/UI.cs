@@ -2,7 +2,7 @@
  * Stand-in for the Unity engine's UI (UnityEngine.UI) and event system (UnityEngine.EventSystems):
  * no rendering; labels, images, buttons, toggles and sliders are data plus events. A tap
  * from the host goes through Pointer.Tap: pointer down, up and click on the tapped object, which a
- * Button turns into onClick.
+ * Button turns into onClick; on a world object with a collider, the mouse messages (OnMouseDown, OnMouseUp).
  */
 using System;
 using System.Collections.Generic;
@@ -144,6 +144,16 @@ namespace UnityEngine.EventSystems
 
         public static void Tap(GameObject target, Vector2 position)
         {
+            if (target.GetComponent<Collider>() != null)
+            {
+                // A world object: the camera's ray hits its collider, and the engine sends the mouse messages.
+                foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
+                {
+                    Engine.Send(behaviour, "OnMouseDown", null);
+                    Engine.Send(behaviour, "OnMouseUp", null);
+                }
+                return;
+            }
             Down(target, position);
             Up(target, position);
         }
