@@ -87,15 +87,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NextWithAnOwnedCarSavesItAndAsksForTheRouteScene()
+        public void NextWithAnOwnedCarSavesItAndGoesOnToTheRoute()
         {
             string saves;
             using (var game = Start())
             {
                 game.Get<IPlayerModel>().Coin = 1234;
                 Tap(game, "NextButton");
+                game.Wait(3);
 
-                Assert.Equal(GameElement.LoadingScreen, game.Get<IScreenModel>().Current);
+                Assert.Equal(GameElement.LevelScreen, game.Get<IScreenModel>().Current);
                 Assert.Null(game.Find("GarageScreen(Clone)"));
                 saves = game.SaveFolder;
             }

@@ -179,19 +179,6 @@ namespace Player
             return true;
         }
 
-        /// <summary>A one-finger drag over the screen by (dx, dy) pixels: touch began, moved and ended on three frames.</summary>
-        private static string Drag(string argument)
-        {
-            float[] delta = argument.Split(' ').Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-            var start = new Vector2(Screen.width / 2f, Screen.height / 2f);
-            foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
-            {
-                Input.SetTouch(phase == TouchPhase.Began ? start : start + new Vector2(delta[0], delta[1]), phase);
-                Engine.Step(FrameTime);
-            }
-            return null;
-        }
-
         /// <summary>The car (the object tagged Player) reaches the trigger of the named object.</summary>
         private static string Enter(string name)
         {
@@ -211,6 +198,31 @@ namespace Player
             {
                 Engine.Send(behaviour, "OnTriggerEnter", targetCollider);
             }
+            Engine.Step(FrameTime);
+            return null;
+        }
+
+        /// <summary>A drag across the screen by dx, dy pixels: a finger (which the device also reports as the mouse)
+        /// pressed, moved over ten frames, released.</summary>
+        private static string Drag(string argument)
+        {
+            string[] parts = argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length != 2 || !float.TryParse(parts[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float dx)
+                || !float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float dy))
+            {
+                return "unknown input: drag " + argument;
+            }
+            Input.HoldKey(KeyCode.Mouse0);
+            Input.SetTouch(Input.mousePosition, TouchPhase.Began);
+            Engine.Step(FrameTime);
+            for (int i = 0; i < 10; i++)
+            {
+                Input.mousePosition += new Vector3(dx / 10f, dy / 10f, 0f);
+                Input.SetTouch(Input.mousePosition, TouchPhase.Moved);
+                Engine.Step(FrameTime);
+            }
+            Input.ReleaseKey(KeyCode.Mouse0);
+            Input.SetTouch(Input.mousePosition, TouchPhase.Ended);
             Engine.Step(FrameTime);
             return null;
         }
@@ -240,6 +252,19 @@ namespace Player
                         break;
                     case TMPro.TextMeshPro label:
                         part += " \"" + label.text + "\"";
+                        break;
+                    case SpriteRenderer sprite when sprite.sprite != null:
+                        part += " " + sprite.sprite.name;
+                        break;
+                    case Image image when image.sprite != null:
+                        part += " " + image.sprite.name;
+                        break;
+                    case Camera camera:
+                        part += " at " + camera.transform.position;
+                        break;
+                    case Animation animation when animation.isPlaying:
+                    case ParticleSystem particles when particles.isPlaying:
+                        part += " playing";
                         break;
                     case Slider slider:
                         part += " " + slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture);

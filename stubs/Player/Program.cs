@@ -1,7 +1,8 @@
 /*
  * The host example's entry: dotnet run --project stubs/Player -- <scene>. Reads input lines from
  * stdin (tap <name>, point <name>, key <KeyCode>[+<KeyCode>...], type <text>, drag <dx> <dy>,
- * slide <name> <value>, enter <name>, wait <seconds>, show, quit) and quits the way the application quits at the end of input.
+ * slide <name> <value>, enter <name>, wait <seconds>, show, quit) and quits the way the application
+ * quits at the end of input.
  */
 using System;
 using System.IO;
