@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
@@ -32,6 +33,7 @@ public class LevelTestContext : MVCSContext
         mediationBinder.Bind<HorizontalElevatorView>().To<HorizontalElevatorMediator>();
 
         commandBinder.Bind(TestLevelEvents.ExitToEditor).To<ExitToEditorCommand>();
+        commandBinder.Bind(TestLevelEvents.CreateCarRequest).To<CreateTestCarCommand>();
         commandBinder.Bind(ContextEvent.START).To<LoadTestLevelCommand>();
     }
 }
@@ -42,5 +44,29 @@ public class LoadTestLevelCommand : EventCommand
     {
         dispatcher.Dispatch(EditorEvents.RequestLoad, "TestLevel");
         dispatcher.Dispatch(TestLevelEvents.CreateCarRequest);
+    }
+}
+
+/// <summary>
+/// Puts the car data's first car from the vehicles bundle on the test level's start point when the editor
+/// asked for a test with the car (Shift+Return), and tells CarCreated.
+/// </summary>
+public class CreateTestCarCommand : EventCommand
+{
+    [Inject]
+    public IVehicleModel vehicleModel { get; set; }
+
+    public override void Execute()
+    {
+        if (!LevelEditorSettings.isCarSelected)
+        {
+            return;
+        }
+        vehicleModel.LoadData("CarData");
+        string path = AssetBundles.Utility.GetAssetBundlePath("vehicles");
+        AssetBundle bundle = AssetBundle.GetAllLoadedAssetBundles().FirstOrDefault(b => b.name == "vehicles") ?? AssetBundle.LoadFromFile(path);
+        Transform startPoint = GameObject.Find("StartLine(Clone)").transform.Find("StartPoint");
+        vehicleModel.Vehicle = Object.Instantiate(bundle.LoadAsset<GameObject>(vehicleModel.CurrentVehicle.Name), startPoint.position, startPoint.rotation);
+        dispatcher.Dispatch(TestLevelEvents.CarCreated);
     }
 }

@@ -330,18 +330,22 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void TestPlayOpensTheEditedLevelAndExitReturnsToTheEditor()
+        [Theory]
+        [InlineData("tap TestButton", false)]
+        [InlineData("key LeftShift+Return", true)]
+        public void TestPlayOpensTheEditedLevelWithTheCarWhenAskedAndExitReturnsToTheEditor(string test, bool withCar)
         {
             using (var game = Editor())
             {
                 game.Do("tap FinishLine(Clone)");
                 game.Do("key Space");
-                game.Do("tap TestButton");
+                game.Do(test);
                 game.Wait(0.1f);
 
                 Assert.NotNull(game.Find("TestLevelBootstrap"));
                 Assert.Equal(8, Pieces(game).Length);
+                GameObject car = GameObject.FindGameObjectWithTag("Player");
+                Assert.Equal(withCar ? game.Find("StartLine(Clone)/StartPoint").transform.position : (Vector3?)null, car?.transform.position);
                 Assert.True(File.Exists(Path.Combine(game.SaveFolder, "SILEd", "EditorSettings", "Config.xml")));
 
                 game.Do("tap ExitButton");

@@ -204,6 +204,11 @@ namespace UnityEngine
             return bundle;
         }
 
+        public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles()
+        {
+            return _loaded.ToArray();
+        }
+
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
         {
             var request = new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) };
