@@ -137,7 +137,11 @@ namespace Player
                     {
                         return "no active slider named " + nameValue[0];
                     }
-                    slider.value = float.Parse(nameValue[nameValue.Length - 1], System.Globalization.CultureInfo.InvariantCulture);
+                    if (!float.TryParse(nameValue[nameValue.Length - 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float value))
+                    {
+                        return "unknown input: " + line;
+                    }
+                    slider.value = value;
                     Engine.Step(FrameTime);
                     return null;
                 case "enter":

@@ -549,6 +549,8 @@ namespace UnityEngine
             SceneManagement.SceneManager.Forget();
             Resources.Forget();
             AssetBundle.Forget();
+            QualitySettings.SetQualityLevel(1, true);
+            AudioListener.volume = 1f;
             Resets?.Invoke();
         }
 

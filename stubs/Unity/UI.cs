@@ -335,7 +335,7 @@ namespace UnityEngine.UI
     }
 
     /// <summary>A text field: a tap focuses it with its text selected, then typed text replaces the selection
-    /// and is added at the end ('\b' erases a letter).</summary>
+    /// and is added at the end.</summary>
     public class InputField : Selectable, IPointerClickHandler
     {
         public string text = "";
@@ -359,10 +359,7 @@ namespace UnityEngine.UI
                 text = "";
                 _allSelected = false;
             }
-            foreach (char letter in Input.inputString)
-            {
-                text = letter == '\b' ? text.Substring(0, System.Math.Max(0, text.Length - 1)) : text + letter;
-            }
+            text += Input.inputString;
         }
 
         private void OnDisable()

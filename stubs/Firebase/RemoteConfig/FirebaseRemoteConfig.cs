@@ -1,8 +1,7 @@
 /*
  * Stand-in for Firebase Remote Config (Firebase.RemoteConfig.FirebaseRemoteConfig): the app sets its
- * defaults; a fetch asks the project's console (Published: no values unless a host or a test
- * publishes some) and answers a moment later, failing while the device is offline and answering
- * from its cache when the last successful fetch is less than 12 hours old; ActivateFetched makes the
+ * defaults; a fetch asks the project's console (Published: no values unless a test publishes
+ * some) and answers a moment later, failing while the device is offline; ActivateFetched makes the
  * fetched values the ones read; a value read is the activated one, else the app's default (as text,
  * the way the service keeps it; a key with neither reads empty). As with the SDK, a continuation of
  * the fetch's task that asks no scheduler runs on a worker thread, not the frame loop's. Every
@@ -18,17 +17,15 @@ namespace Firebase.RemoteConfig
 {
     public static class FirebaseRemoteConfig
     {
-        // Real seconds a fetch takes, and how long a successful one is kept.
+        // Real seconds a fetch takes.
         private const float FetchSeconds = 1f;
-        private const float CacheSeconds = 12 * 60 * 60;
 
-        /// <summary>The values published on the project's console (the server); a host or a test sets them.</summary>
+        /// <summary>The values published on the project's console (the server); a test sets them.</summary>
         public static readonly Dictionary<string, string> Published = new Dictionary<string, string>();
 
         private static readonly Dictionary<string, string> _defaults = new Dictionary<string, string>();
         private static Dictionary<string, string> _fetched;
         private static Dictionary<string, string> _activated = new Dictionary<string, string>();
-        private static float? _lastFetchTime;
 
         public static ConfigSettings Settings { get; set; }
 
@@ -42,7 +39,6 @@ namespace Firebase.RemoteConfig
                 Published.Clear();
                 _fetched = null;
                 _activated = new Dictionary<string, string>();
-                _lastFetchTime = null;
                 Info = new ConfigInfo();
             };
         }
@@ -71,15 +67,9 @@ namespace Firebase.RemoteConfig
                     Debug.Log("[Firebase] RemoteConfig fetch failed: no connection");
                     Info = new ConfigInfo { LastFetchStatus = LastFetchStatus.Failure, LastFetchFailureReason = FetchFailureReason.Error };
                 }
-                else if (_lastFetchTime.HasValue && Time.realtimeSinceStartup - _lastFetchTime.Value < CacheSeconds)
-                {
-                    Debug.Log("[Firebase] RemoteConfig fetched from the cache");
-                    Info = new ConfigInfo { LastFetchStatus = LastFetchStatus.Success };
-                }
                 else
                 {
                     _fetched = new Dictionary<string, string>(Published);
-                    _lastFetchTime = Time.realtimeSinceStartup;
                     Debug.Log("[Firebase] RemoteConfig fetched " + _fetched.Count + " published values");
                     Info = new ConfigInfo { LastFetchStatus = LastFetchStatus.Success };
                 }
