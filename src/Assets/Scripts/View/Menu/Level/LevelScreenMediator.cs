@@ -37,6 +37,7 @@ namespace Assets.Scripts.View.Menu.Level
         {
             view.dispatcher.AddListener(LevelScreenEvent.Garage, OnGarage);
             view.dispatcher.AddListener(GarageScreenEvent.Next, OnNext);
+            view.dispatcher.AddListener(GarageScreenEvent.Settings, OnSettings);
             dispatcher.AddListener(GameEvent.LevelChange, OnLevelChange);
 
             OnLevelChange();

@@ -55,6 +55,11 @@ namespace Assets.Scripts.View.Menu.Level
             dispatcher.Dispatch(GarageScreenEvent.Next);
         }
 
+        public void OnSettingsClick()
+        {
+            dispatcher.Dispatch(GarageScreenEvent.Settings);
+        }
+
         private void Update()
         {
             if (Input.GetKeyDown(KeyCode.Escape))
