@@ -1,11 +1,11 @@
 /*
  * Ads, analytics, remote config, notifications, the network check and the social service, as the
  * Main scene joins them: the garage's rewarded ad for a car too dear (watched: the prize, the reward
- * panel, the save; skipped; the first network without an ad; neither network with an ad to show:
- * the try-later alert), the pause screen's interstitial once a minute, the ad service of the pause
- * test scene with its AdMob and Unity adapters closing through AdClosedCommand, analytics reaching
- * both SDKs with Firebase's offline queue, a published remote value applied at start and fetched
- * again when the garage opens after an offline start, the gift button and the share service
+ * panel and its OK, the save; skipped; the first network without an ad; neither network with an ad
+ * to show: the try-later alert), the pause screen's interstitial once a minute, the ad service of
+ * the pause test scene with its AdMob and Unity adapters closing through AdClosedCommand, analytics
+ * reaching both SDKs with Firebase's offline queue, a published remote value applied at start and
+ * fetched again when the garage opens after an offline start, the gift button and the share service
  * following the connection, the local notifications, and the social services' login and logout.
  */
 using System;
@@ -94,6 +94,8 @@ namespace Game.Tests
                 Assert.Equal(5500, game.Get<IPlayerModel>().Coin);
                 Assert.Equal("5500", game.Text("SoftCurrencyLabel"));
                 Assert.Equal("500", game.Text("RewardPanel(Clone)/DescriptionLabel"));
+                game.Do("tap OkButton");
+                Assert.Null(game.Find("RewardPanel(Clone)"));
                 Assert.Equal(1, Logged("[Firebase] LogEvent mainMenuRewardedVideoClicked"));
                 Assert.Equal(1, Logged("[Facebook] LogAppEvent mainMenuRewardedVideoClicked"));
                 Assert.Empty(Engine.Errors);
@@ -243,7 +245,7 @@ namespace Game.Tests
 
                 Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
                 // As the route screen's back button opens the garage.
-                Main.dispatcher.Dispatch(GameEvent.LoadGarage);
+                game.Dispatch(GameEvent.LoadGarage);
                 game.Wait(3);
 
                 Assert.True(SpinWait.SpinUntil(() => GameConfig.garageWatchAdCoinPrize == 800, 2000));
@@ -263,7 +265,7 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("GiftButton"));
 
                 Application.internetReachability = NetworkReachability.NotReachable;
-                Main.dispatcher.Dispatch(GameEvent.LoadGarage);
+                game.Dispatch(GameEvent.LoadGarage);
                 game.Wait(2);
                 game.Get<IShareService>().Share("offline");
 
@@ -272,7 +274,7 @@ namespace Game.Tests
                 Assert.Equal(shared, NativeShare.Shared.Count);
 
                 Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-                Main.dispatcher.Dispatch(GameEvent.LoadGarage);
+                game.Dispatch(GameEvent.LoadGarage);
                 game.Wait(2);
                 game.Get<IShareService>().Share("online");
 

@@ -28,6 +28,12 @@ namespace Game.Tests
             return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<T>();
         }
 
+        /// <summary>An event on the first context's dispatcher, as a part of the game outside the tested screen sends it.</summary>
+        public void Dispatch(object key, object data = null)
+        {
+            ((MVCSContext)Context.firstContext).dispatcher.Dispatch(key, data);
+        }
+
         public void Wait(float seconds)
         {
             Host.Run(seconds);

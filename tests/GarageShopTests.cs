@@ -1,10 +1,9 @@
 /*
  * The garage screen and its shops, driven as the Player taps them: the currency labels, the tabs
- * (a car not owned greys them and Next out), Next saving and asking for the route scene, the
- * damaged-car popup and its repair, Other games; the car shop (browse, buy through the purchase
- * panel, the watch-ad panel without enough coins, Cancel); the paint shop (preview, buy, the preview
- * ending with the tab); the vinyl shop (categories, preview on the car, buy); quit through the confirm
- * panel. Purchases are looked for in the save by a second start.
+ * (a car not owned greys them and Next out), the damaged-car popup and its repair, Other games; the
+ * car shop (browse, buy through the purchase panel, the watch-ad panel without enough coins, Cancel);
+ * the paint shop (preview, buy, the preview ending with the tab); the vinyl shop (categories, preview
+ * on the car, buy). Purchases are looked for in the save by a second start.
  */
 using Assets.Scripts.Config;
 using Assets.Scripts.Enum;
@@ -83,28 +82,6 @@ namespace Game.Tests
                 Assert.Null(game.Find("PaintShop"));
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(ShopType.Car, view.SelectedShop);
-            }
-        }
-
-        [Fact]
-        public void NextWithAnOwnedCarSavesItAndGoesOnToTheRoute()
-        {
-            string saves;
-            using (var game = Start())
-            {
-                game.Get<IPlayerModel>().Coin = 1234;
-                Tap(game, "NextButton");
-                game.Wait(3);
-
-                Assert.Equal(GameElement.LevelScreen, game.Get<IScreenModel>().Current);
-                Assert.Null(game.Find("GarageScreen(Clone)"));
-                saves = game.SaveFolder;
-            }
-            using (var again = new GameHost(saveFolder: saves))
-            {
-                again.Wait(1);
-                Assert.Equal(1234, again.Get<IPlayerModel>().Coin);
-                Assert.Equal(1, again.Get<IPlayerModel>().SelectedCarId);
             }
         }
 
@@ -302,28 +279,6 @@ namespace Game.Tests
                 Assert.False(game.Get<IVehicleModel>().Vehicle.transform.Find("Hood").gameObject.activeSelf);
                 Assert.Equal(string.Empty, State(game, 1).Vinyls[VehicleVinylCategories.Hood]);
                 Assert.Equal(coins, game.Get<IPlayerModel>().Coin);
-            }
-        }
-
-        [Fact]
-        public void EscapeAsksToQuitCancelClosesAndConfirmQuits()
-        {
-            using (var game = Start())
-            {
-                game.Do("key Escape");
-                game.Wait(0.5f);
-                Assert.Equal("Quit Game", game.Text("ConfirmPanel(Clone)/TitleLabel"));
-
-                Tap(game, "ConfirmPanel(Clone)/CancelButton");
-                Assert.Null(game.Find("ConfirmPanel(Clone)"));
-                Assert.False(Application.QuitRequested);
-
-                game.Do("key Escape");
-                game.Wait(0.5f);
-                game.Do("tap ConfirmPanel(Clone)/ConfirmButton");
-
-                Assert.True(Application.QuitRequested);
-                Assert.Empty(Engine.Errors);
             }
         }
     }

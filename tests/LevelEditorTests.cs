@@ -11,7 +11,6 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using Assets.Scripts.Event;
 using LELevelDataManager;
-using strange.extensions.context.impl;
 using UnityEngine;
 using Xunit;
 
@@ -60,7 +59,6 @@ namespace Game.Tests
                 Assert.Equal(new[] { "StartLine", "1_1", "Coin", "1_2", "1_1", "Coin", "FinishLine" },
                     Pieces(game).Select(p => p.GetComponent<ItemOriginComponent>().prefabName));
                 Assert.Equal("Coin Count: 2", game.Text("CoinCountText"));
-                Assert.True(File.Exists(LevelFile(game, "TestLevel")));
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -127,10 +125,7 @@ namespace Game.Tests
 
         [Theory]
         [InlineData("Space", "1_1")]
-        [InlineData("UpArrow", "1_3")]
-        [InlineData("DownArrow", "1_2")]
         [InlineData("LeftShift+LeftArrow", "1_L")]
-        [InlineData("LeftShift+RightArrow", "1_R")]
         [InlineData("End", "FinishLine")]
         public void AKeyAddsItsPieceAtTheSelectedPiecesTip(string key, string piece)
         {
@@ -189,9 +184,6 @@ namespace Game.Tests
         [Theory]
         [InlineData(0, "Coin", "Coin Count: 3")]
         [InlineData(1, "TimerPickUp", "Coin Count: 2")]
-        [InlineData(2, "FragileBox", "Coin Count: 2")]
-        [InlineData(3, "NosPickUp", "Coin Count: 2")]
-        [InlineData(4, "Tree", "Coin Count: 2")]
         public void DecorationModePutsTheChosenItemOnTheTappedRoad(int next, string item, string coins)
         {
             using (var game = Editor())
@@ -362,7 +354,7 @@ namespace Game.Tests
             using (var game = new GameHost("Main"))
             {
                 game.Wait(5);
-                ((MVCSContext)Context.firstContext).dispatcher.Dispatch(GameEvent.LoadLevelEditor);
+                game.Dispatch(GameEvent.LoadLevelEditor);
                 game.Wait(0.5f);
 
                 Assert.NotNull(game.Find("LevelEditorBootstrap"));

@@ -2,13 +2,12 @@
  * Menus and settings: the garage's settings popup and its controls popup, the settings and
  * select-control screens as the level's screens open them, the selectors on them (volume and mute,
  * music, language with the labels following it, quality, reverse camera) and what is saved, the auto
- * quality identifier on a level start, and the alert, reward and confirm panels as the game opens them.
+ * quality identifier on a level start, and the alert and confirm panels as the game opens them.
  */
 using Assets.Scripts.Behaviour;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
-using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,12 +21,6 @@ namespace Game.Tests
             var game = new GameHost(saveFolder: saveFolder);
             game.Wait(5);
             return game;
-        }
-
-        /// <summary>An event on the game's context dispatcher, as the level's screens and the level send it.</summary>
-        private static void Dispatch(object key, object data = null)
-        {
-            ((MVCSContext)Context.firstContext).dispatcher.Dispatch(key, data);
         }
 
         private static void Open(GameHost game, string button)
@@ -158,7 +151,7 @@ namespace Game.Tests
             {
                 IScreenModel screens = game.Get<IScreenModel>();
                 // As the level, HUD, pause and fail screens open it.
-                Dispatch(ScreenEvent.ChangeScreen, GameElement.SettingsScreen);
+                game.Dispatch(ScreenEvent.ChangeScreen, GameElement.SettingsScreen);
                 game.Wait(1);
                 Assert.Equal(GameElement.SettingsScreen, screens.Current);
                 Assert.Equal("Nitro Buttons", game.Text("ControllersLabel"));
@@ -186,7 +179,7 @@ namespace Game.Tests
             {
                 // As the level screen's Play does before the first level.
                 game.Get<IScreenModel>().FirstLevel = true;
-                Dispatch(ScreenEvent.ChangeScreen, GameElement.SelectControlScreen);
+                game.Dispatch(ScreenEvent.ChangeScreen, GameElement.SelectControlScreen);
                 game.Wait(1);
                 game.Do("tap NextControlButton");
 
@@ -211,7 +204,7 @@ namespace Game.Tests
             {
                 PlayerPrefs.DeleteKey("QualityIdentifier");
                 // As the level does when it starts.
-                Dispatch(GameEvent.StartLevel);
+                game.Dispatch(GameEvent.StartLevel);
                 game.Wait(0.2f);
                 Assert.Equal("Graphics quality", game.Text("AlertPanel(Clone)/TitleLabel"));
                 Assert.True(game.Find("AlertPanel(Clone)/LoadingIndicator").activeSelf);
@@ -228,7 +221,7 @@ namespace Game.Tests
                 Assert.Equal(quality, QualitySettings.GetQualityLevel());
 
                 // Once chosen, a level start measures no more.
-                Dispatch(GameEvent.StartLevel);
+                game.Dispatch(GameEvent.StartLevel);
                 game.Wait(0.2f);
                 Assert.Null(game.Find("AlertPanel(Clone)"));
                 Assert.Empty(Engine.Errors);
@@ -241,7 +234,7 @@ namespace Game.Tests
             using (var game = Garage())
             {
                 PlayerPrefs.DeleteKey("QualityIdentifier");
-                Dispatch(GameEvent.StartLevel);
+                game.Dispatch(GameEvent.StartLevel);
                 game.Wait(0.2f);
                 Assert.Equal("OK", game.Text("AlertPanel(Clone)/ConfirmButton/ButtonText"));
 
@@ -284,23 +277,6 @@ namespace Game.Tests
                 Assert.Equal("No, thanks", game.Text("CancelButtonText"));
                 game.Do("tap ConfirmButton");
                 Assert.Null(game.Find("ConfirmPanel(Clone)"));
-            }
-        }
-
-        [Fact]
-        public void AWatchedAdShowsItsRewardOnTheRewardPanel()
-        {
-            using (var game = Garage())
-            {
-                game.Wait(7);
-                game.Do("tap WatchButton");
-                game.Wait(5);
-
-                Assert.Equal("500", game.Text("RewardPanel(Clone)/DescriptionLabel"));
-                Assert.Equal(5500, game.Get<IPlayerModel>().Coin);
-                game.Do("tap OkButton");
-                Assert.Null(game.Find("RewardPanel(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }

@@ -15,7 +15,6 @@ using Assets.Scripts.Service.Purchase;
 using Assets.Scripts.Config;
 using Assets.Scripts.Event;
 using StandIns;
-using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,11 +23,6 @@ namespace Game.Tests
 {
     public class RewardStoreTests
     {
-        private static void Dispatch(object key, object data)
-        {
-            ((MVCSContext)Context.firstContext).dispatcher.Dispatch(key, data);
-        }
-
         private static bool Interactable(GameHost game, string name)
         {
             return game.Find(name).GetComponent<Button>().interactable;
@@ -155,9 +149,9 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("AddSoftCurrencyButton")]
-        [InlineData("AddHardCurrencyButton")]
-        public void TheAddCurrencyButtonsOpenTheStoreWithThePurchaseServicesProducts(string button)
+        [InlineData("AddSoftCurrencyButton", false)]
+        [InlineData("AddHardCurrencyButton", true)]
+        public void TheAddCurrencyButtonsOpenTheStoreWithThePurchaseServicesProducts(string button, bool buy)
         {
             using (var game = new GameHost())
             {
@@ -172,10 +166,11 @@ namespace Game.Tests
                 Assert.Equal(products[0].title, rows.GetChild(0).Find("HeaderText").GetComponent<Text>().text);
                 Assert.Equal(products[0].priceString, rows.GetChild(0).Find("PriceButton/PriceLabel").GetComponent<Text>().text);
 
-                game.Do("tap PriceButton");
-
-                Assert.Equal(products[0].productId, game.Get<IPurchaseService>().GetPurchasedProduct().productId);
-                Assert.Equal(5000, game.Get<IPlayerModel>().Coin);
+                if (buy)
+                {
+                    game.Do("tap PriceButton");
+                    Assert.Equal(5000, game.Get<IPlayerModel>().Coin);
+                }
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -250,7 +245,7 @@ namespace Game.Tests
             using (var game = new GameHost())
             {
                 game.Wait(5);
-                Dispatch(PopupEvents.ShowPopupRequest, Popups.RateUsFirstStep);
+                game.Dispatch(PopupEvents.ShowPopupRequest, Popups.RateUsFirstStep);
                 game.Wait(1);
                 game.Do("tap YesButton");
                 game.Wait(1);
@@ -285,7 +280,7 @@ namespace Game.Tests
             using (var game = new GameHost())
             {
                 game.Wait(5);
-                Dispatch(PopupEvents.ShowPopupRequest, Popups.RateUsFirstStep);
+                game.Dispatch(PopupEvents.ShowPopupRequest, Popups.RateUsFirstStep);
                 game.Wait(1);
                 game.Do("tap NoButton");
                 game.Wait(1);

@@ -1,10 +1,11 @@
 /*
- * The route map and level select, reached by Next on the garage: the route scene opens the level
- * screen; the level markers show stars and locks from the player's results and select a level on a
- * tap (a locked one bounces and changes nothing; a newly unlocked one sparkles); the route line is
- * drawn up to the newest level, animated after a new unlock; the route camera starts on the last
- * played level, scrolls by a drag and by the page buttons; the level screen's labels, Play (the save,
- * the level load, or the select-control screen on the very first play), Garage and Escape.
+ * The route map and level select, reached by Next on the garage: Next saves and the route scene
+ * opens the level screen; the level markers show stars and locks from the player's results and
+ * select a level on a tap (a locked one bounces and changes nothing; a newly unlocked one
+ * sparkles); the route line is drawn up to the newest level, animated after a new unlock; the route
+ * camera starts on the last played level, scrolls by a drag and by the page buttons; the level
+ * screen's labels, Play (the save, the level load, or the select-control screen on the very first
+ * play), Garage and Escape.
  */
 using System;
 using System.Collections.Generic;
@@ -77,9 +78,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NextOnTheGarageOpensTheRouteSceneWithTheLevelScreen()
+        public void NextOnTheGarageSavesAndOpensTheRouteSceneWithTheLevelScreen()
         {
-            using (var game = AtTheRoute())
+            string saves;
+            using (var game = AtTheRoute((player, levels) => player.Coin = 1234))
             {
                 Assert.Equal(GameElement.LevelScreen, game.Get<IScreenModel>().Current);
                 Assert.True(SceneManager.GetSceneByName("Route").isLoaded);
@@ -90,6 +92,13 @@ namespace Game.Tests
                 Assert.True(Marker(game, 1).Selected);
                 Assert.All(new[] { 2, 3, 4, 5 }, level => Assert.True(Locked(game, level)));
                 Assert.Empty(Engine.Errors);
+                saves = game.SaveFolder;
+            }
+
+            using (var again = new GameHost(saveFolder: saves))
+            {
+                again.Wait(1);
+                Assert.Equal(1234, again.Get<IPlayerModel>().Coin);
             }
         }
 
