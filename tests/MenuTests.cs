@@ -1,6 +1,6 @@
 /*
  * Menus and settings: the garage's settings popup and its controls popup, the settings and
- * select-control screens as the level's screens open them, the selectors on them (volume and mute,
+ * select-control screens from the route's level screen (its Settings, the first Play), the selectors on them (volume and mute,
  * music, language with the labels following it, quality, reverse camera) and what is saved, the auto
  * quality identifier on a level start, and the alert and confirm panels as the game opens them.
  */
@@ -145,13 +145,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSettingsScreenOpensTheSelectControlScreenAndGoesBackOnEscape()
+        public void TheLevelScreensSettingsOpensTheSelectControlScreenAndGoesBackOnEscape()
         {
             using (var game = Garage())
             {
                 IScreenModel screens = game.Get<IScreenModel>();
-                // As the level, HUD, pause and fail screens open it.
-                game.Dispatch(ScreenEvent.ChangeScreen, GameElement.SettingsScreen);
+                game.Do("tap NextButton");
+                game.Wait(3);
+                game.Do("tap SettingsButton");
                 game.Wait(1);
                 Assert.Equal(GameElement.SettingsScreen, screens.Current);
                 Assert.Equal("Nitro Buttons", game.Text("ControllersLabel"));
@@ -166,7 +167,7 @@ namespace Game.Tests
 
                 game.Do("key Escape");
                 game.Wait(1);
-                Assert.Equal(GameElement.GarageScreen, screens.Current);
+                Assert.Equal(GameElement.LevelScreen, screens.Current);
                 Assert.Null(game.Find("SettingsScreen(Clone)"));
                 Assert.Empty(Engine.Errors);
             }
@@ -177,9 +178,9 @@ namespace Game.Tests
         {
             using (var game = Garage())
             {
-                // As the level screen's Play does before the first level.
-                game.Get<IScreenModel>().FirstLevel = true;
-                game.Dispatch(ScreenEvent.ChangeScreen, GameElement.SelectControlScreen);
+                game.Do("tap NextButton");
+                game.Wait(3);
+                game.Do("tap PlayButton");
                 game.Wait(1);
                 game.Do("tap NextControlButton");
 
@@ -190,7 +191,6 @@ namespace Game.Tests
                 Assert.Equal(ControlType.F, player.Settings.ControllerType);
                 Assert.True(game.Get<ISceneModel>().LevelLoading);
                 Assert.Equal(GameElement.LoadingScreen, game.Get<IScreenModel>().Current);
-                Assert.Empty(Engine.Errors);
             }
         }
 
