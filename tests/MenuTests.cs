@@ -1,8 +1,9 @@
 /*
  * Menus and settings: the garage's settings popup and its controls popup, the settings and
- * select-control screens from the route's level screen (its Settings, the first Play), the selectors on them (volume and mute,
- * music, language with the labels following it, quality, reverse camera) and what is saved, the auto
- * quality identifier on a level start, and the alert and confirm panels as the game opens them.
+ * select-control screens from the route's level screen (its Settings, the first Play), the selectors
+ * on them (volume and mute, music, language with the labels following it, quality, reverse camera)
+ * and what is saved, the auto quality identifier on a level start, and the alert and confirm panels
+ * as the game opens them.
  */
 using Assets.Scripts.Behaviour;
 using Assets.Scripts.Enum;
