@@ -23,6 +23,14 @@ namespace Game.Tests
 
         public string SaveFolder { get; }
 
+        /// <summary>The game started on Main and run until the garage is open.</summary>
+        public static GameHost AtTheGarage(string saveFolder = null)
+        {
+            var game = new GameHost(saveFolder: saveFolder);
+            game.Wait(5);
+            return game;
+        }
+
         public T Get<T>()
         {
             return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<T>();

@@ -19,13 +19,6 @@ namespace Game.Tests
 {
     public class GarageShopTests
     {
-        private static GameHost Start(string saveFolder = null)
-        {
-            var game = new GameHost(saveFolder: saveFolder);
-            game.Wait(5);
-            return game;
-        }
-
         private static void Tap(GameHost game, params string[] names)
         {
             foreach (string name in names)
@@ -49,7 +42,7 @@ namespace Game.Tests
         public void GarageScreenShowsTheCurrenciesOpensEachTabAndOtherGames()
         {
             Application.OpenedUrls.Clear();
-            using (var game = Start())
+            using (var game = GameHost.AtTheGarage())
             {
                 Assert.Equal("5000", game.Text("SoftCurrencyLabel"));
                 Assert.Equal("0", game.Text("HardCurrencyLabel"));
@@ -72,7 +65,7 @@ namespace Game.Tests
         [Fact]
         public void ACarNotOwnedGreysOutNextAndTheTabs()
         {
-            using (var game = Start())
+            using (var game = GameHost.AtTheGarage())
             {
                 Tap(game, "NextCarButton", "PaintTab", "NextButton");
 
@@ -90,7 +83,7 @@ namespace Game.Tests
         [InlineData(100, false)]
         public void ADamagedCarOpensThePopupWhoseRepairPaysAndSaves(int coins, bool canRepair)
         {
-            using (var game = Start())
+            using (var game = GameHost.AtTheGarage())
             {
                 var player = game.Get<IPlayerModel>();
                 player.Coin = coins;
@@ -121,7 +114,7 @@ namespace Game.Tests
         public void TheCarShopBrowsesTheCarsAndBuysOneThroughThePurchasePanel()
         {
             string saves;
-            using (var game = Start())
+            using (var game = GameHost.AtTheGarage())
             {
                 Tap(game, "NextCarButton");
 
@@ -154,7 +147,7 @@ namespace Game.Tests
         [InlineData(2, "WatchAdPanel(Clone)")]
         public void CancellingThePurchaseOrTheWatchAdPanelChangesNothing(int carsAhead, string panel)
         {
-            using (var game = Start())
+            using (var game = GameHost.AtTheGarage())
             {
                 for (int i = 0; i < carsAhead; i++)
                 {
@@ -176,7 +169,7 @@ namespace Game.Tests
         public void ThePaintShopPreviewsAColourAndBuysIt()
         {
             string saves;
-            using (var game = Start())
+            using (var game = GameHost.AtTheGarage())
             {
                 Tap(game, "PaintTab", "ColorColumn2/ColorButton(Clone)");
 
@@ -204,7 +197,7 @@ namespace Game.Tests
         [Fact]
         public void LeavingThePaintTabEndsThePreview()
         {
-            using (var game = Start())
+            using (var game = GameHost.AtTheGarage())
             {
                 Tap(game, "PaintTab", "ColorColumn3/ColorButton(Clone)");
                 Assert.Equal(0.15f, CarHue(game));
@@ -220,7 +213,7 @@ namespace Game.Tests
         [Fact]
         public void APaintWithoutEnoughCoinsOpensTheWatchAdPanel()
         {
-            using (var game = Start())
+            using (var game = GameHost.AtTheGarage())
             {
                 game.Get<IPlayerModel>().Coin = 100;
                 Tap(game, "PaintTab", "ColorColumn5/ColorButton(Clone)", "PaintBuyButton");
@@ -235,7 +228,7 @@ namespace Game.Tests
         public void TheVinylShopPreviewsAVinylOnTheCarAndBuysIt()
         {
             string saves;
-            using (var game = Start())
+            using (var game = GameHost.AtTheGarage())
             {
                 Tap(game, "VinylTab");
                 Assert.Equal("Hood", game.Text("Categories/VinylCategoryItem(Clone)/Text"));
@@ -266,7 +259,7 @@ namespace Game.Tests
         [InlineData(50, true)]
         public void AVinylNotBoughtLeavesTheCarWithTheTab(int coins, bool tryToBuy)
         {
-            using (var game = Start())
+            using (var game = GameHost.AtTheGarage())
             {
                 game.Get<IPlayerModel>().Coin = coins;
                 Tap(game, "VinylTab", "VinylCategoryItem(Clone)", "VinylColumn1/VinylItem(Clone)");

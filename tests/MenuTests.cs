@@ -17,13 +17,6 @@ namespace Game.Tests
 {
     public class MenuTests
     {
-        private static GameHost Garage(string saveFolder = null)
-        {
-            var game = new GameHost(saveFolder: saveFolder);
-            game.Wait(5);
-            return game;
-        }
-
         private static void Open(GameHost game, string button)
         {
             game.Do("tap " + button);
@@ -34,7 +27,7 @@ namespace Game.Tests
         public void TheControlsPopupStoresTheControlTypeAndTheSettingsPopupSavesOnClose()
         {
             string saves;
-            using (var game = Garage())
+            using (var game = GameHost.AtTheGarage())
             {
                 Open(game, "SettingsButton");
                 Assert.Equal("Nitro Buttons", game.Text("ControllersLabel"));
@@ -60,7 +53,7 @@ namespace Game.Tests
             }
 
             // No quit: what the next start finds is what Close saved.
-            using (var next = Garage(saves))
+            using (var next = GameHost.AtTheGarage(saves))
             {
                 Assert.Equal(ControlType.A, next.Get<IPlayerModel>().Settings.ControllerType);
                 Assert.Equal("tr", next.Get<IPlayerModel>().Settings.Language);
@@ -71,7 +64,7 @@ namespace Game.Tests
         public void TheSelectorsChangeTheSettingsAndTheSaveKeepsThem()
         {
             string saves;
-            using (var game = Garage())
+            using (var game = GameHost.AtTheGarage())
             {
                 Open(game, "SettingsButton");
                 IPlayerModel player = game.Get<IPlayerModel>();
@@ -96,7 +89,7 @@ namespace Game.Tests
                 saves = game.SaveFolder;
             }
 
-            using (var next = Garage(saves))
+            using (var next = GameHost.AtTheGarage(saves))
             {
                 IPlayerModel player = next.Get<IPlayerModel>();
                 Assert.Equal(0f, player.Settings.Volume);
@@ -111,7 +104,7 @@ namespace Game.Tests
         [Fact]
         public void MuteKeepsTheVolumeToGiveItBack()
         {
-            using (var game = Garage())
+            using (var game = GameHost.AtTheGarage())
             {
                 Open(game, "SettingsButton");
 
@@ -131,7 +124,7 @@ namespace Game.Tests
         [InlineData("PreviousLanguageButton", "de", "DEUTSCH", "Nitro-Tasten", "Rückfahrkamera: Aus")]
         public void ALanguageSwitchChangesTheLabels(string button, string code, string name, string controls, string reverseCamera)
         {
-            using (var game = Garage())
+            using (var game = GameHost.AtTheGarage())
             {
                 Open(game, "SettingsButton");
 
@@ -148,7 +141,7 @@ namespace Game.Tests
         [Fact]
         public void TheLevelScreensSettingsOpensTheSelectControlScreenAndGoesBackOnEscape()
         {
-            using (var game = Garage())
+            using (var game = GameHost.AtTheGarage())
             {
                 IScreenModel screens = game.Get<IScreenModel>();
                 game.Do("tap NextButton");
@@ -177,7 +170,7 @@ namespace Game.Tests
         [Fact]
         public void TheFirstPlayChoosesTheControlsThenLoadsTheLevel()
         {
-            using (var game = Garage())
+            using (var game = GameHost.AtTheGarage())
             {
                 game.Do("tap NextButton");
                 game.Wait(3);
@@ -201,7 +194,7 @@ namespace Game.Tests
         [InlineData(1f / 10, 0)]
         public void TheFirstLevelStartMeasuresTheFrameRateAndSetsTheQuality(float frameTime, short quality)
         {
-            using (var game = Garage())
+            using (var game = GameHost.AtTheGarage())
             {
                 PlayerPrefs.DeleteKey("QualityIdentifier");
                 // As the level does when it starts.
@@ -232,7 +225,7 @@ namespace Game.Tests
         [Fact]
         public void EscapeOnTheAlertClosesIt()
         {
-            using (var game = Garage())
+            using (var game = GameHost.AtTheGarage())
             {
                 PlayerPrefs.DeleteKey("QualityIdentifier");
                 game.Dispatch(GameEvent.StartLevel);
@@ -248,7 +241,7 @@ namespace Game.Tests
         [Fact]
         public void TheQuitQuestionCancelsOrQuits()
         {
-            using (var game = Garage())
+            using (var game = GameHost.AtTheGarage())
             {
                 game.Do("key Escape");
                 Assert.Equal("Quit Game", game.Text("ConfirmPanel(Clone)/TitleLabel"));
@@ -269,7 +262,7 @@ namespace Game.Tests
         [Fact]
         public void ABasicAlertAsksWithTheConfirmPanel()
         {
-            using (var game = Garage())
+            using (var game = GameHost.AtTheGarage())
             {
                 game.Get<IScreenModel>().ShowBasicAlert("NoConnection", "NoConnectionDescription");
                 game.Wait(0.2f);
