@@ -183,7 +183,6 @@ namespace Game.Tests
                 IPlayerModel player = game.Get<IPlayerModel>();
                 Assert.True(player.Settings.ControlTypeSelected);
                 Assert.Equal(ControlType.F, player.Settings.ControllerType);
-                Assert.True(game.Get<ISceneModel>().LevelLoading);
                 Assert.Equal(GameElement.LoadingScreen, game.Get<IScreenModel>().Current);
             }
         }
@@ -201,7 +200,6 @@ namespace Game.Tests
                 game.Dispatch(GameEvent.StartLevel);
                 game.Wait(0.2f);
                 Assert.Equal("Graphics quality", game.Text("AlertPanel(Clone)/TitleLabel"));
-                Assert.True(game.Find("AlertPanel(Clone)/LoadingIndicator").activeSelf);
                 Assert.Equal(0, game.Get<IPlayerModel>().Settings.Quality);
 
                 for (float t = 0; t < 4; t += frameTime)

@@ -201,8 +201,8 @@ namespace strange.extensions.context.impl
             }
         }
 
-        /// <summary>The context that mediates a view: the nearest ContextView's, or the first one.</summary>
-        protected static IContext ContextOf(View view)
+        /// <summary>The context that mediates a view: the nearest ContextView's, or (as a last resort) the first one.</summary>
+        protected static IContext ContextOf(View view, bool lastResort = true)
         {
             for (Transform t = view.transform; t != null; t = t.parent)
             {
@@ -212,21 +212,23 @@ namespace strange.extensions.context.impl
                     return holder.context;
                 }
             }
-            return firstContext;
+            return lastResort ? firstContext : null;
         }
 
-        internal static void Register(View view)
+        /// <summary>At Awake a view with no context above it waits (its parent may be set after Instantiate); at Start it takes the first context.</summary>
+        internal static void Register(View view, bool finalTry)
         {
             if (view.registeredWithContext)
             {
                 return;
             }
-            IContext context = ContextOf(view);
+            IContext context = ContextOf(view, finalTry);
             if (context == null)
             {
                 _pending.Add(view);
                 return;
             }
+            _pending.Remove(view);
             context.AddView(view);
         }
 

@@ -58,7 +58,16 @@ namespace strange.extensions.mediation.impl
         {
             if (autoRegisterWithContext)
             {
-                Context.Register(this);
+                Context.Register(this, false);
+            }
+        }
+
+        /// <summary>A view with no context above it at Awake tries again at Start, then takes the first context.</summary>
+        internal override void EngineStart()
+        {
+            if (autoRegisterWithContext)
+            {
+                Context.Register(this, true);
             }
         }
 

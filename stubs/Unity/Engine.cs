@@ -394,6 +394,8 @@ namespace UnityEngine
             Broadcast("LateUpdate");
             ResumeCoroutines(true);
             RunDestroys();
+            // What this frame created starts before the host's next input, as at the next frame's start.
+            RunStarts();
             Input.EndFrame();
         }
 
@@ -408,6 +410,14 @@ namespace UnityEngine
                     if (!behaviour.started && !behaviour.destroyed && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                     {
                         behaviour.started = true;
+                        try
+                        {
+                            behaviour.EngineStart();
+                        }
+                        catch (Exception e)
+                        {
+                            Debug.LogException(e);
+                        }
                         Send(behaviour, "Start", null);
                     }
                 }

@@ -49,6 +49,11 @@ namespace UnityEngine
         {
         }
 
+        /// <summary>Told before the Start message.</summary>
+        internal virtual void EngineStart()
+        {
+        }
+
         /// <summary>Told after the OnEnable message.</summary>
         internal virtual void EngineEnable()
         {

@@ -43,6 +43,7 @@ public class LevelContext : MVCSContext
 			mediationBinder.Bind<FailCloudAnimationView>().To<FailCloudAnimationMediator>();
 
 			mediationBinder.Bind<TimerPickUpView>().To<TimerPickUpMediator>();
+			mediationBinder.Bind<TimerItemCreatorView>().To<TimerItemCreatorMediator>();
 			mediationBinder.Bind<CheckPointViewView>().To<CheckPointViewMediator>();			
 			mediationBinder.Bind<BoxEffectView>().To<BoxEffectMediator>();
 			mediationBinder.Bind<RockFallView>().To<RockFallMediator>();

@@ -145,6 +145,11 @@ namespace Assets.Scripts.Model
 
             data.SceneName = FirstLetterToUpper(data.Name);
             SceneManager.LoadSceneAsync(data.SceneName, LoadSceneMode.Additive);
+
+            if (data.OnComplete != null)
+            {
+                data.OnComplete();
+            }
         }
 
         public void Clear(SceneLayer layer)
