@@ -31,6 +31,22 @@ namespace Game.Tests
             return game;
         }
 
+        /// <summary>The game started on Main, through the route's Play (and the very first play's control choice) into level 1's race.</summary>
+        public static GameHost InALevel(string saveFolder = null)
+        {
+            GameHost game = AtTheGarage(saveFolder);
+            game.Do("tap NextButton");
+            game.Wait(3);
+            game.Do("tap PlayButton");
+            game.Wait(1);
+            if (game.Find("ConfirmControlButton") != null)
+            {
+                game.Do("tap ConfirmControlButton");
+            }
+            game.Wait(3);
+            return game;
+        }
+
         public T Get<T>()
         {
             return ((MVCSContext)Context.firstContext).injectionBinder.GetInstance<T>();

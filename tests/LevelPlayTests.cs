@@ -1,0 +1,38 @@
+/*
+ * Level play: the level screen's Play loads the level scene and its environment, builds the level's
+ * pieces from Level<n>.xml, puts the car on the start point and starts the race with the HUD.
+ */
+using Assets.Scripts.Enum;
+using Assets.Scripts.Model;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LevelPlayTests
+    {
+        [Fact]
+        public void PlayLoadsTheLevelAndStartsTheRace()
+        {
+            using (var game = GameHost.InALevel())
+            {
+                IGameModel model = game.Get<IGameModel>();
+                Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
+                Assert.Equal(GameState.Playing, model.State);
+                Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
+                Assert.NotNull(game.Find("LevelContainer/FinishLine(Clone)"));
+                Assert.Equal(3, game.Get<ILevelModel>().CurrentLevel.CollectableCoinCount);
+                Assert.NotNull(game.Find("EnvironmentBootstrap/FailPlane"));
+                Assert.Equal("Level 1", game.Text("HudScreen(Clone)/LevelLabel"));
+                Assert.Equal("45", game.Text("TimeLabelSeconds"));
+
+                // The clock runs from the start trigger on.
+                game.Do("enter TimerStarter");
+                game.Wait(2);
+                Assert.InRange(model.RemainingTime, 42.5f, 43.5f);
+                Assert.Equal("43", game.Text("TimeLabelSeconds"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+    }
+}
