@@ -6,4 +6,9 @@ public class NosParticlesMediator : EventMediator<NosParticlesView>
     {
         dispatcher.AddListener(CollectibleVfxEvents.NosCollected, view.OnNosCollected);
     }
+
+    public override void OnRemove()
+    {
+        dispatcher.RemoveListener(CollectibleVfxEvents.NosCollected, view.OnNosCollected);
+    }
 }

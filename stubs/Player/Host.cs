@@ -1,8 +1,8 @@
 /*
  * The host example (stand-in for the Unity player): builds the roots of a scene from its scene table
  * (Scenes/<name>.scene, in the placeholder prefab format), runs frames at 30 per second of game time,
- * carries out the input lines (tap, point, key, type, drag, slide, enter, wait, show, quit), and quits the way the
- * application quits. It also starts the time server stand-in and points the game's time URL at it.
+ * carries out the input lines (tap, hold, release, point, key, type, drag, tilt, slide, enter, wait, show, quit), and
+ * quits the way the application quits. It also starts the time server stand-in and points the game's time URL at it.
  */
 using System;
 using System.Collections.Generic;
@@ -22,6 +22,15 @@ namespace Player
         private const float FrameTime = 1f / 30f;
         private static TimeServer _timeServer;
         private static Collider _pointed;
+        private static readonly List<Finger> _fingers = new List<Finger>();
+
+        /// <summary>A finger held on a UI object (`hold <name>`) until `release <name>`.</summary>
+        private sealed class Finger
+        {
+            public GameObject target;
+            public Vector2 position;
+            public bool dragged;
+        }
 
         public static string ScenesFolder
         {
@@ -34,6 +43,7 @@ namespace Player
         {
             Engine.Reset();
             _pointed = null;
+            _fingers.Clear();
             Application.persistentDataPath = saveFolder;
             CopyMissing(Path.Combine(Application.dataPath, "ExternalAssets"), Path.Combine(saveFolder, "Assets", "ExternalAssets"));
             CopyMissing(Path.Combine(Application.streamingAssetsPath, "Android", "levels"), Path.Combine(saveFolder, "Assets", "ExternalAssets", "Levels"), "Level?.xml");
@@ -116,6 +126,10 @@ namespace Player
                     }
                     Engine.Step(FrameTime);
                     return null;
+                case "hold":
+                    return Hold(argument, true);
+                case "release":
+                    return Hold(argument, false);
                 case "point":
                     GameObject over = GameObject.Find(argument);
                     if (over == null || !PointAt(over))
@@ -130,6 +144,15 @@ namespace Player
                     return null;
                 case "drag":
                     return Drag(argument);
+                case "tilt":
+                    // The device tilted sideways: the accelerometer's x (-1 left .. 1 right) until the next tilt.
+                    if (!float.TryParse(argument, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float tilt))
+                    {
+                        return "unknown input: " + line;
+                    }
+                    Input.acceleration = new Vector3(tilt, Input.acceleration.y, Input.acceleration.z);
+                    Engine.Step(FrameTime);
+                    return null;
                 case "slide":
                     string[] nameValue = argument.Split(' ');
                     UnityEngine.UI.Slider slider = GameObject.Find(nameValue[0])?.GetComponent<UnityEngine.UI.Slider>();
@@ -183,6 +206,46 @@ namespace Player
             return true;
         }
 
+        /// <summary>`hold <name>`: a finger pressed on the active UI object of that name (a pedal, a steering button,
+        /// the wheel) and kept there, or the key of that name held down; `release <name>` lifts it.</summary>
+        private static string Hold(string name, bool down)
+        {
+            Finger finger = _fingers.FirstOrDefault(f => f.target.name == name);
+            GameObject target = down ? GameObject.Find(name) : finger?.target;
+            if (target != null && down)
+            {
+                finger = new Finger { target = target, position = target.transform.position };
+                _fingers.Add(finger);
+                Pointer.Down(target, finger.position);
+            }
+            else if (target != null)
+            {
+                _fingers.Remove(finger);
+                Pointer.Up(target, finger.position);
+                if (finger.dragged)
+                {
+                    Pointer.EndDrag(target, finger.position);
+                }
+            }
+            else if (System.Enum.TryParse(name, true, out KeyCode key))
+            {
+                if (down)
+                {
+                    Input.HoldKey(key);
+                }
+                else
+                {
+                    Input.ReleaseKey(key);
+                }
+            }
+            else
+            {
+                return (down ? "no active object named " : "no finger held on ") + name;
+            }
+            Engine.Step(FrameTime);
+            return null;
+        }
+
         /// <summary>The car (the object tagged Player) reaches the trigger of the named object.</summary>
         private static string Enter(string name)
         {
@@ -207,7 +270,7 @@ namespace Player
         }
 
         /// <summary>A drag across the screen by dx, dy pixels: a finger (which the device also reports as the mouse)
-        /// pressed, moved over ten frames, released.</summary>
+        /// pressed, moved over ten frames, released. While a finger is held on a UI object, that finger moves instead.</summary>
         private static string Drag(string argument)
         {
             string[] parts = argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -215,6 +278,18 @@ namespace Player
                 || !float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float dy))
             {
                 return "unknown input: drag " + argument;
+            }
+            if (_fingers.Count > 0)
+            {
+                Finger finger = _fingers[_fingers.Count - 1];
+                finger.dragged = true;
+                for (int i = 0; i < 10; i++)
+                {
+                    finger.position += new Vector2(dx / 10f, dy / 10f);
+                    Pointer.Drag(finger.target, finger.position);
+                    Engine.Step(FrameTime);
+                }
+                return null;
             }
             Input.HoldKey(KeyCode.Mouse0);
             Input.SetTouch(Input.mousePosition, TouchPhase.Began);

@@ -1,8 +1,8 @@
 /*
  * The host example's entry: dotnet run --project stubs/Player -- <scene>. Reads input lines from
- * stdin (tap <name>, point <name>, key <KeyCode>[+<KeyCode>...], type <text>, drag <dx> <dy>,
- * slide <name> <value>, enter <name>, wait <seconds>, show, quit) and quits the way the application
- * quits at the end of input.
+ * stdin (tap <name>, hold <name|KeyCode>, release <name|KeyCode>, point <name>,
+ * key <KeyCode>[+<KeyCode>...], type <text>, drag <dx> <dy>, tilt <x>, slide <name> <value>,
+ * enter <name>, wait <seconds>, show, quit) and quits the way the application quits at the end of input.
  */
 using System;
 using System.IO;

@@ -3,6 +3,7 @@
  * no rendering; labels, images, buttons, toggles and sliders are data plus events. A tap
  * from the host goes through Pointer.Tap: pointer down, up and click on the tapped object, which a
  * Button turns into onClick; on a world object with a collider, the mouse messages (OnMouseDown, OnMouseUp).
+ * A finger held on an object (a pedal, the steering wheel) gets pointer down, then drags, then up and end drag.
  */
 using System;
 using System.Collections.Generic;
@@ -36,10 +37,12 @@ namespace UnityEngine.EventSystems
 
     public interface IDragHandler : IEventSystemHandler
     {
+        void OnDrag(PointerEventData eventData);
     }
 
     public interface IEndDragHandler : IEventSystemHandler
     {
+        void OnEndDrag(PointerEventData eventData);
     }
 
     public class BaseEventData
@@ -110,6 +113,8 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerDownHandler> pointerDownHandler = (h, e) => h.OnPointerDown((PointerEventData)e);
         public static EventFunction<IPointerUpHandler> pointerUpHandler = (h, e) => h.OnPointerUp((PointerEventData)e);
         public static EventFunction<IPointerClickHandler> pointerClickHandler = (h, e) => h.OnPointerClick((PointerEventData)e);
+        public static EventFunction<IDragHandler> dragHandler = (h, e) => h.OnDrag((PointerEventData)e);
+        public static EventFunction<IEndDragHandler> endDragHandler = (h, e) => h.OnEndDrag((PointerEventData)e);
 
         public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
         {
@@ -173,6 +178,18 @@ namespace UnityEngine.EventSystems
             {
                 EventSystem.current.pointerOver = null;
             }
+        }
+
+        /// <summary>A finger held on the target moves to the position.</summary>
+        public static void Drag(GameObject target, Vector2 position)
+        {
+            ExecuteEvents.Execute(target, Data(target, position), ExecuteEvents.dragHandler);
+        }
+
+        /// <summary>A finger that moved on the target is lifted there (after its pointer up).</summary>
+        public static void EndDrag(GameObject target, Vector2 position)
+        {
+            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current) { position = position }, ExecuteEvents.endDragHandler);
         }
 
         private static PointerEventData Data(GameObject target, Vector2 position)

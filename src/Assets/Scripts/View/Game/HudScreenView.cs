@@ -72,6 +72,7 @@ namespace Assets.Scripts.View.Game {
 
         public int Coin {
             set {
+                CoinLabel.text = value.ToString();
             }
         }
 

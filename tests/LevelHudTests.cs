@@ -1,0 +1,282 @@
+/*
+ * The race's HUD and controls: the level, the time counting down from the start trigger (hurrying at
+ * 10 s) and the coins; the camera button; settings from the HUD and back; the pedals, steering and
+ * nitro setting the car controller's inputs from held fingers and keys, the brake reversing when the
+ * car is slow, the nitro tank emptying and refilling, and each control type's layout.
+ */
+using System.Collections.Generic;
+using Assets.Scripts.Behaviour;
+using Assets.Scripts.Enum;
+using Assets.Scripts.Event;
+using Assets.Scripts.Model;
+using EVP;
+using strange.extensions.context.impl;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LevelHudTests
+    {
+        private const string Car = "LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)";
+
+        [Fact]
+        public void HudShowsLevelTimeAndCoinsAndHurriesAtTenSeconds()
+        {
+            using (var game = GameHost.InALevel())
+            {
+                IGameModel model = game.Get<IGameModel>();
+                Assert.Equal("Level 1", game.Text("LevelLabel"));
+                Assert.Equal(game.Get<IPlayerModel>().Coin.ToString(), game.Text("CoinLabel"));
+                game.Wait(1);
+                Assert.Equal("45", game.Text("TimeLabelSeconds"));
+
+                // A coin picked up: the HUD counts the collected coins up to the coins it is worth.
+                model.LastResult.CollectedCoin = 2;
+                game.Dispatch(GameEvent.CoinChanged);
+                game.Wait(1);
+                Assert.Equal("20", game.Text("CollectedCoinLabel"));
+
+                game.Do("enter TimerStarter");
+                game.Wait(30);
+                Assert.Equal("15", game.Text("TimeLabelSeconds"));
+                Assert.False(game.Find("TimeLabelSeconds").GetComponent<Animation>().IsPlaying("TimerHurry"));
+                game.Wait(5.5f);
+                Assert.True(game.Find("TimeLabelSeconds").GetComponent<Animation>().IsPlaying("TimerHurry"));
+                Assert.Equal("09", game.Text("TimeLabelSeconds"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void CameraButtonTogglesTopAndFollow()
+        {
+            using (var game = GameHost.InALevel())
+            {
+                var camera = Camera.main.GetComponent<VehicleCameraController>();
+                Assert.Equal(VehicleCameraController.Mode.SmoothFollow, camera.mode);
+                Assert.Same(game.Find(Car).transform, camera.target);
+
+                game.Do("tap ChangeCameraButton");
+                Assert.Equal(CameraMode.Top, game.Get<IVehicleModel>().CameraMode);
+                Assert.Equal(CameraMode.Top, game.Get<IPlayerModel>().Settings.CameraMode);
+                Assert.Equal(VehicleCameraController.Mode.MouseOrbit, camera.mode);
+
+                game.Do("tap ChangeCameraButton");
+                game.Wait(3);
+                Assert.Equal(CameraMode.Follow, game.Get<IPlayerModel>().Settings.CameraMode);
+                Assert.Equal(VehicleCameraController.Mode.SmoothFollow, camera.mode);
+                // The follow camera sits behind the car at the car's view distance.
+                Vector3 car = game.Find(Car).transform.position;
+                Assert.InRange(Vector3.Distance(camera.transform.position, car), 3f, 6f);
+                Assert.True(camera.transform.position.z < car.z);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void SettingsFromTheHudPauseAndGoBack()
+        {
+            using (var game = GameHost.InALevel())
+            {
+                IScreenModel screens = game.Get<IScreenModel>();
+                game.Do("tap SettingsButton");
+                game.Wait(1);
+                Assert.Equal(GameElement.SettingsScreen, screens.Current);
+                Assert.Equal(GameState.Pause, game.Get<IGameModel>().State);
+                // Close goes back to the screen the settings came from (the pause screen, whose Resume returns to the race).
+                GameElement before = screens.Previous;
+
+                game.Do("tap CloseButton");
+                game.Wait(1);
+                Assert.Equal(before, screens.Current);
+                Assert.Null(game.Find("SettingsScreen(Clone)"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void HeldPedalsAndButtonsSetTheCarInputs()
+        {
+            using (var game = GameHost.InALevel())
+            {
+                VehicleController car = game.Find(Car).GetComponent<VehicleController>();
+                game.Do("hold GasPedal");
+                Assert.Equal(1f, car.throttleInput);
+                Assert.True(game.Find("GasPedal/Pressed").activeSelf);
+                game.Do("hold LeftButton");
+                game.Wait(1);
+                Assert.InRange(car.steerInput, -1f, -0.8f);
+                game.Do("release LeftButton");
+                game.Do("release GasPedal");
+                game.Wait(1);
+                Assert.Equal(0f, car.throttleInput);
+                Assert.InRange(car.steerInput, -0.05f, 0f);
+
+                game.Do("hold RightButton");
+                game.Wait(1);
+                Assert.InRange(car.steerInput, 0.8f, 1f);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void KeysSetTheCarInputs()
+        {
+            using (var game = GameHost.InALevel())
+            {
+                VehicleController car = game.Find(Car).GetComponent<VehicleController>();
+                game.Do("hold W");
+                game.Wait(0.5f);
+                Assert.Equal(1f, car.throttleInput);
+                game.Do("release W");
+                Assert.Equal(0f, car.throttleInput);
+
+                game.Do("key S");
+                Assert.Equal(1f, car.brakeInput);
+
+                game.Wait(2);
+                game.Do("hold Space");
+                Assert.Equal(1f, car.nosInput);
+                game.Do("release Space");
+                Assert.Equal(0f, car.nosInput);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Theory]
+        [InlineData(0f, true)]
+        [InlineData(10f, false)]
+        public void BrakeReversesWhenTheCarIsSlow(float speed, bool reverses)
+        {
+            using (var game = GameHost.InALevel())
+            {
+                GameObject go = game.Find(Car);
+                VehicleController car = go.GetComponent<VehicleController>();
+                go.GetComponent<Rigidbody>().velocity = go.transform.forward * speed;
+
+                game.Do("hold BrakePedal");
+                game.Wait(0.2f);
+                Assert.Equal(reverses, car.reverseMode);
+                Assert.Equal(reverses ? -1f : 0f, car.throttleInput);
+                Assert.Equal(reverses ? 0f : 1f, car.brakeInput);
+
+                game.Do("release BrakePedal");
+                Assert.False(car.reverseMode);
+                Assert.Equal(0f, car.throttleInput);
+                Assert.Equal(0f, car.brakeInput);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void NosTankEmptiesWhileHeldAndRefills()
+        {
+            using (var game = GameHost.InALevel())
+            {
+                VehicleController car = game.Find(Car).GetComponent<VehicleController>();
+                var tank = game.Find("NosSlider").GetComponent<UnityEngine.UI.Slider>();
+                game.Wait(2);
+                Assert.Equal(car.nosTankCapacity, tank.maxValue);
+                Assert.True(tank.value >= tank.maxValue);
+                Assert.True(game.Find("NosButton/FullNosBackground").activeSelf);
+
+                List<object> exhaust = Listen(CarExhaustEvents.RequestPlayExhaustAnim, CarExhaustEvents.RequestStopExhaustAnim);
+                game.Do("hold NosButton");
+                Assert.Equal(1f, car.nosInput);
+                Assert.Equal(new object[] { CarExhaustEvents.RequestPlayExhaustAnim }, exhaust);
+                for (int frames = 0; car.nosInput > 0f && frames < 60; frames++)
+                {
+                    game.Wait(1 / 30f);
+                }
+                // The tank ran dry: the nitro stops by itself and can't start again below a quarter.
+                Assert.Equal(0f, car.nosInput);
+                Assert.True(tank.value < tank.maxValue * 0.25f);
+                Assert.Equal(CarExhaustEvents.RequestStopExhaustAnim, exhaust[1]);
+                game.Do("release NosButton");
+                game.Do("hold NosButton");
+                Assert.Equal(0f, car.nosInput);
+                game.Do("release NosButton");
+
+                game.Wait(2);
+                Assert.True(tank.value >= tank.maxValue);
+                game.Do("hold NosButton");
+                Assert.Equal(1f, car.nosInput);
+
+                // The attract-NOS trigger shakes the button; a NOS pick-up plays its particles on it.
+                game.Dispatch(GameEvent.AttractNosButton);
+                game.Dispatch(CollectibleVfxEvents.NosCollected);
+                Assert.True(game.Find("NosButton").GetComponent<Animation>().isPlaying);
+                Assert.True(game.Find("NosParticles").GetComponent<ParticleSystem>().isPlaying);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        /// <summary>The layout of the chosen control type is shown, and its way of steering turns the car left.</summary>
+        [Theory]
+        [InlineData(ControlType.A, "TiltSteering", "tilt -1")]
+        [InlineData(ControlType.B, "LeftButton", "hold LeftButton")]
+        [InlineData(ControlType.C, "GasPedal", null)]
+        [InlineData(ControlType.D, "SwipeArea", "hold SwipeArea", "drag -100 100")]
+        [InlineData(ControlType.E, "NosButton", "hold LeftButton")]
+        [InlineData(ControlType.F, "SteeringWheel", "hold A")]
+        public void EachControlTypeShowsItsLayout(ControlType type, string control, params string[] steerLeft)
+        {
+            using (var game = InALevelWith(type))
+            {
+                Assert.Equal(type, game.Get<IPlayerModel>().Settings.ControllerType);
+                GameObject layout = game.Find("ControlsContainer/Type" + type);
+                Assert.NotNull(layout);
+                Assert.Single(game.Find("ControlsContainer").GetComponentsInChildren<Transform>(false), t => t.name.StartsWith("Type"));
+                Assert.NotNull(game.Find("Type" + type + "/" + control));
+
+                VehicleController car = game.Find(Car).GetComponent<VehicleController>();
+                foreach (string line in steerLeft ?? new string[0])
+                {
+                    game.Do(line);
+                }
+                game.Wait(1);
+                if (steerLeft != null)
+                {
+                    Assert.True(car.steerInput < -0.3f, type + ": " + car.steerInput);
+                }
+                Assert.Empty(Engine.Errors);
+
+                // The device and the keys are left as they were for the next test.
+                foreach (string line in steerLeft ?? new string[0])
+                {
+                    game.Do(line.StartsWith("hold ") ? "release " + line.Substring(5) : line.StartsWith("tilt ") ? "tilt 0" : "");
+                }
+            }
+        }
+
+        /// <summary>The events of the keys heard on the game's dispatcher from now on, in order.</summary>
+        private static List<object> Listen(params object[] keys)
+        {
+            var heard = new List<object>();
+            foreach (object key in keys)
+            {
+                ((MVCSContext)Context.firstContext).dispatcher.AddListener(key, () => heard.Add(key));
+            }
+            return heard;
+        }
+
+        /// <summary>Into level 1 as InALevel, choosing the control type on the first play's select-control screen.</summary>
+        private static GameHost InALevelWith(ControlType type)
+        {
+            GameHost game = GameHost.AtTheGarage();
+            game.Do("tap NextButton");
+            game.Wait(3);
+            game.Do("tap PlayButton");
+            game.Wait(1);
+            int steps = ((int)type - (int)game.Get<IPlayerModel>().Settings.ControllerType + 6) % 6;
+            for (int i = 0; i < steps; i++)
+            {
+                game.Do("tap NextControlButton");
+            }
+            game.Do("tap ConfirmControlButton");
+            game.Wait(3);
+            return game;
+        }
+    }
+}
