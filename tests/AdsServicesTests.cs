@@ -2,16 +2,16 @@
  * Ads, analytics, remote config, notifications, the network check and the social service, as the
  * Main scene joins them: the garage's rewarded ad for a car too dear (watched: the prize, the reward
  * panel and its OK, the save; skipped; the first network without an ad; neither network with an ad
- * to show: the try-later alert), the pause screen's interstitial once a minute, the ad service of
- * the pause test scene with its AdMob and Unity adapters closing through AdClosedCommand, analytics
- * reaching both SDKs with Firebase's offline queue, a published remote value applied at start and
- * fetched again when the garage opens after an offline start, the gift button and the share service
- * following the connection, the local notifications, and the social services' login and logout.
+ * to show: the try-later alert), the ad service of the pause test scene with its AdMob and Unity
+ * adapters closing through AdClosedCommand, analytics reaching both SDKs with Firebase's offline
+ * queue, a published remote value applied at start and fetched again when the garage opens after an
+ * offline start, the gift button and the share service following the connection, the local
+ * notifications, and the social services' login and logout. The pause screen's interstitial is in
+ * LevelPauseTests, reached from a race.
  */
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using Assets.SimpleAndroidNotifications;
 using Assets.Scripts.Config;
@@ -22,10 +22,8 @@ using Assets.Scripts.Service.Ad.Interfaces;
 using Assets.Scripts.Service.NetConnection;
 using Assets.Scripts.Service.Share;
 using Assets.Scripts.Service.Social;
-using Assets.Scripts.View.Game;
 using Firebase.RemoteConfig;
 using GoogleMobileAds.Api;
-using NordeTia;
 using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -128,36 +126,6 @@ namespace Game.Tests
                 {
                     Assert.Equal("Try again later", game.Text("AlertPanel(Clone)/TitleLabel"));
                 }
-                Assert.Empty(Engine.Errors);
-            }
-        }
-
-        // The pause screen as the screen manager opens it in a level (its placeholder comes with the level).
-        private static void OpenThePauseScreen()
-        {
-            var pause = new GameObject("PauseScreen");
-            pause.transform.SetParent(GameObject.Find("ScreenContainer").transform, false);
-            pause.AddComponent<PauseScreenView>();
-        }
-
-        [Fact]
-        public void ThePauseScreenShowsAnInterstitialOnceAMinute()
-        {
-            using (var game = new GameHost())
-            {
-                game.Wait(5);
-                // No interstitial yet in this run of the game (the clock is static).
-                typeof(Ads).GetField("lastAdTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
-
-                OpenThePauseScreen();
-                game.Wait(4);
-                game.Find("PauseScreen").GetComponent<PauseScreenView>().OnResumeClick();
-                OpenThePauseScreen();
-                game.Wait(4);
-
-                Assert.Equal(1, Logged("[GoogleMobileAds] InterstitialAd.Show"));
-                Assert.Equal(1, Logged("#MC_Stunt# : [INFO] => AdService/Interstitial/Admob : Ad Closed"));
-                Assert.Equal(1, Logged("[Firebase] LogEvent pauseGameInterstitialSeen"));
                 Assert.Empty(Engine.Errors);
             }
         }

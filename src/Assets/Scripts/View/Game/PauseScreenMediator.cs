@@ -64,6 +64,7 @@ namespace Assets.Scripts.View.Game
 		{
 			if (!_interactive)
 				return;
+			dispatcher.Dispatch(ScreenEvent.OpenPanel, GameElement.ExtraSettingsScreen);
 		}
 
 		private void OnMainMenu(IEvent payload)
