@@ -116,9 +116,16 @@ namespace UnityEngine
         public Vector3 point { get; set; }
     }
 
-    /// <summary>The argument of OnCollisionEnter and friends (no physics: nothing reports one).</summary>
+    /// <summary>The argument of OnCollisionEnter and friends (no physics: only a host that sends one makes one).</summary>
     public class Collision
     {
+        /// <summary>A touch of that collider at those points, as the host reports it.</summary>
+        public Collision(Collider collider, params ContactPoint[] contacts)
+        {
+            this.collider = collider;
+            this.contacts = contacts;
+        }
+
         public Collider collider { get; }
         public ContactPoint[] contacts { get; }
 

@@ -120,6 +120,7 @@ public class MainContext : MVCSContext
 			mediationBinder.Bind<VehiclePropertiesUIView>().To<VehiclePropertiesUIMediator>();
 			mediationBinder.Bind<StartCountDownView>().To<StartCountDownMediator>();
 			mediationBinder.Bind<CoinParticlesControllerView>().To<CoinParticlesControllerMediator>();
+			mediationBinder.Bind<CollectibleVfxView>().To<CollectibleVfxMediator>();
 			mediationBinder.Bind<NosParticlesView>().To<NosParticlesMediator>();
 			mediationBinder.Bind<TimerPickUpTextView>().To<TimerPickUpTextMediator>();
 

@@ -1,9 +1,9 @@
 /*
  * Breaks a prop apart when the player hits it fast enough. A qualifying entry turns off the outer
- * colliders, makes the child bodies dynamic, swaps in the broken material, plays the particles and
- * hides the listed objects. The next frame pushes the pieces outward, and four seconds later the
- * prop is deactivated. Meanwhile Update fades the children through the _Alpha shader value and
- * turns their colliders off partway through the fade.
+ * colliders, makes the child bodies dynamic, swaps in the broken material, plays the particles,
+ * hides the listed objects and asks for its ClipType sound. The next frame pushes the pieces
+ * outward, and four seconds later the prop is deactivated. Meanwhile Update fades the children
+ * through the _Alpha shader value and turns their colliders off partway through the fade.
  */
 using System.Collections;
 using Assets.Scripts.Enum;
@@ -101,6 +101,7 @@ namespace Assets.Scripts.Entity
             {
                 WillBeHiddenObjects[index].SetActive(false);
             }
+            dispatcher.Dispatch(GameEvent.PlayAudio, ClipType);
             StartCoroutine(DestroyThyself());
             mIsBroken = true;
         }

@@ -1,6 +1,6 @@
 /*
- * Mediates FragileObject. As soon as the view registers, it dispatches GameEvent.PlayAudio to the
- * context, before any hit has happened.
+ * Mediates FragileObject: passes the sound that the view asks for when it breaks (GameEvent.PlayAudio
+ * with its clip) on to the context.
  */
 using UnityEngine;
 using Assets.Scripts.Enum;
