@@ -400,6 +400,16 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
+        public float length { get; set; } = 1f;
+
+        /// <summary>The clip's animation events: each calls its function on the animated object's scripts at its time.</summary>
+        public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
+    }
+
+    public class AnimationEvent
+    {
+        public string functionName { get; set; }
+        public float time { get; set; }
     }
 
     public class AnimationState
@@ -409,12 +419,16 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
     }
 
-    /// <summary>Legacy animation: plays named clips; a clip ends after its length in game time.</summary>
+    /// <summary>
+    /// Legacy animation: plays named clips; a clip ends after its length in game time (ClampForever holds its
+    /// last frame and plays on); the events of its clip call their functions as the time passes them.
+    /// </summary>
     public class Animation : Behaviour, System.Collections.IEnumerable
     {
         private readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
         private string _playing;
         private float _startedAt;
+        private float _eventsDoneUpTo;
 
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
@@ -426,6 +440,10 @@ namespace UnityEngine
                 if (!_states.TryGetValue(clipName, out AnimationState state))
                 {
                     _states[clipName] = state = new AnimationState();
+                    if (clip != null && clip.name == clipName)
+                    {
+                        state.length = clip.length;
+                    }
                 }
                 return state;
             }
@@ -443,7 +461,7 @@ namespace UnityEngine
                 return false;
             }
             AnimationState state = this[clipName];
-            return state.wrapMode == WrapMode.Loop || wrapMode == WrapMode.Loop || Time.time - _startedAt < state.length / Mathf.Max(0.0001f, Mathf.Abs(state.speed));
+            return state.wrapMode == WrapMode.Loop || wrapMode == WrapMode.Loop || wrapMode == WrapMode.ClampForever || Time.time - _startedAt < state.length / Mathf.Max(0.0001f, Mathf.Abs(state.speed));
         }
 
         public bool Play()
@@ -455,7 +473,28 @@ namespace UnityEngine
         {
             _playing = animation;
             _startedAt = Time.time;
+            _eventsDoneUpTo = -1f;
             return true;
+        }
+
+        private void Update()
+        {
+            if (_playing == null || clip == null || clip.name != _playing)
+            {
+                return;
+            }
+            float time = (Time.time - _startedAt) * Mathf.Abs(this[_playing].speed);
+            foreach (AnimationEvent animationEvent in clip.events)
+            {
+                if (animationEvent.time > _eventsDoneUpTo && animationEvent.time <= time)
+                {
+                    foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
+                    {
+                        Engine.Send(behaviour, animationEvent.functionName, null);
+                    }
+                }
+            }
+            _eventsDoneUpTo = time;
         }
 
         public AnimationState PlayQueued(string animation, QueueMode queue)

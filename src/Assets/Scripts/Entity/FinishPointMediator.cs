@@ -36,7 +36,13 @@ namespace Assets.Scripts.Entity
 
         public override void OnRegister()
         {
+            view.dispatcher.AddListener(GameEvent.StopTime, OnStopTime);
             view.dispatcher.AddListener(FinishPoint.ResultEvent, OnResult);
+        }
+
+        private void OnStopTime()
+        {
+            dispatcher.Dispatch(GameEvent.StopTime);
         }
 
         private void OnResult()
@@ -153,6 +159,7 @@ namespace Assets.Scripts.Entity
         public override void OnRemove()
         {
             _controller = null;
+            view.dispatcher.RemoveListener(GameEvent.StopTime, OnStopTime);
             view.dispatcher.RemoveListener(FinishPoint.ResultEvent, OnResult);
         }
     }

@@ -91,7 +91,12 @@ namespace Assets.Scripts.View.End
 
         private void OnPlaySoundSuccess(strange.extensions.dispatcher.eventdispatcher.api.IEvent payload)
         {
-            
+            if (!_interactive)
+            {
+                return;
+            }
+
+            dispatcher.Dispatch(GameEvent.PlayAudio, AudioClipType.CashIn);
         }
 
         private void OnPlaySoundFail(strange.extensions.dispatcher.eventdispatcher.api.IEvent payload)
