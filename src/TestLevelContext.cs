@@ -21,6 +21,10 @@ public class LevelTestContext : MVCSContext
 
         // Bind your injections
         injectionBinder.Bind<IVehicleModel>().To<VehicleModel>().ToSingleton();
+        // The car's level views (ghost car, blob shadow, respawn effect) inject these.
+        injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton();
+        injectionBinder.Bind<IGameModel>().To<GameModel>().ToSingleton();
+        injectionBinder.Bind<IPlayerModel>().To<PlayerModel>().ToSingleton();
 
         // Bind your mediations
         mediationBinder.Bind<LevelTestUIView>().To<LevelTestUIMediator>();

@@ -41,8 +41,10 @@ namespace Game.Tests
                 game.Wait(30);
                 Assert.Equal("15", game.Text("TimeLabelSeconds"));
                 Assert.False(game.Find("TimeLabelSeconds").GetComponent<Animation>().IsPlaying("TimerHurry"));
+                Assert.False(game.Find("AudioManager/Time_Is_Up").GetComponent<AudioSource>().isPlaying);
                 game.Wait(5.5f);
                 Assert.True(game.Find("TimeLabelSeconds").GetComponent<Animation>().IsPlaying("TimerHurry"));
+                Assert.True(game.Find("AudioManager/Time_Is_Up").GetComponent<AudioSource>().isPlaying);
                 Assert.Equal("09", game.Text("TimeLabelSeconds"));
                 Assert.Empty(Engine.Errors);
             }

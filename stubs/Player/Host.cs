@@ -343,6 +343,7 @@ namespace Player
                         break;
                     case Animation animation when animation.isPlaying:
                     case ParticleSystem particles when particles.isPlaying:
+                    case AudioSource source when source.isPlaying:
                         part += " playing";
                         break;
                     case Slider slider:
