@@ -52,7 +52,7 @@ public class TimeIsUpPopupMediator : EventMediator<TimeIsUpPopupView>
 
     IEnumerator CountDownTick()
     {
-        yield return new WaitForSeconds(1);
+        yield return new WaitForSecondsRealtime(1);
         _time--;
         if (_time < 0)
         {

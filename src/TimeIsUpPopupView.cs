@@ -75,7 +75,7 @@ public class TimeIsUpPopupView : EventView
 
         while (isWaitingForResults)
         {
-            yield return new WaitForSeconds(0.1f);
+            yield return new WaitForSecondsRealtime(0.1f);
             
             switch (Ads.instance.GetRewardedResult()) 
             {

@@ -88,6 +88,7 @@ namespace Assets.Scripts.Controller.Game
             if (gameModel.LastCheckPoint != null)
             {
                 vehicleModel.Vehicle.GetComponent<VehicleController>().enabled = false;
+                dispatcher.Dispatch(GameEvent.CheckPoint);
             }
         }
     }

@@ -1,0 +1,426 @@
+/*
+ * Checkpoints and failing a level, from level 1's race: passing the checkpoint stores the race in the
+ * game model; a fall after it offers the continue panel, whose Pay and Watch restart from the
+ * checkpoint with the start countdown; a fail with no checkpoint left shows the fail screen (the icon
+ * and title of each fail type: fall, explosion, stuck, time up) with Retry, Main menu, Upgrade and
+ * Settings, and its interstitial once a minute; time running out opens the time-is-up popup, whose
+ * Pay and Watch buy more time while the game stands still. Then the branches: too few coins, a
+ * skipped or failed ad, the offers' Retry and Close, their countdowns running out.
+ */
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts.Config;
+using Assets.Scripts.Enum;
+using Assets.Scripts.Model;
+using Assets.Scripts.View.Menu;
+using GoogleMobileAds.Api;
+using NordeTia;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LevelFailTests : IDisposable
+    {
+        private readonly ConcurrentQueue<string> _log = new ConcurrentQueue<string>();
+
+        public LevelFailTests()
+        {
+            Application.logMessageReceived += OnLog;
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+        }
+
+        private void OnLog(string condition, string stackTrace, LogType type)
+        {
+            _log.Enqueue(condition);
+        }
+
+        private int Logged(string start)
+        {
+            return _log.Count(line => line.StartsWith(start));
+        }
+
+        /// <summary>Level 1 with the clock running and the checkpoint passed; with the ad networks' outcomes, as
+        /// GameHost.InALevel with the outcomes set before the networks load.</summary>
+        private static GameHost PastTheCheckpoint(AdOutcome admob = AdOutcome.Watched, ShowResult unity = ShowResult.Finished)
+        {
+            GameHost game = new GameHost();
+            RewardBasedVideoAd.Outcome = admob;
+            Advertisement.Outcome = unity;
+            game.Wait(5);
+            game.Do("tap NextButton");
+            game.Wait(3);
+            game.Do("tap PlayButton");
+            game.Wait(1);
+            game.Do("tap ConfirmControlButton");
+            game.Wait(3);
+            game.Do("enter TimerStarter");
+            game.Wait(1);
+            game.Get<IGameModel>().LastResult.CollectedCoin = 2; // as the coin pick-ups count them
+            game.Do("enter CheckPoint(Clone)");
+            return game;
+        }
+
+        private static void Fail(GameHost game, FailType type)
+        {
+            switch (type)
+            {
+                case FailType.FellDown:
+                    game.Do("enter FailPlane");
+                    break;
+                case FailType.Exploded:
+                    game.Do("enter ExplosionTrigger");
+                    break;
+                case FailType.Stuck:
+                    // The car on its roof: no wheel on the ground for GameConfig.StuckTime.
+                    foreach (WheelCollider wheel in game.Find("Jeep(Clone)").GetComponentsInChildren<WheelCollider>())
+                    {
+                        wheel.isGrounded = false;
+                    }
+                    game.Wait((float)GameConfig.StuckTime);
+                    break;
+                case FailType.TimeisUp:
+                    RunOutOfTime(game);
+                    break;
+            }
+            game.Wait(3);
+        }
+
+        private static void RunOutOfTime(GameHost game)
+        {
+            game.Get<IGameModel>().RemainingTime = 0.5f;
+            game.Wait(1);
+        }
+
+        private static bool Interactable(GameHost game, string button)
+        {
+            return game.Find(button).GetComponent<Button>().interactable;
+        }
+
+        private static void AssertAtTheCheckpoint(GameHost game)
+        {
+            IGameModel model = game.Get<IGameModel>();
+            Assert.Equal(model.LastCheckPoint.transform.position, game.Get<IVehicleModel>().Vehicle.transform.position);
+            Assert.Equal(model.CheckPointTimeRemaining, model.RemainingTime, 2);
+            Assert.Equal(2, model.LastResult.CollectedCoin);
+            Assert.True(model.CheckPointUsed);
+        }
+
+        [Fact]
+        public void PassingTheCheckpointStoresTheRace()
+        {
+            using (GameHost game = GameHost.InALevel())
+            {
+                IGameModel model = game.Get<IGameModel>();
+                game.Do("enter TimerStarter");
+                model.LastResult.CollectedCoin = 2; // as the coin pick-ups count them
+                game.Do("enter TimerPickUp(Clone)");
+                game.Wait(2);
+                game.Do("enter CheckPoint(Clone)");
+
+                Transform startPoint = game.Find("CheckPoint(Clone)/StartPoint").transform;
+                Assert.Equal(startPoint.position, model.LastCheckPoint.transform.position);
+                Assert.Equal(model.CurrentTime, model.CheckPointTime, 1);
+                Assert.Equal(model.RemainingTime, model.CheckPointTimeRemaining, 1);
+                Assert.Equal(2, model.CheckPointCoin);
+                Assert.Equal(1, model.CheckPointTimerCount);
+                Assert.NotNull(game.Find("CheckPoint(Clone)/CheckpointAlevi"));
+                Assert.Null(game.Find("CheckPoint(Clone)/CheckpointCoin"));
+                Assert.False(game.Find("CheckPoint(Clone)").GetComponent<Collider>().enabled);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void AFallAfterTheCheckpointOffersToContinueAndPayingRestartsFromIt()
+        {
+            using (GameHost game = PastTheCheckpoint())
+            {
+                IGameModel model = game.Get<IGameModel>();
+                IPlayerModel player = game.Get<IPlayerModel>();
+                int coins = player.Coin;
+                Fail(game, FailType.FellDown);
+
+                Assert.Equal(GameElement.ContinuePanel, game.Get<IScreenModel>().Current);
+                Assert.Equal(FailType.FellDown, model.FailType);
+                Assert.Equal(GameConfig.checkPointContinuePrice.ToString(), game.Text("PayButton/PriceLabel"));
+                Assert.StartsWith("Time left at the last checkpoint: 00:43.", game.Text("LastCheckPointTimeLabel"));
+                Assert.Equal("00:08", game.Text("ContinuePanel(Clone)/TimeLabel"));
+
+                game.Do("tap PayButton");
+                game.Wait(1);
+                Assert.Equal(coins - GameConfig.checkPointContinuePrice, player.Coin);
+                Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
+                Assert.NotNull(game.Find("Jeep(Clone)"));
+                AssertAtTheCheckpoint(game);
+                Assert.Equal("2", game.Text("StartCountDown/TimerText"));
+                game.Wait(2);
+                Assert.Equal(GameState.Playing, model.State);
+                Assert.True(game.Get<IVehicleModel>().Vehicle.GetComponent<EVP.VehicleController>().enabled);
+
+                // The checkpoint continues once a run: the next fall ends on the fail screen.
+                Fail(game, FailType.FellDown);
+                Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheContinuePanelsWatchRestartsFromTheCheckpointAfterTheAd()
+        {
+            using (GameHost game = PastTheCheckpoint())
+            {
+                int coins = game.Get<IPlayerModel>().Coin;
+                Fail(game, FailType.Exploded);
+                Assert.True(Interactable(game, "ContinuePanel(Clone)/WatchButton"));
+
+                game.Do("tap WatchButton");
+                game.Wait(2);
+                Assert.Equal(GameElement.ContinuePanel, game.Get<IScreenModel>().Current);
+                game.Wait(2);
+                Assert.Equal(1, Logged("[GoogleMobileAds] RewardBasedVideoAd.Show"));
+                Assert.Equal(1, Logged("[Firebase] LogEvent checkpointVideoClicked"));
+                Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
+                Assert.Equal(coins, game.Get<IPlayerModel>().Coin);
+                AssertAtTheCheckpoint(game);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void AFailWithNoCheckpointShowsTheFailScreenWithSettingsAndRetryAndItsInterstitialOnceAMinute()
+        {
+            using (GameHost game = GameHost.InALevel())
+            {
+                typeof(Ads).GetField("lastAdTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
+                game.Do("enter TimerStarter");
+                Fail(game, FailType.FellDown);
+                Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
+
+                game.Do("tap FailScreen(Clone)/Panel/SettingsButton");
+                game.Wait(1);
+                Assert.Equal(GameElement.SettingsScreen, game.Get<IScreenModel>().Current);
+                Assert.Equal(1, Logged("[GoogleMobileAds] InterstitialAd.Show"));
+                Assert.Equal(1, Logged("[Firebase] LogEvent failGameInterstitialSeen"));
+                game.Do("tap CloseButton");
+                game.Wait(4);
+                Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
+
+                // Within the minute the retry shows no other interstitial.
+                game.Do("tap RetryButton");
+                game.Wait(3);
+                Assert.Equal(1, Logged("[GoogleMobileAds] InterstitialAd.Show"));
+                Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
+                Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
+                Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
+                Assert.Equal("45", game.Text("TimeLabelSeconds"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Theory]
+        [InlineData("MainMenuButton", ShopType.Car)]
+        [InlineData("UpgradeButton", ShopType.Upgrade)]
+        public void TheFailScreenLeavesForTheGarage(string button, ShopType shop)
+        {
+            using (GameHost game = GameHost.InALevel())
+            {
+                Fail(game, FailType.FellDown);
+                game.Do("tap " + button);
+                game.Wait(5);
+                Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
+                Assert.Equal(shop, game.Find("GarageScreen(Clone)").GetComponent<GarageScreenView>().SelectedShop);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Theory]
+        [InlineData(FailType.FellDown, "explosionIcon", "You fell!")]
+        [InlineData(FailType.Exploded, "explosionIcon", "Exploded!")]
+        [InlineData(FailType.Stuck, "damagedIcon", "Stuck!")]
+        [InlineData(FailType.TimeisUp, null, "Time is up!")]
+        public void EachFailTypeHasItsIconAndTitle(FailType type, string icon, string title)
+        {
+            using (GameHost game = GameHost.InALevel())
+            {
+                game.Do("enter TimerStarter");
+                if (type == FailType.TimeisUp)
+                {
+                    // The time-is-up popup comes once a run; the second time up fails.
+                    RunOutOfTime(game);
+                    game.Do("tap BuyTimeButton");
+                    game.Wait(2);
+                }
+                Fail(game, type);
+
+                Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
+                Assert.Equal(type, game.Get<IGameModel>().FailType);
+                Assert.Equal(icon, game.Find("FailScreen(Clone)/Panel/Icon").GetComponent<Image>().sprite?.name);
+                Assert.Equal(title, game.Text("FailScreen(Clone)/Panel/TitleLabel"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TimeUpOpensThePopupWhoseCountdownRunsWhileTheGameStandsAndPayBuysTime()
+        {
+            using (GameHost game = GameHost.InALevel())
+            {
+                IGameModel model = game.Get<IGameModel>();
+                IPlayerModel player = game.Get<IPlayerModel>();
+                int coins = player.Coin;
+                game.Do("enter TimerStarter");
+                RunOutOfTime(game);
+
+                Assert.NotNull(game.Find("PopupContainer/TimeIsUp(Clone)"));
+                Assert.Equal(0f, Time.timeScale);
+                Assert.Equal(GameConfig.TimeIsUpContinuePrice.ToString(), game.Text("BuyTimeButton/PriceLabel"));
+                game.Wait(2);
+                Assert.Equal("00:08", game.Text("TimeIsUp(Clone)/TimeLabel"));
+
+                game.Do("tap BuyTimeButton");
+                Assert.Null(game.Find("TimeIsUp(Clone)"));
+                Assert.Equal(coins - GameConfig.TimeIsUpContinuePrice, player.Coin);
+                Assert.Equal(GameConfig.CountDownWatchPrizeTimeInSeconds, model.RemainingTime, 0);
+                game.Wait(2);
+                Assert.Equal(GameState.Playing, model.State);
+                Assert.Equal(1f, Time.timeScale);
+                Assert.InRange(model.RemainingTime, 18f, 20f);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheTimeUpPopupsWatchGivesTimeAfterTheAd()
+        {
+            using (GameHost game = GameHost.InALevel())
+            {
+                int coins = game.Get<IPlayerModel>().Coin;
+                game.Do("enter TimerStarter");
+                RunOutOfTime(game);
+
+                game.Do("tap TimeIsUp(Clone)/WatchButton");
+                game.Wait(4);
+                Assert.Null(game.Find("TimeIsUp(Clone)"));
+                Assert.Equal(1, Logged("[Firebase] LogEvent timeIsUpVideoWatch"));
+                Assert.Equal(coins, game.Get<IPlayerModel>().Coin);
+                game.Wait(2);
+                Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
+                Assert.InRange(game.Get<IGameModel>().RemainingTime, 18f, 20f);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void WithTooFewCoinsNeitherPayButtonWorks()
+        {
+            using (GameHost game = PastTheCheckpoint())
+            {
+                IPlayerModel player = game.Get<IPlayerModel>();
+                player.Coin = GameConfig.checkPointContinuePrice - 1;
+                Fail(game, FailType.FellDown);
+                Assert.False(Interactable(game, "PayButton"));
+                game.Do("tap PayButton");
+                game.Wait(1);
+                Assert.Equal(GameElement.ContinuePanel, game.Get<IScreenModel>().Current);
+
+                // Retry starts over without the checkpoint; there time runs out.
+                game.Do("tap ContinuePanel(Clone)/RetryButton");
+                game.Wait(3);
+                Assert.Null(game.Get<IGameModel>().LastCheckPoint);
+                game.Do("enter TimerStarter");
+                player.Coin = GameConfig.TimeIsUpContinuePrice - 1;
+                RunOutOfTime(game);
+                Assert.False(Interactable(game, "BuyTimeButton"));
+                game.Do("tap BuyTimeButton");
+                Assert.NotNull(game.Find("TimeIsUp(Clone)"));
+                Assert.Equal(GameConfig.TimeIsUpContinuePrice - 1, player.Coin);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Theory]
+        [InlineData(AdOutcome.Closed, ShowResult.Finished)]
+        [InlineData(AdOutcome.FailedToLoad, ShowResult.Failed)]
+        public void ASkippedOrFailedAdStartsOverWithoutTheCheckpoint(AdOutcome admob, ShowResult unity)
+        {
+            using (GameHost game = PastTheCheckpoint(admob, unity))
+            {
+                Fail(game, FailType.FellDown);
+                game.Do("tap WatchButton");
+                game.Wait(4);
+
+                Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
+                Assert.Null(game.Get<IGameModel>().LastCheckPoint);
+                Assert.False(game.Get<IGameModel>().CheckPointUsed);
+                Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
+                Assert.Equal(0, Logged("[Firebase] LogEvent checkpointVideoClicked"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Theory]
+        [InlineData(FailType.FellDown, "ContinuePanel(Clone)/CloseButton", GameElement.GarageScreen)]
+        [InlineData(FailType.TimeisUp, "TimeIsUp(Clone)/RetryButton", GameElement.HudScreen)]
+        [InlineData(FailType.TimeisUp, "TimeIsUp(Clone)/CloseButton", GameElement.GarageScreen)]
+        public void TheOffersRetryFromTheStartOrCloseToTheGarage(FailType type, string button, GameElement screen)
+        {
+            using (GameHost game = PastTheCheckpoint())
+            {
+                if (type == FailType.TimeisUp)
+                {
+                    RunOutOfTime(game);
+                }
+                else
+                {
+                    Fail(game, type);
+                }
+                game.Do("tap " + button);
+                game.Wait(5);
+
+                Assert.Equal(screen, game.Get<IScreenModel>().Current);
+                Assert.Null(game.Get<IGameModel>().LastCheckPoint);
+                Assert.Equal(1f, Time.timeScale);
+                if (screen == GameElement.HudScreen)
+                {
+                    Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
+                    Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
+                }
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Theory]
+        [InlineData(FailType.FellDown, "ContinuePanel(Clone)/TimeLabel", "You fell!")]
+        [InlineData(FailType.TimeisUp, "TimeIsUp(Clone)/TimeLabel", "Time is up!")]
+        public void TheOffersCountdownRunningOutShowsTheFailScreen(FailType type, string label, string title)
+        {
+            using (GameHost game = PastTheCheckpoint())
+            {
+                if (type == FailType.TimeisUp)
+                {
+                    RunOutOfTime(game);
+                    game.Wait(1.5f);
+                }
+                else
+                {
+                    Fail(game, type);
+                }
+                game.Wait(8.7f);
+                Assert.Equal("00:00", game.Text(label));
+                game.Wait(2);
+                Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
+                Assert.Equal(title, game.Text("FailScreen(Clone)/Panel/TitleLabel"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+    }
+}
