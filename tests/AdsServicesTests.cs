@@ -10,12 +10,10 @@
  * LevelPauseTests, reached from a race.
  */
 using System;
-using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
 using Assets.SimpleAndroidNotifications;
 using Assets.Scripts.Config;
-using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Service.Ad.Enums;
 using Assets.Scripts.Service.Ad.Interfaces;
@@ -33,29 +31,12 @@ namespace Game.Tests
 {
     public class AdsServicesTests : IDisposable
     {
-        private readonly ConcurrentQueue<string> _log = new ConcurrentQueue<string>();
         private readonly int _prize = GameConfig.garageWatchAdCoinPrize;
-
-        public AdsServicesTests()
-        {
-            Application.logMessageReceived += OnLog;
-        }
 
         public void Dispose()
         {
-            Application.logMessageReceived -= OnLog;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             GameConfig.garageWatchAdCoinPrize = _prize;
-        }
-
-        private void OnLog(string condition, string stackTrace, LogType type)
-        {
-            _log.Enqueue(condition);
-        }
-
-        private int Logged(string start)
-        {
-            return _log.Count(line => line.StartsWith(start));
         }
 
         private static MVCSContext Main
@@ -72,6 +53,15 @@ namespace Game.Tests
             game.Wait(1);
             game.Do("tap BuyButton");
             game.Wait(1);
+        }
+
+        // The garage opened again: Next, then the route's Garage button.
+        private static void BackToTheGarage(GameHost game)
+        {
+            game.Do("tap NextButton");
+            game.Wait(3);
+            game.Do("tap GarageButton");
+            game.Wait(3);
         }
 
         private static void WatchTheAd(GameHost game)
@@ -94,8 +84,8 @@ namespace Game.Tests
                 Assert.Equal("500", game.Text("RewardPanel(Clone)/DescriptionLabel"));
                 game.Do("tap OkButton");
                 Assert.Null(game.Find("RewardPanel(Clone)"));
-                Assert.Equal(1, Logged("[Firebase] LogEvent mainMenuRewardedVideoClicked"));
-                Assert.Equal(1, Logged("[Facebook] LogAppEvent mainMenuRewardedVideoClicked"));
+                Assert.Equal(1, game.Logged("[Firebase] LogEvent mainMenuRewardedVideoClicked"));
+                Assert.Equal(1, game.Logged("[Facebook] LogAppEvent mainMenuRewardedVideoClicked"));
                 Assert.Empty(Engine.Errors);
 
                 using (var next = new GameHost(saveFolder: game.SaveFolder))
@@ -169,15 +159,15 @@ namespace Game.Tests
                 game.Do("tap PurchasePanel(Clone)/ConfirmButton");
                 game.Wait(1);
 
-                Assert.Equal(1, Logged("[Facebook] LogAppEvent car"));
-                Assert.Equal(0, Logged("[Firebase] LogEvent carPurchased"));
+                Assert.Equal(1, game.Logged("[Facebook] LogAppEvent car"));
+                Assert.Equal(0, game.Logged("[Firebase] LogEvent carPurchased"));
 
                 Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
                 // As a level's success sends them.
                 game.Get<IApplicationLogger>().SendOfflineLogs();
                 game.Get<IApplicationLogger>().SendOfflineLogs();
 
-                Assert.Equal(1, Logged("[Firebase] LogEvent carPurchased"));
+                Assert.Equal(1, game.Logged("[Firebase] LogEvent carPurchased"));
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -196,7 +186,7 @@ namespace Game.Tests
                 WatchTheAd(game);
 
                 Assert.Equal(5800, game.Get<IPlayerModel>().Coin);
-                Assert.Equal(1, Logged("[Firebase] RemoteConfig.SetDefaults"));
+                Assert.Equal(1, game.Logged("[Firebase] RemoteConfig.SetDefaults"));
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -212,9 +202,7 @@ namespace Game.Tests
                 Assert.Equal(500, GameConfig.garageWatchAdCoinPrize);
 
                 Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-                // As the route screen's back button opens the garage.
-                game.Dispatch(GameEvent.LoadGarage);
-                game.Wait(3);
+                BackToTheGarage(game);
 
                 Assert.True(SpinWait.SpinUntil(() => GameConfig.garageWatchAdCoinPrize == 800, 2000));
                 Assert.Empty(Engine.Errors);
@@ -233,8 +221,7 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("GiftButton"));
 
                 Application.internetReachability = NetworkReachability.NotReachable;
-                game.Dispatch(GameEvent.LoadGarage);
-                game.Wait(2);
+                BackToTheGarage(game);
                 game.Get<IShareService>().Share("offline");
 
                 Assert.Equal(1, changes);
@@ -242,8 +229,7 @@ namespace Game.Tests
                 Assert.Equal(shared, NativeShare.Shared.Count);
 
                 Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-                game.Dispatch(GameEvent.LoadGarage);
-                game.Wait(2);
+                BackToTheGarage(game);
                 game.Get<IShareService>().Share("online");
 
                 Assert.Equal(2, changes);

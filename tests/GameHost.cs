@@ -1,9 +1,18 @@
 /*
  * Test helper: starts the game as the Player does (its scene table), with a save folder of the test's
- * own, and reaches into the running contexts for the models.
+ * own, reaches into the running contexts for the models and the events, keeps what the game logs, and
+ * takes the game into a level's race and through it to the finish line.
  */
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts.Enum;
+using Assets.Scripts.Model;
+using Assets.Scripts.Model.Vo;
+using NordeTia;
 using Player;
 using strange.extensions.context.impl;
 using UnityEngine;
@@ -15,8 +24,11 @@ namespace Game.Tests
 {
     public sealed class GameHost : IDisposable
     {
+        private readonly ConcurrentQueue<string> _log = new ConcurrentQueue<string>();
+
         public GameHost(string scene = "Main", string saveFolder = null)
         {
+            Application.logMessageReceived += OnLog;
             SaveFolder = saveFolder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Host.Start(scene, SaveFolder);
         }
@@ -31,20 +43,54 @@ namespace Game.Tests
             return game;
         }
 
-        /// <summary>The game started on Main, through the route's Play (and the very first play's control choice) into level 1's race.</summary>
-        public static GameHost InALevel(string saveFolder = null)
+        /// <summary>The game started on Main and played into a level's race, as PlayLevel.</summary>
+        public static GameHost InALevel(int level = 1, ControlType? controls = null, string saveFolder = null)
         {
             GameHost game = AtTheGarage(saveFolder);
-            game.Do("tap NextButton");
-            game.Wait(3);
-            game.Do("tap PlayButton");
-            game.Wait(1);
-            if (game.Find("ConfirmControlButton") != null)
-            {
-                game.Do("tap ConfirmControlButton");
-            }
-            game.Wait(3);
+            game.PlayLevel(level, controls);
             return game;
+        }
+
+        /// <summary>From the garage into the race of the level, as a player who has won the levels before it
+        /// (three stars each): Next, the route's Play and, on the very first play, the control type chosen
+        /// (the one shown first unless controls says which).</summary>
+        public void PlayLevel(int level = 1, ControlType? controls = null)
+        {
+            IPlayerModel player = Get<IPlayerModel>();
+            for (int i = 1; i < level; i++)
+            {
+                player.AddResult(new LevelResultVo(i) { StarCount = 3, ElapsedTime = 20 });
+                player.LastLevelIndex = player.NextLevelIndex = i + 1;
+                player.LastPlayedLevel = i;
+            }
+            Do("tap NextButton");
+            Wait(3);
+            Do("tap PlayButton");
+            Wait(1);
+            if (Find("ConfirmControlButton") != null)
+            {
+                int steps = ((int)(controls ?? player.Settings.ControllerType) - (int)player.Settings.ControllerType + 6) % 6;
+                for (int i = 0; i < steps; i++)
+                {
+                    Do("tap NextControlButton");
+                }
+                Do("tap ConfirmControlButton");
+            }
+            Wait(3);
+        }
+
+        /// <summary>The car passes the start trigger, drives for that long and reaches the finish line.</summary>
+        public void Race(float seconds)
+        {
+            Do("enter TimerStarter");
+            Wait(seconds);
+            Do("enter FinishLine(Clone)");
+        }
+
+        /// <summary>The player's car in the race.</summary>
+        public GameObject Car
+        {
+            get { return Get<IVehicleModel>().Vehicle; }
         }
 
         public T Get<T>()
@@ -56,6 +102,29 @@ namespace Game.Tests
         public void Dispatch(object key, object data = null)
         {
             ((MVCSContext)Context.firstContext).dispatcher.Dispatch(key, data);
+        }
+
+        /// <summary>The events of these keys that reach the first context from now on, in order, with their data (the key where there is none).</summary>
+        public List<object> Heard(params object[] keys)
+        {
+            var heard = new List<object>();
+            foreach (object key in keys)
+            {
+                ((MVCSContext)Context.firstContext).dispatcher.AddListener(key, e => heard.Add(e.data ?? e.type));
+            }
+            return heard;
+        }
+
+        /// <summary>How many of the lines logged since the game started begin so.</summary>
+        public int Logged(string start)
+        {
+            return _log.Count(line => line.StartsWith(start));
+        }
+
+        /// <summary>No interstitial shown yet, as at the start of the app: the ads' once-a-minute clock is static, so it outlives a test's game.</summary>
+        public static void NoAdShownYet()
+        {
+            typeof(Ads).GetField("lastAdTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
         }
 
         public void Wait(float seconds)
@@ -89,6 +158,12 @@ namespace Game.Tests
         public void Dispose()
         {
             Engine.Reset();
+            Application.logMessageReceived -= OnLog;
+        }
+
+        private void OnLog(string condition, string stackTrace, LogType type)
+        {
+            _log.Enqueue(condition);
         }
     }
 }

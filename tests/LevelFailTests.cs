@@ -1,22 +1,17 @@
 /*
  * Checkpoints and failing a level, from level 1's race: passing the checkpoint stores the race in the
  * game model; a fall after it offers the continue panel, whose Pay and Watch restart from the
- * checkpoint with the start countdown; a fail with no checkpoint left shows the fail screen (the icon
- * and title of each fail type: fall, explosion, stuck, time up) with Retry, Main menu, Upgrade and
- * Settings, and its interstitial once a minute; time running out opens the time-is-up popup, whose
+ * checkpoint with the start countdown (the car's respawn effect); a fail with no checkpoint left
+ * shows the fail screen (the icon and title of each fail type: fall, explosion, stuck, time up) with
+ * Retry, Main menu, Upgrade and Settings, and its interstitial once a minute; time running out opens the time-is-up popup, whose
  * Pay and Watch buy more time while the game stands still. Then the branches: too few coins, a
  * skipped or failed ad, the offers' Retry and Close, their countdowns running out.
  */
-using System;
-using System.Collections.Concurrent;
-using System.Linq;
-using System.Reflection;
 using Assets.Scripts.Config;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
 using Assets.Scripts.View.Menu;
 using GoogleMobileAds.Api;
-using NordeTia;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -24,49 +19,30 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class LevelFailTests : IDisposable
+    public class LevelFailTests
     {
-        private readonly ConcurrentQueue<string> _log = new ConcurrentQueue<string>();
-
-        public LevelFailTests()
-        {
-            Application.logMessageReceived += OnLog;
-        }
-
-        public void Dispose()
-        {
-            Application.logMessageReceived -= OnLog;
-        }
-
-        private void OnLog(string condition, string stackTrace, LogType type)
-        {
-            _log.Enqueue(condition);
-        }
-
-        private int Logged(string start)
-        {
-            return _log.Count(line => line.StartsWith(start));
-        }
-
-        /// <summary>Level 1 with the clock running and the checkpoint passed; with the ad networks' outcomes, as
-        /// GameHost.InALevel with the outcomes set before the networks load.</summary>
+        /// <summary>Level 1 with the clock running, two coins picked and the checkpoint passed; with the ad
+        /// networks' outcomes, as GameHost.InALevel with the outcomes set before the networks load.</summary>
         private static GameHost PastTheCheckpoint(AdOutcome admob = AdOutcome.Watched, ShowResult unity = ShowResult.Finished)
         {
             GameHost game = new GameHost();
             RewardBasedVideoAd.Outcome = admob;
             Advertisement.Outcome = unity;
             game.Wait(5);
-            game.Do("tap NextButton");
-            game.Wait(3);
-            game.Do("tap PlayButton");
-            game.Wait(1);
-            game.Do("tap ConfirmControlButton");
-            game.Wait(3);
+            game.PlayLevel();
             game.Do("enter TimerStarter");
             game.Wait(1);
-            game.Get<IGameModel>().LastResult.CollectedCoin = 2; // as the coin pick-ups count them
+            PickTwoCoins(game);
             game.Do("enter CheckPoint(Clone)");
             return game;
+        }
+
+        private static void PickTwoCoins(GameHost game)
+        {
+            game.Do("enter CoinModel");
+            game.Wait(0.1f);
+            game.Do("enter CoinModel");
+            game.Wait(0.4f);
         }
 
         private static void Fail(GameHost game, FailType type)
@@ -81,7 +57,7 @@ namespace Game.Tests
                     break;
                 case FailType.Stuck:
                     // The car on its roof: no wheel on the ground for GameConfig.StuckTime.
-                    foreach (WheelCollider wheel in game.Find("Jeep(Clone)").GetComponentsInChildren<WheelCollider>())
+                    foreach (WheelCollider wheel in game.Car.GetComponentsInChildren<WheelCollider>())
                     {
                         wheel.isGrounded = false;
                     }
@@ -96,8 +72,7 @@ namespace Game.Tests
 
         private static void RunOutOfTime(GameHost game)
         {
-            game.Get<IGameModel>().RemainingTime = 0.5f;
-            game.Wait(1);
+            game.Wait(game.Get<IGameModel>().RemainingTime + 0.5f);
         }
 
         private static bool Interactable(GameHost game, string button)
@@ -108,7 +83,7 @@ namespace Game.Tests
         private static void AssertAtTheCheckpoint(GameHost game)
         {
             IGameModel model = game.Get<IGameModel>();
-            Assert.Equal(model.LastCheckPoint.transform.position, game.Get<IVehicleModel>().Vehicle.transform.position);
+            Assert.Equal(model.LastCheckPoint.transform.position, game.Car.transform.position);
             Assert.Equal(model.CheckPointTimeRemaining, model.RemainingTime, 2);
             Assert.Equal(2, model.LastResult.CollectedCoin);
             Assert.True(model.CheckPointUsed);
@@ -121,15 +96,15 @@ namespace Game.Tests
             {
                 IGameModel model = game.Get<IGameModel>();
                 game.Do("enter TimerStarter");
-                model.LastResult.CollectedCoin = 2; // as the coin pick-ups count them
+                PickTwoCoins(game);
                 game.Do("enter TimerPickUp(Clone)");
                 game.Wait(2);
                 game.Do("enter CheckPoint(Clone)");
 
                 Transform startPoint = game.Find("CheckPoint(Clone)/StartPoint").transform;
                 Assert.Equal(startPoint.position, model.LastCheckPoint.transform.position);
-                Assert.Equal(model.CurrentTime, model.CheckPointTime, 1);
-                Assert.Equal(model.RemainingTime, model.CheckPointTimeRemaining, 1);
+                Assert.Equal(model.CurrentTime, model.CheckPointTime, 0.1f);
+                Assert.Equal(model.RemainingTime, model.CheckPointTimeRemaining, 0.1f);
                 Assert.Equal(2, model.CheckPointCoin);
                 Assert.Equal(1, model.CheckPointTimerCount);
                 Assert.NotNull(game.Find("CheckPoint(Clone)/CheckpointAlevi"));
@@ -147,6 +122,8 @@ namespace Game.Tests
                 IGameModel model = game.Get<IGameModel>();
                 IPlayerModel player = game.Get<IPlayerModel>();
                 int coins = player.Coin;
+                // The level's first start is no respawn.
+                Assert.False(game.Car.GetComponent<Animation>().isPlaying);
                 Fail(game, FailType.FellDown);
 
                 Assert.Equal(GameElement.ContinuePanel, game.Get<IScreenModel>().Current);
@@ -162,9 +139,14 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("Jeep(Clone)"));
                 AssertAtTheCheckpoint(game);
                 Assert.Equal("2", game.Text("StartCountDown/TimerText"));
+                Assert.True(game.Car.GetComponent<Animation>().isPlaying);
                 game.Wait(2);
                 Assert.Equal(GameState.Playing, model.State);
-                Assert.True(game.Get<IVehicleModel>().Vehicle.GetComponent<EVP.VehicleController>().enabled);
+                Assert.True(game.Car.GetComponent<EVP.VehicleController>().enabled);
+                // The respawn effect ends with the car's body shown.
+                game.Wait(6);
+                Assert.False(game.Car.GetComponent<Animation>().isPlaying);
+                Assert.True(game.Car.transform.Find("Body").gameObject.activeSelf);
 
                 // The checkpoint continues once a run: the next fall ends on the fail screen.
                 Fail(game, FailType.FellDown);
@@ -186,8 +168,8 @@ namespace Game.Tests
                 game.Wait(2);
                 Assert.Equal(GameElement.ContinuePanel, game.Get<IScreenModel>().Current);
                 game.Wait(2);
-                Assert.Equal(1, Logged("[GoogleMobileAds] RewardBasedVideoAd.Show"));
-                Assert.Equal(1, Logged("[Firebase] LogEvent checkpointVideoClicked"));
+                Assert.Equal(1, game.Logged("[GoogleMobileAds] RewardBasedVideoAd.Show"));
+                Assert.Equal(1, game.Logged("[Firebase] LogEvent checkpointVideoClicked"));
                 Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(coins, game.Get<IPlayerModel>().Coin);
                 AssertAtTheCheckpoint(game);
@@ -200,16 +182,19 @@ namespace Game.Tests
         {
             using (GameHost game = GameHost.InALevel())
             {
-                typeof(Ads).GetField("lastAdTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
+                GameHost.NoAdShownYet();
                 game.Do("enter TimerStarter");
                 Fail(game, FailType.FellDown);
                 Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
+                Assert.Equal(FailType.FellDown, game.Get<IGameModel>().FailType);
+                Assert.Equal("explosionIcon", game.Find("FailScreen(Clone)/Panel/Icon").GetComponent<Image>().sprite.name);
+                Assert.Equal("You fell!", game.Text("FailScreen(Clone)/Panel/TitleLabel"));
 
                 game.Do("tap FailScreen(Clone)/Panel/SettingsButton");
                 game.Wait(1);
                 Assert.Equal(GameElement.SettingsScreen, game.Get<IScreenModel>().Current);
-                Assert.Equal(1, Logged("[GoogleMobileAds] InterstitialAd.Show"));
-                Assert.Equal(1, Logged("[Firebase] LogEvent failGameInterstitialSeen"));
+                Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
+                Assert.Equal(1, game.Logged("[Firebase] LogEvent failGameInterstitialSeen"));
                 game.Do("tap CloseButton");
                 game.Wait(4);
                 Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
@@ -217,7 +202,7 @@ namespace Game.Tests
                 // Within the minute the retry shows no other interstitial.
                 game.Do("tap RetryButton");
                 game.Wait(3);
-                Assert.Equal(1, Logged("[GoogleMobileAds] InterstitialAd.Show"));
+                Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
                 Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
                 Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
@@ -242,12 +227,12 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The other fail types than the fall (above).</summary>
         [Theory]
-        [InlineData(FailType.FellDown, "explosionIcon", "You fell!")]
         [InlineData(FailType.Exploded, "explosionIcon", "Exploded!")]
         [InlineData(FailType.Stuck, "damagedIcon", "Stuck!")]
         [InlineData(FailType.TimeisUp, null, "Time is up!")]
-        public void EachFailTypeHasItsIconAndTitle(FailType type, string icon, string title)
+        public void EachOtherFailTypeHasItsIconAndTitle(FailType type, string icon, string title)
         {
             using (GameHost game = GameHost.InALevel())
             {
@@ -310,7 +295,7 @@ namespace Game.Tests
                 game.Do("tap TimeIsUp(Clone)/WatchButton");
                 game.Wait(4);
                 Assert.Null(game.Find("TimeIsUp(Clone)"));
-                Assert.Equal(1, Logged("[Firebase] LogEvent timeIsUpVideoWatch"));
+                Assert.Equal(1, game.Logged("[Firebase] LogEvent timeIsUpVideoWatch"));
                 Assert.Equal(coins, game.Get<IPlayerModel>().Coin);
                 game.Wait(2);
                 Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
@@ -362,7 +347,7 @@ namespace Game.Tests
                 Assert.Null(game.Get<IGameModel>().LastCheckPoint);
                 Assert.False(game.Get<IGameModel>().CheckPointUsed);
                 Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
-                Assert.Equal(0, Logged("[Firebase] LogEvent checkpointVideoClicked"));
+                Assert.Equal(0, game.Logged("[Firebase] LogEvent checkpointVideoClicked"));
                 Assert.Empty(Engine.Errors);
             }
         }

@@ -7,7 +7,6 @@
  * interstitial after the levels beyond 3.
  */
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -17,8 +16,6 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Vo;
 using Firebase.RemoteConfig;
-using strange.extensions.context.impl;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -27,23 +24,11 @@ namespace Game.Tests
 {
     public class LevelFinishTests : IDisposable
     {
-        private readonly ConcurrentQueue<string> _log = new ConcurrentQueue<string>();
         private readonly int _rateUsEvery = GameConfig.ShowRateUsPanelAfterEveryLevel;
-
-        public LevelFinishTests()
-        {
-            Application.logMessageReceived += OnLog;
-        }
 
         public void Dispose()
         {
-            Application.logMessageReceived -= OnLog;
             GameConfig.ShowRateUsPanelAfterEveryLevel = _rateUsEvery;
-        }
-
-        private void OnLog(string condition, string stackTrace, LogType type)
-        {
-            _log.Enqueue(condition);
         }
 
         [Fact]
@@ -55,10 +40,9 @@ namespace Game.Tests
                 saves = game.SaveFolder;
                 IPlayerModel player = game.Get<IPlayerModel>();
                 int coins = player.Coin;
-                var sounds = new List<object>();
-                ((MVCSContext)Context.firstContext).dispatcher.AddListener(GameEvent.PlayAudio, (IEvent e) => sounds.Add(e.data));
+                List<object> sounds = game.Heard(GameEvent.PlayAudio);
 
-                Race(game, 3);
+                game.Race(3);
                 game.Wait(5);
 
                 Assert.Equal(GameElement.SuccessScreen, game.Get<IScreenModel>().Current);
@@ -105,7 +89,7 @@ namespace Game.Tests
             // coins (100) four times for a first two stars.
             using (var game = GameHost.InALevel())
             {
-                Race(game, seconds);
+                game.Race(seconds);
                 game.Wait(5);
 
                 Assert.Equal(stars.Count(s => s), game.Get<IPlayerModel>().Results[0].StarCount);
@@ -120,14 +104,14 @@ namespace Game.Tests
         {
             using (var game = GameHost.InALevel())
             {
-                Race(game, 3);
+                game.Race(3);
                 game.Wait(5);
                 float best = game.Get<IPlayerModel>().Results[0].ElapsedTime;
 
                 game.Do("tap RetryButton");
                 game.Wait(4);
                 Assert.Equal("Level 1", game.Text("HudScreen(Clone)/LevelLabel"));
-                Race(game, 36);
+                game.Race(36);
                 game.Wait(5);
 
                 // This run shows its two stars and, with three stars won before, no star bonus.
@@ -144,9 +128,9 @@ namespace Game.Tests
         [Fact]
         public void TheLastLevelEndsWithTheGameOverAlert()
         {
-            using (var game = InLevel(5))
+            using (var game = GameHost.InALevel(5))
             {
-                Race(game, 3);
+                game.Race(3);
                 game.Wait(6);
 
                 Assert.Null(game.Find("NextButton"));
@@ -169,16 +153,16 @@ namespace Game.Tests
         public void ThePickedLevelAsksWhetherThePlayerLikesTheGame(string answer, bool neverAskAgain)
         {
             string saves;
-            using (var game = InLevel(2))
+            using (var game = new GameHost())
             {
                 saves = game.SaveFolder;
-                // The remote config picks every second level (fetched as the garage fetches it when it opens).
+                // The remote config, fetched at the start, picks every second level.
                 FirebaseRemoteConfig.Published["ShowRateUsPanelAfterEveryLevel"] = "2";
-                game.Dispatch(GameEvent.FetchFirebase);
-                game.Wait(2);
+                game.Wait(5);
                 Assert.True(SpinWait.SpinUntil(() => GameConfig.ShowRateUsPanelAfterEveryLevel == 2, 2000));
+                game.PlayLevel(2);
 
-                Race(game, 3);
+                game.Race(3);
                 game.Wait(5);
                 Assert.NotNull(game.Find("RateUsFirstStep(Clone)"));
                 Assert.Null(game.Find("SuccessScreen(Clone)"));
@@ -208,55 +192,22 @@ namespace Game.Tests
         [InlineData(4, 1)]
         public void AnInterstitialFollowsTheFinishBeyondLevel3(int level, int interstitials)
         {
-            using (var game = InLevel(level))
+            using (var game = GameHost.InALevel(level))
             {
-                Race(game, 3);
+                game.Race(3);
                 game.Wait(6);
 
                 Assert.Equal(GameElement.SuccessScreen, game.Get<IScreenModel>().Current);
-                Assert.Equal(interstitials, Logged("[GoogleMobileAds] InterstitialAd.Show"));
-                Assert.Equal(interstitials, Logged("[Firebase] LogEvent endGameInterstitialSeen"));
+                Assert.Equal(interstitials, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
+                Assert.Equal(interstitials, game.Logged("[Firebase] LogEvent endGameInterstitialSeen"));
                 Assert.Empty(Engine.Errors);
             }
-        }
-
-        /// <summary>The game in a level of a player who has won the levels before it (three stars each).</summary>
-        private static GameHost InLevel(int level)
-        {
-            string saves;
-            using (GameHost first = GameHost.AtTheGarage())
-            {
-                IPlayerModel player = first.Get<IPlayerModel>();
-                for (int i = 1; i < level; i++)
-                {
-                    player.AddResult(new LevelResultVo(i) { StarCount = 3, ElapsedTime = 20 });
-                }
-                player.LastLevelIndex = level;
-                player.NextLevelIndex = level;
-                player.LastPlayedLevel = level - 1;
-                first.Quit();
-                saves = first.SaveFolder;
-            }
-            return GameHost.InALevel(saves);
-        }
-
-        /// <summary>The car passes the start trigger, drives for that long and reaches the finish line.</summary>
-        private static void Race(GameHost game, float seconds)
-        {
-            game.Do("enter TimerStarter");
-            game.Wait(seconds);
-            game.Do("enter FinishLine(Clone)");
         }
 
         /// <summary>The stars that came in (their animation holds): left, middle, right.</summary>
         private static bool[] StarsShown(GameHost game)
         {
             return new[] { "StarLeft", "StarMiddle", "StarRight" }.Select(s => game.Find(s).GetComponent<Animation>().isPlaying).ToArray();
-        }
-
-        private int Logged(string start)
-        {
-            return _log.Count(line => line.StartsWith(start));
         }
     }
 }

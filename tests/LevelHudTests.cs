@@ -1,16 +1,15 @@
 /*
- * The race's HUD and controls: the level, the time counting down from the start trigger (hurrying at
- * 10 s) and the coins; the camera button; settings from the HUD and back; the pedals, steering and
- * nitro setting the car controller's inputs from held fingers and keys, the brake reversing when the
- * car is slow, the nitro tank emptying and refilling, and each control type's layout.
+ * The race's HUD and controls: the player's coins and the time counting down from the start trigger,
+ * hurrying at 10 s (the collected coins are in LevelPickUpTests); the camera button; settings from the
+ * HUD and back; the pedals, steering and nitro setting the car controller's inputs from held fingers
+ * and keys, the brake reversing when the car is slow (the car's brake or reverse lamps lit), the
+ * nitro tank emptying and refilling (the car's exhaust flaming while it burns), and each control
+ * type's layout.
  */
-using System.Collections.Generic;
 using Assets.Scripts.Behaviour;
 using Assets.Scripts.Enum;
-using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using EVP;
-using strange.extensions.context.impl;
 using UnityEngine;
 using Xunit;
 
@@ -18,25 +17,12 @@ namespace Game.Tests
 {
     public class LevelHudTests
     {
-        private const string Car = "LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)";
-
         [Fact]
-        public void HudShowsLevelTimeAndCoinsAndHurriesAtTenSeconds()
+        public void HudShowsTheCoinsAndTheTimeHurryingAtTenSeconds()
         {
             using (var game = GameHost.InALevel())
             {
-                IGameModel model = game.Get<IGameModel>();
-                Assert.Equal("Level 1", game.Text("LevelLabel"));
                 Assert.Equal(game.Get<IPlayerModel>().Coin.ToString(), game.Text("CoinLabel"));
-                game.Wait(1);
-                Assert.Equal("45", game.Text("TimeLabelSeconds"));
-
-                // A coin picked up: the HUD counts the collected coins up to the coins it is worth.
-                model.LastResult.CollectedCoin = 2;
-                game.Dispatch(GameEvent.CoinChanged);
-                game.Wait(1);
-                Assert.Equal("20", game.Text("CollectedCoinLabel"));
-
                 game.Do("enter TimerStarter");
                 game.Wait(30);
                 Assert.Equal("15", game.Text("TimeLabelSeconds"));
@@ -57,7 +43,7 @@ namespace Game.Tests
             {
                 var camera = Camera.main.GetComponent<VehicleCameraController>();
                 Assert.Equal(VehicleCameraController.Mode.SmoothFollow, camera.mode);
-                Assert.Same(game.Find(Car).transform, camera.target);
+                Assert.Same(game.Car.transform, camera.target);
 
                 game.Do("tap ChangeCameraButton");
                 Assert.Equal(CameraMode.Top, game.Get<IVehicleModel>().CameraMode);
@@ -69,7 +55,7 @@ namespace Game.Tests
                 Assert.Equal(CameraMode.Follow, game.Get<IPlayerModel>().Settings.CameraMode);
                 Assert.Equal(VehicleCameraController.Mode.SmoothFollow, camera.mode);
                 // The follow camera sits behind the car at the car's view distance.
-                Vector3 car = game.Find(Car).transform.position;
+                Vector3 car = game.Car.transform.position;
                 Assert.InRange(Vector3.Distance(camera.transform.position, car), 3f, 6f);
                 Assert.True(camera.transform.position.z < car.z);
                 Assert.Empty(Engine.Errors);
@@ -102,7 +88,7 @@ namespace Game.Tests
         {
             using (var game = GameHost.InALevel())
             {
-                VehicleController car = game.Find(Car).GetComponent<VehicleController>();
+                VehicleController car = game.Car.GetComponent<VehicleController>();
                 game.Do("hold GasPedal");
                 Assert.Equal(1f, car.throttleInput);
                 Assert.True(game.Find("GasPedal/Pressed").activeSelf);
@@ -127,7 +113,7 @@ namespace Game.Tests
         {
             using (var game = GameHost.InALevel())
             {
-                VehicleController car = game.Find(Car).GetComponent<VehicleController>();
+                VehicleController car = game.Car.GetComponent<VehicleController>();
                 game.Do("hold W");
                 game.Wait(0.5f);
                 Assert.Equal(1f, car.throttleInput);
@@ -149,12 +135,15 @@ namespace Game.Tests
         [Theory]
         [InlineData(0f, true)]
         [InlineData(10f, false)]
-        public void BrakeReversesWhenTheCarIsSlow(float speed, bool reverses)
+        public void BrakeReversesWhenTheCarIsSlowAndLightsItsLamps(float speed, bool reverses)
         {
             using (var game = GameHost.InALevel())
             {
-                GameObject go = game.Find(Car);
+                GameObject go = game.Car;
                 VehicleController car = go.GetComponent<VehicleController>();
+                GameObject brakeLamps = go.transform.Find("BrakeLamps").gameObject;
+                GameObject rearLamps = go.transform.Find("RearLamps").gameObject;
+                // The speed the car's physics would have given it (the stand-in moves nothing by itself).
                 go.GetComponent<Rigidbody>().velocity = go.transform.forward * speed;
 
                 game.Do("hold BrakePedal");
@@ -162,31 +151,38 @@ namespace Game.Tests
                 Assert.Equal(reverses, car.reverseMode);
                 Assert.Equal(reverses ? -1f : 0f, car.throttleInput);
                 Assert.Equal(reverses ? 0f : 1f, car.brakeInput);
+                Assert.Equal(reverses, rearLamps.activeSelf);
+                Assert.Equal(!reverses, brakeLamps.activeSelf);
 
                 game.Do("release BrakePedal");
                 Assert.False(car.reverseMode);
                 Assert.Equal(0f, car.throttleInput);
                 Assert.Equal(0f, car.brakeInput);
+                Assert.False(rearLamps.activeSelf);
+                Assert.False(brakeLamps.activeSelf);
                 Assert.Empty(Engine.Errors);
             }
         }
 
         [Fact]
-        public void NosTankEmptiesWhileHeldAndRefills()
+        public void NosTankEmptiesWhileHeldFlamingTheExhaustAndRefills()
         {
             using (var game = GameHost.InALevel())
             {
-                VehicleController car = game.Find(Car).GetComponent<VehicleController>();
+                VehicleController car = game.Car.GetComponent<VehicleController>();
+                var exhaust = game.Car.GetComponentInChildren<CarExhaustControllerView>();
                 var tank = game.Find("NosSlider").GetComponent<UnityEngine.UI.Slider>();
                 game.Wait(2);
                 Assert.Equal(car.nosTankCapacity, tank.maxValue);
                 Assert.True(tank.value >= tank.maxValue);
                 Assert.True(game.Find("NosButton/FullNosBackground").activeSelf);
 
-                List<object> exhaust = Listen(CarExhaustEvents.RequestPlayExhaustAnim, CarExhaustEvents.RequestStopExhaustAnim);
                 game.Do("hold NosButton");
                 Assert.Equal(1f, car.nosInput);
-                Assert.Equal(new object[] { CarExhaustEvents.RequestPlayExhaustAnim }, exhaust);
+                game.Wait(0.2f);
+                Assert.True(exhaust.burstSoundFX.isPlaying);
+                Assert.True(exhaust.flameLoopSoundFX.isPlaying);
+                Assert.All(exhaust.particles, p => Assert.Equal(0.4f, p.main.startLifetimeMultiplier));
                 for (int frames = 0; car.nosInput > 0f && frames < 60; frames++)
                 {
                     game.Wait(1 / 30f);
@@ -194,7 +190,7 @@ namespace Game.Tests
                 // The tank ran dry: the nitro stops by itself and can't start again below a quarter.
                 Assert.Equal(0f, car.nosInput);
                 Assert.True(tank.value < tank.maxValue * 0.25f);
-                Assert.Equal(CarExhaustEvents.RequestStopExhaustAnim, exhaust[1]);
+                Assert.False(exhaust.burstSoundFX.isPlaying);
                 game.Do("release NosButton");
                 game.Do("hold NosButton");
                 Assert.Equal(0f, car.nosInput);
@@ -204,12 +200,6 @@ namespace Game.Tests
                 Assert.True(tank.value >= tank.maxValue);
                 game.Do("hold NosButton");
                 Assert.Equal(1f, car.nosInput);
-
-                // The attract-NOS trigger shakes the button; a NOS pick-up plays its particles on it.
-                game.Dispatch(GameEvent.AttractNosButton);
-                game.Dispatch(CollectibleVfxEvents.NosCollected);
-                Assert.True(game.Find("NosButton").GetComponent<Animation>().isPlaying);
-                Assert.True(game.Find("NosParticles").GetComponent<ParticleSystem>().isPlaying);
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -224,7 +214,7 @@ namespace Game.Tests
         [InlineData(ControlType.F, "SteeringWheel", "hold A")]
         public void EachControlTypeShowsItsLayout(ControlType type, string control, params string[] steerLeft)
         {
-            using (var game = InALevelWith(type))
+            using (var game = GameHost.InALevel(controls: type))
             {
                 Assert.Equal(type, game.Get<IPlayerModel>().Settings.ControllerType);
                 GameObject layout = game.Find("ControlsContainer/Type" + type);
@@ -232,7 +222,7 @@ namespace Game.Tests
                 Assert.Single(game.Find("ControlsContainer").GetComponentsInChildren<Transform>(false), t => t.name.StartsWith("Type"));
                 Assert.NotNull(game.Find("Type" + type + "/" + control));
 
-                VehicleController car = game.Find(Car).GetComponent<VehicleController>();
+                VehicleController car = game.Car.GetComponent<VehicleController>();
                 foreach (string line in steerLeft ?? new string[0])
                 {
                     game.Do(line);
@@ -250,35 +240,6 @@ namespace Game.Tests
                     game.Do(line.StartsWith("hold ") ? "release " + line.Substring(5) : line.StartsWith("tilt ") ? "tilt 0" : "");
                 }
             }
-        }
-
-        /// <summary>The events of the keys heard on the game's dispatcher from now on, in order.</summary>
-        private static List<object> Listen(params object[] keys)
-        {
-            var heard = new List<object>();
-            foreach (object key in keys)
-            {
-                ((MVCSContext)Context.firstContext).dispatcher.AddListener(key, () => heard.Add(key));
-            }
-            return heard;
-        }
-
-        /// <summary>Into level 1 as InALevel, choosing the control type on the first play's select-control screen.</summary>
-        private static GameHost InALevelWith(ControlType type)
-        {
-            GameHost game = GameHost.AtTheGarage();
-            game.Do("tap NextButton");
-            game.Wait(3);
-            game.Do("tap PlayButton");
-            game.Wait(1);
-            int steps = ((int)type - (int)game.Get<IPlayerModel>().Settings.ControllerType + 6) % 6;
-            for (int i = 0; i < steps; i++)
-            {
-                game.Do("tap NextControlButton");
-            }
-            game.Do("tap ConfirmControlButton");
-            game.Wait(3);
-            return game;
         }
     }
 }

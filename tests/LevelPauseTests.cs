@@ -7,15 +7,11 @@
  * interstitial shows once a minute.
  */
 using System;
-using System.Collections.Concurrent;
-using System.Linq;
-using System.Reflection;
 using Assets.Scripts.Behaviour;
 using Assets.Scripts.Config;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
 using EVP;
-using NordeTia;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,30 +20,13 @@ namespace Game.Tests
 {
     public class LevelPauseTests : IDisposable
     {
-        private readonly ConcurrentQueue<string> _log = new ConcurrentQueue<string>();
         private readonly float[] _tuning = { GameConfig.MaxSpeedForward, GameConfig.TireFriction, GameConfig.AccelerometerSensitivity };
-
-        public LevelPauseTests()
-        {
-            Application.logMessageReceived += OnLog;
-        }
 
         public void Dispose()
         {
-            Application.logMessageReceived -= OnLog;
             GameConfig.MaxSpeedForward = _tuning[0];
             GameConfig.TireFriction = _tuning[1];
             GameConfig.AccelerometerSensitivity = _tuning[2];
-        }
-
-        private void OnLog(string condition, string stackTrace, LogType type)
-        {
-            _log.Enqueue(condition);
-        }
-
-        private int Logged(string start)
-        {
-            return _log.Count(line => line.StartsWith(start));
         }
 
         // Level 1's race with its clock running, then the HUD's Pause.
@@ -68,7 +47,7 @@ namespace Game.Tests
 
         private static bool EngineOn(GameHost game)
         {
-            return game.Get<IVehicleModel>().Vehicle.GetComponent<VehicleAudio>().enabled;
+            return game.Car.GetComponent<VehicleAudio>().enabled;
         }
 
         [Fact]
@@ -136,7 +115,7 @@ namespace Game.Tests
                 Assert.Equal(45f, model.RemainingTime);
                 Assert.Equal("45", game.Text("TimeLabelSeconds"));
                 Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
-                Assert.Equal(1, Logged("[Firebase] LogEvent levelRestart"));
+                Assert.Equal(1, game.Logged("[Firebase] LogEvent levelRestart"));
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -153,7 +132,7 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("GarageScreen(Clone)"));
                 Assert.Null(game.Find("LevelBootstrap"));
                 Assert.Equal(1f, Time.timeScale);
-                Assert.Equal(1, Logged("[Firebase] LogEvent levelQuitMainMenu"));
+                Assert.Equal(1, game.Logged("[Firebase] LogEvent levelQuitMainMenu"));
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -185,8 +164,8 @@ namespace Game.Tests
                 Assert.Equal("tr", player.Settings.Language);
                 Assert.Equal("TÜRKÇE", game.Text("LanguageLabel"));
                 // Changed in a race, the volume is logged as an in-game setting.
-                Assert.NotEqual(0, Logged("[Firebase] LogEvent volumeSettingsChangedInGame"));
-                Assert.Equal(0, Logged("[Firebase] LogEvent volumeSettingsChangedMainMenu"));
+                Assert.NotEqual(0, game.Logged("[Firebase] LogEvent volumeSettingsChangedInGame"));
+                Assert.Equal(0, game.Logged("[Firebase] LogEvent volumeSettingsChangedMainMenu"));
 
                 game.Do("tap CloseButton");
                 game.Wait(1);
@@ -242,9 +221,12 @@ namespace Game.Tests
         {
             using (var game = GameHost.InALevel())
             {
+                // A fall after the checkpoint, and its continue paid for: the race restarts with the countdown.
                 game.Do("enter TimerStarter");
-                // The countdown as a checkpoint continue starts it, under the HUD.
-                game.Dispatch(TimerEvents.RequestRSGTimer);
+                game.Do("enter CheckPoint(Clone)");
+                game.Do("enter FailPlane");
+                game.Wait(3);
+                game.Do("tap PayButton");
                 game.Wait(0.2f);
                 Assert.Equal("3", game.Text("StartCountDown/TimerText"));
 
@@ -272,14 +254,13 @@ namespace Game.Tests
         {
             using (var game = GameHost.InALevel())
             {
-                // No interstitial yet in this run of the game (the clock is static).
-                typeof(Ads).GetField("lastAdTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
+                GameHost.NoAdShownYet();
 
                 Pause(game);
                 game.Wait(4);
-                Assert.Equal(1, Logged("[GoogleMobileAds] InterstitialAd.Show"));
-                Assert.Equal(1, Logged("#MC_Stunt# : [INFO] => AdService/Interstitial/Admob : Ad Closed"));
-                Assert.Equal(1, Logged("[Firebase] LogEvent pauseGameInterstitialSeen"));
+                Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
+                Assert.Equal(1, game.Logged("#MC_Stunt# : [INFO] => AdService/Interstitial/Admob : Ad Closed"));
+                Assert.Equal(1, game.Logged("[Firebase] LogEvent pauseGameInterstitialSeen"));
 
                 // Paused again within the minute: no ad.
                 game.Do("tap ResumeButton");
@@ -287,8 +268,8 @@ namespace Game.Tests
                 Pause(game);
                 game.Wait(4);
                 Assert.Equal(GameElement.PauseScreen, game.Get<IScreenModel>().Current);
-                Assert.Equal(1, Logged("[GoogleMobileAds] InterstitialAd.Show"));
-                Assert.Equal(1, Logged("[Firebase] LogEvent pauseGameInterstitialSeen"));
+                Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
+                Assert.Equal(1, game.Logged("[Firebase] LogEvent pauseGameInterstitialSeen"));
                 Assert.Empty(Engine.Errors);
             }
         }

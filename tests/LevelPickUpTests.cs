@@ -2,8 +2,9 @@
  * Level play, pick-ups and level entities: the car (the Player's `enter`) picking a coin (counted, its
  * particle, the HUD's collected coins), a NOS pick-up (its particles, NosCollected for the tank), a timer
  * pick-up (+5 s, the bonus text, the hurry stopped or not) and a fix item (the car's damage lowered); and,
- * in level 2, the accelerator strip, the boxes, the attract-NOS trigger, the rock fall, the fragile fence
- * (too slow a hit leaves it whole) and the balloon's drop and mark (the car slips on it).
+ * in level 2, the accelerator strip, the boxes, the attract-NOS trigger (the NOS button shaken), the
+ * rock fall, the fragile fence (too slow a hit leaves it whole) and the balloon's drop and mark (the
+ * car slips on it).
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +15,6 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Vo;
 using EVP;
-using strange.extensions.context.impl;
 using UnityEngine;
 using Xunit;
 
@@ -22,46 +22,12 @@ namespace Game.Tests
 {
     public class LevelPickUpTests
     {
-        /// <summary>The events of these keys that reach the main context, with their data.</summary>
-        private static List<object> Heard(params object[] keys)
-        {
-            var heard = new List<object>();
-            var dispatcher = ((MVCSContext)Context.firstContext).dispatcher;
-            foreach (object key in keys)
-            {
-                dispatcher.AddListener(key, e => heard.Add(e.data ?? e.type));
-            }
-            return heard;
-        }
-
-        /// <summary>Level 2 (the one with the entities) opened after level 1 was won, through the level screen's Play.</summary>
-        private static GameHost InLevel2()
-        {
-            GameHost game = GameHost.AtTheGarage();
-            IPlayerModel player = game.Get<IPlayerModel>();
-            player.AddResult(new LevelResultVo(1) { StarCount = 3, ElapsedTime = 30f });
-            player.LastLevelIndex = player.NextLevelIndex = 2;
-            player.LastPlayedLevel = 1;
-            player.Settings.ControlTypeSelected = true;
-            game.Do("tap NextButton");
-            game.Wait(3);
-            game.Do("tap LevelButton_2");
-            game.Do("tap PlayButton");
-            game.Wait(4);
-            return game;
-        }
-
-        private static GameObject Car()
-        {
-            return GameObject.FindGameObjectWithTag("Player");
-        }
-
         [Fact]
         public void CoinsAreCountedWithTheirParticleAndShownOnTheHud()
         {
             using (var game = GameHost.InALevel())
             {
-                List<object> heard = Heard(GameEvent.PlayAudio);
+                List<object> heard = game.Heard(GameEvent.PlayAudio);
                 game.Do("enter CoinModel");
                 game.Wait(1);
                 game.Do("enter CoinModel");
@@ -70,7 +36,7 @@ namespace Game.Tests
                 Assert.Equal(2, game.Get<IGameModel>().LastResult.CollectedCoin);
                 Assert.Equal(2, game.Find("CoinParticles").GetComponent<ParticleSystem>().particleCount);
                 Assert.Equal("20", game.Text("CollectedCoinLabel"));
-                Assert.Equal(1, game.Find("LevelContainer").GetComponentsInChildren<CoinView>().Length);
+                Assert.Single(game.Find("LevelContainer").GetComponentsInChildren<CoinView>());
                 Assert.Equal(new object[] { AudioClipType.PickCoin, AudioClipType.PickCoin }, heard);
                 Assert.Empty(Engine.Errors);
             }
@@ -81,7 +47,7 @@ namespace Game.Tests
         {
             using (var game = GameHost.InALevel())
             {
-                List<object> heard = Heard(GameEvent.NosCollected, CollectibleVfxEvents.NosCollected);
+                List<object> heard = game.Heard(GameEvent.NosCollected, CollectibleVfxEvents.NosCollected);
                 game.Do("enter NosPickUp(Clone)");
                 game.Wait(0.5f);
 
@@ -122,10 +88,10 @@ namespace Game.Tests
         {
             using (var game = GameHost.InALevel())
             {
-                game.Get<IGameModel>().RemainingTime = remaining;
-                game.Wait(0.2f);
+                game.Do("enter TimerStarter");
+                game.Wait(45 - remaining);
                 Assert.True(game.Find("TimeLabelSeconds").GetComponent<Animation>().IsPlaying("TimerHurry"));
-                List<object> heard = Heard(GameEvent.StopAudio);
+                List<object> heard = game.Heard(GameEvent.StopAudio);
 
                 game.Do("enter TimerPickUp(Clone)");
 
@@ -142,7 +108,7 @@ namespace Game.Tests
                 IPlayerModel player = game.Get<IPlayerModel>();
                 VehicleStateVo state = player.GetVehicleById(game.Get<IVehicleModel>().CurrentVehicle.Id);
                 state.Damage = 5;
-                List<object> heard = Heard(GameEvent.FixItemCollected);
+                List<object> heard = game.Heard(GameEvent.FixItemCollected);
 
                 game.Do("enter FixItemModel");
                 game.Wait(1);
@@ -186,11 +152,11 @@ namespace Game.Tests
         [Fact]
         public void TheRoadsEntitiesSpeedTheCarKnockTheBoxesDropTheRocksAndPointAtTheNos()
         {
-            using (var game = InLevel2())
+            using (var game = GameHost.InALevel(2))
             {
                 Assert.Equal(2, game.Get<ILevelModel>().CurrentLevel.Id);
-                Rigidbody car = Car().GetComponent<Rigidbody>();
-                List<object> heard = Heard(GameEvent.AttractNosButton);
+                Rigidbody car = game.Car.GetComponent<Rigidbody>();
+                List<object> heard = game.Heard(GameEvent.AttractNosButton);
 
                 game.Do("enter AcceleratorRoad(Clone)");
                 Assert.Equal(5f, car.velocity.magnitude, 3);
@@ -202,6 +168,7 @@ namespace Game.Tests
                 game.Do("enter AttractNosTrigger(Clone)");
                 game.Do("enter AttractNosTrigger(Clone)");
                 Assert.Equal(new object[] { GameEvent.AttractNosButton }, heard);
+                Assert.True(game.Find("NosButton").GetComponent<Animation>().isPlaying);
 
                 GameObject rockFall = game.Find("RockFall(Clone)");
                 game.Do("enter RockFall(Clone)");
@@ -216,10 +183,10 @@ namespace Game.Tests
         [Fact]
         public void TheFragileFenceBreaksOnlyUnderAFastCar()
         {
-            using (var game = InLevel2())
+            using (var game = GameHost.InALevel(2))
             {
                 GameObject fence = game.Find("FragileFence(Clone)");
-                List<object> heard = Heard(GameEvent.PlayAudio);
+                List<object> heard = game.Heard(GameEvent.PlayAudio);
 
                 // One speed-up strip is not fast enough for it, two are.
                 game.Do("enter AcceleratorRoad(Clone)");
@@ -242,12 +209,12 @@ namespace Game.Tests
         [Fact]
         public void TheBalloonsDropLeavesAMarkOnTheRoadThatTheCarSlipsOn()
         {
-            using (var game = InLevel2())
+            using (var game = GameHost.InALevel(2))
             {
                 GameObject balloon = game.Find("Balloon(Clone)");
                 GameObject road = game.Find("LevelContainer").GetComponentsInChildren<Transform>()
                     .Last(t => t.name == "1_2(Clone)").gameObject;
-                VehicleController controller = Car().GetComponent<VehicleController>();
+                VehicleController controller = game.Car.GetComponent<VehicleController>();
                 float grip = controller.tireFriction;
 
                 // The balloon's clip lets the drop go; the drop lands on the road (the host's collision).

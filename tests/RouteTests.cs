@@ -16,7 +16,6 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Vo;
 using Assets.Scripts.View.Menu.Level;
-using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -65,18 +64,6 @@ namespace Game.Tests
             return new[] { marker.Star1, marker.Star2, marker.Star3 }.Count(s => s.gameObject.activeSelf);
         }
 
-        /// <summary>The events of these keys that reach the main context, in order.</summary>
-        private static List<object> Heard(params object[] keys)
-        {
-            var heard = new List<object>();
-            var dispatcher = ((MVCSContext)Context.firstContext).dispatcher;
-            foreach (object key in keys)
-            {
-                dispatcher.AddListener(key, e => heard.Add(e.data ?? e.type));
-            }
-            return heard;
-        }
-
         [Fact]
         public void NextOnTheGarageSavesAndOpensTheRouteSceneWithTheLevelScreen()
         {
@@ -111,7 +98,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { false, false, false, true, true }, new[] { 1, 2, 3, 4, 5 }.Select(level => Locked(game, level)));
                 Assert.True(Marker(game, 3).Selected);
                 Assert.Equal(3, game.Get<ILevelModel>().CurrentLevelIndex);
-                List<object> heard = Heard(GameEvent.LevelChange);
+                List<object> heard = game.Heard(GameEvent.LevelChange);
 
                 game.Do("tap LevelButton_1");
 
@@ -132,7 +119,7 @@ namespace Game.Tests
         {
             using (var game = AtTheRoute())
             {
-                List<object> heard = Heard(GameEvent.PlayAudio, GameEvent.LevelChange);
+                List<object> heard = game.Heard(GameEvent.PlayAudio, GameEvent.LevelChange);
 
                 game.Do("tap LevelButton_3");
 
@@ -230,7 +217,7 @@ namespace Game.Tests
             using (var game = AtTheRoute((player, levels) => { Won(3, 3)(player, levels); player.Settings.ControlTypeSelected = true; }))
             {
                 game.Do("tap LevelButton_2");
-                List<object> heard = Heard(GameEvent.LevelLoadingStarted, GameEvent.SaveGame, GameEvent.LoadLevel);
+                List<object> heard = game.Heard(GameEvent.LevelLoadingStarted, GameEvent.SaveGame, GameEvent.LoadLevel);
 
                 game.Do("tap PlayButton");
 
@@ -252,7 +239,7 @@ namespace Game.Tests
         {
             using (var game = AtTheRoute())
             {
-                List<object> heard = Heard(GameEvent.LoadLevel, ScreenEvent.ChangeScreen);
+                List<object> heard = game.Heard(GameEvent.LoadLevel, ScreenEvent.ChangeScreen);
 
                 game.Do("tap PlayButton");
 
