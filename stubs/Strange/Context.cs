@@ -267,7 +267,7 @@ namespace strange.extensions.context.impl
                     _pending.Remove(view);
                     continue;
                 }
-                IContext context = ContextOf(view);
+                IContext context = ContextOf(view, false);
                 if (context != null)
                 {
                     _pending.Remove(view);

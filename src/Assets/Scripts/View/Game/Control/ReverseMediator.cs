@@ -23,8 +23,6 @@ namespace Assets.Scripts.View.Game.Control {
 
         private bool _forward;
 
-        private bool _reversing;
-
         public override void OnRegister() {
             view.dispatcher.AddListener(GameEvent.Reverse, OnReverse);
             dispatcher.AddListener(GameEvent.Forward, OnForward);
@@ -53,21 +51,6 @@ namespace Assets.Scripts.View.Game.Control {
         
         [UsedImplicitly]
         private void Update() {
-            if (gameModel.State != Enum.GameState.Playing || _controller == null) {
-                return;
-            }
-
-            // The reverse pedal drives backwards while it is held and the throttle is not.
-            bool reversing = view.State && !_forward;
-            if (reversing) {
-                _controller.reverseMode = true;
-                _controller.throttleInput = -1f;
-            }
-            else if (_reversing) {
-                _controller.reverseMode = false;
-                _controller.throttleInput = 0f;
-            }
-            _reversing = reversing;
         }
 
         public override void OnRemove() {
