@@ -178,11 +178,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AFailWithNoCheckpointShowsTheFailScreenWithSettingsAndRetryAndItsInterstitialOnceAMinute()
+        public void AFailWithNoCheckpointShowsTheFailScreenWhoseRetryStartsOver()
         {
             using (GameHost game = GameHost.InALevel())
             {
-                GameHost.NoAdShownYet();
                 game.Do("enter TimerStarter");
                 Fail(game, FailType.FellDown);
                 Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
@@ -190,23 +189,34 @@ namespace Game.Tests
                 Assert.Equal("explosionIcon", game.Find("FailScreen(Clone)/Panel/Icon").GetComponent<Image>().sprite.name);
                 Assert.Equal("You fell!", game.Text("FailScreen(Clone)/Panel/TitleLabel"));
 
-                game.Do("tap FailScreen(Clone)/Panel/SettingsButton");
-                game.Wait(1);
-                Assert.Equal(GameElement.SettingsScreen, game.Get<IScreenModel>().Current);
-                Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
-                Assert.Equal(1, game.Logged("[Firebase] LogEvent failGameInterstitialSeen"));
-                game.Do("tap CloseButton");
-                game.Wait(4);
-                Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
-
-                // Within the minute the retry shows no other interstitial.
                 game.Do("tap RetryButton");
                 game.Wait(3);
-                Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
                 Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
                 Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
                 Assert.Equal("45", game.Text("TimeLabelSeconds"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheFailScreenShowsAnInterstitialOnlyOnceAMinute()
+        {
+            using (GameHost game = GameHost.InALevel())
+            {
+                GameHost.NoAdShownYet();
+                Fail(game, FailType.FellDown);
+                game.Do("tap RetryButton");
+                game.Wait(4);
+                Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
+                Assert.Equal(1, game.Logged("[Firebase] LogEvent failGameInterstitialSeen"));
+
+                // Failed again within the minute: its Settings shows no ad.
+                Fail(game, FailType.FellDown);
+                game.Do("tap FailScreen(Clone)/Panel/SettingsButton");
+                game.Wait(1);
+                Assert.Equal(GameElement.SettingsScreen, game.Get<IScreenModel>().Current);
+                Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -304,30 +314,24 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void WithTooFewCoinsNeitherPayButtonWorks()
+        [Theory]
+        [InlineData(FailType.FellDown, "ContinuePanel(Clone)", "PayButton")]
+        [InlineData(FailType.TimeisUp, "TimeIsUp(Clone)", "BuyTimeButton")]
+        public void WithTooFewCoinsThePayButtonDoesNothing(FailType type, string offer, string button)
         {
             using (GameHost game = PastTheCheckpoint())
             {
                 IPlayerModel player = game.Get<IPlayerModel>();
-                player.Coin = GameConfig.checkPointContinuePrice - 1;
-                Fail(game, FailType.FellDown);
-                Assert.False(Interactable(game, "PayButton"));
-                game.Do("tap PayButton");
-                game.Wait(1);
-                Assert.Equal(GameElement.ContinuePanel, game.Get<IScreenModel>().Current);
+                int coins = (type == FailType.FellDown ? GameConfig.checkPointContinuePrice : GameConfig.TimeIsUpContinuePrice) - 1;
+                player.Coin = coins;
+                // The fall ends on the continue panel; time running out from the start trigger on the time-is-up popup.
+                Fail(game, type);
+                Assert.False(Interactable(game, offer + "/" + button));
 
-                // Retry starts over without the checkpoint; there time runs out.
-                game.Do("tap ContinuePanel(Clone)/RetryButton");
-                game.Wait(3);
-                Assert.Null(game.Get<IGameModel>().LastCheckPoint);
-                game.Do("enter TimerStarter");
-                player.Coin = GameConfig.TimeIsUpContinuePrice - 1;
-                RunOutOfTime(game);
-                Assert.False(Interactable(game, "BuyTimeButton"));
-                game.Do("tap BuyTimeButton");
-                Assert.NotNull(game.Find("TimeIsUp(Clone)"));
-                Assert.Equal(GameConfig.TimeIsUpContinuePrice - 1, player.Coin);
+                game.Do("tap " + offer + "/" + button);
+                game.Wait(1);
+                Assert.NotNull(game.Find(offer));
+                Assert.Equal(coins, player.Coin);
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -353,6 +357,7 @@ namespace Game.Tests
         }
 
         [Theory]
+        [InlineData(FailType.FellDown, "ContinuePanel(Clone)/RetryButton", GameElement.HudScreen)]
         [InlineData(FailType.FellDown, "ContinuePanel(Clone)/CloseButton", GameElement.GarageScreen)]
         [InlineData(FailType.TimeisUp, "TimeIsUp(Clone)/RetryButton", GameElement.HudScreen)]
         [InlineData(FailType.TimeisUp, "TimeIsUp(Clone)/CloseButton", GameElement.GarageScreen)]

@@ -1,10 +1,10 @@
 /*
  * The race's HUD and controls: the player's coins and the time counting down from the start trigger,
- * hurrying at 10 s (the collected coins are in LevelPickUpTests); the camera button; settings from the
- * HUD and back; the pedals, steering and nitro setting the car controller's inputs from held fingers
- * and keys, the brake reversing when the car is slow (the car's brake or reverse lamps lit), the
- * nitro tank emptying and refilling (the car's exhaust flaming while it burns), and each control
- * type's layout.
+ * hurrying at 10 s (the collected coins are in LevelPickUpTests); the camera button; the pedals,
+ * steering and nitro setting the car controller's inputs from held fingers and keys, the brake
+ * reversing when the car is slow (the car's brake or reverse lamps lit), the nitro tank emptying and
+ * refilling (the car's exhaust flaming while it burns), and each control type, chosen on the first
+ * Play, showing its layout. The HUD's Settings is tested with the quality selector (LevelSceneTests).
  */
 using Assets.Scripts.Behaviour;
 using Assets.Scripts.Enum;
@@ -58,27 +58,6 @@ namespace Game.Tests
                 Vector3 car = game.Car.transform.position;
                 Assert.InRange(Vector3.Distance(camera.transform.position, car), 3f, 6f);
                 Assert.True(camera.transform.position.z < car.z);
-                Assert.Empty(Engine.Errors);
-            }
-        }
-
-        [Fact]
-        public void SettingsFromTheHudPauseAndGoBack()
-        {
-            using (var game = GameHost.InALevel())
-            {
-                IScreenModel screens = game.Get<IScreenModel>();
-                game.Do("tap SettingsButton");
-                game.Wait(1);
-                Assert.Equal(GameElement.SettingsScreen, screens.Current);
-                Assert.Equal(GameState.Pause, game.Get<IGameModel>().State);
-                // Close goes back to the screen the settings came from (the pause screen, whose Resume returns to the race).
-                GameElement before = screens.Previous;
-
-                game.Do("tap CloseButton");
-                game.Wait(1);
-                Assert.Equal(before, screens.Current);
-                Assert.Null(game.Find("SettingsScreen(Clone)"));
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -204,18 +183,21 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The layout of the chosen control type is shown, and its way of steering turns the car left.</summary>
+        /// <summary>The control type chosen on the first Play is kept and its layout shown, and its way of steering
+        /// turns the car left (C has no steering of its own; E's is B's, its nitro button is tested above).</summary>
         [Theory]
         [InlineData(ControlType.A, "TiltSteering", "tilt -1")]
         [InlineData(ControlType.B, "LeftButton", "hold LeftButton")]
         [InlineData(ControlType.C, "GasPedal", null)]
         [InlineData(ControlType.D, "SwipeArea", "hold SwipeArea", "drag -100 100")]
-        [InlineData(ControlType.E, "NosButton", "hold LeftButton")]
+        [InlineData(ControlType.E, "NosButton", null)]
         [InlineData(ControlType.F, "SteeringWheel", "hold A")]
         public void EachControlTypeShowsItsLayout(ControlType type, string control, params string[] steerLeft)
         {
             using (var game = GameHost.InALevel(controls: type))
             {
+                // Chosen on the first Play's select-control screen.
+                Assert.True(game.Get<IPlayerModel>().Settings.ControlTypeSelected);
                 Assert.Equal(type, game.Get<IPlayerModel>().Settings.ControllerType);
                 GameObject layout = game.Find("ControlsContainer/Type" + type);
                 Assert.NotNull(layout);

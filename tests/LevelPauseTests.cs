@@ -141,13 +141,14 @@ namespace Game.Tests
         public void TheSettingsFromPauseChangeAndSaveTheSettingsThenGoBack()
         {
             string saves;
+            int quality;
             using (var game = PausedInALevel())
             {
                 game.Do("tap SettingsButton");
                 game.Wait(1);
                 Assert.Equal(GameElement.SettingsScreen, game.Get<IScreenModel>().Current);
 
-                int quality = QualitySettings.GetQualityLevel();
+                quality = QualitySettings.GetQualityLevel();
                 game.Do("tap MuteButton");
                 Assert.Equal(0f, AudioListener.volume);
                 game.Do("slide MusicSlider 0.25");
@@ -181,7 +182,7 @@ namespace Game.Tests
                 IPlayerModel player = next.Get<IPlayerModel>();
                 Assert.Equal(0f, player.Settings.Volume);
                 Assert.Equal(0.25f, player.Settings.Music);
-                Assert.Equal(QualitySettings.GetQualityLevel(), player.Settings.Quality);
+                Assert.Equal(quality - 1, player.Settings.Quality);
                 Assert.Equal("tr", player.Settings.Language);
             }
         }

@@ -121,27 +121,26 @@ namespace Game.Tests
             }
         }
 
-        [Theory]
-        [InlineData("CoinModel")]
-        [InlineData("NosPickUp(Clone)")]
-        [InlineData("TimerPickUp(Clone)")]
-        [InlineData("FixItemModel")]
-        public void SomethingElseThanTheCarPicksNothing(string pickUp)
+        [Fact]
+        public void SomethingElseThanTheCarPicksNothing()
         {
             using (var game = GameHost.InALevel())
             {
                 IGameModel model = game.Get<IGameModel>();
                 float remaining = model.RemainingTime;
-                GameObject target = game.Find(pickUp);
                 Collider other = game.Find("EnvironmentBootstrap/FailPlane").GetComponent<Collider>();
 
-                foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
+                foreach (string pickUp in new[] { "CoinModel", "NosPickUp(Clone)", "TimerPickUp(Clone)", "FixItemModel" })
                 {
-                    Engine.Send(behaviour, "OnTriggerEnter", other);
+                    GameObject target = game.Find(pickUp);
+                    foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
+                    {
+                        Engine.Send(behaviour, "OnTriggerEnter", other);
+                    }
+                    game.Wait(1);
+                    Assert.True(target.activeInHierarchy, pickUp);
                 }
-                game.Wait(1);
 
-                Assert.True(target.activeInHierarchy);
                 Assert.Equal(0, model.LastResult.CollectedCoin);
                 Assert.Equal(0, model.LastResult.CollectedTimer);
                 Assert.Equal(remaining, model.RemainingTime);

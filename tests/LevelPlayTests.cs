@@ -25,12 +25,6 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("EnvironmentBootstrap/FailPlane"));
                 Assert.Equal("Level 1", game.Text("HudScreen(Clone)/LevelLabel"));
                 Assert.Equal("45", game.Text("TimeLabelSeconds"));
-
-                // The clock runs from the start trigger on.
-                game.Do("enter TimerStarter");
-                game.Wait(2);
-                Assert.InRange(model.RemainingTime, 42.5f, 43.5f);
-                Assert.Equal("43", game.Text("TimeLabelSeconds"));
                 Assert.Empty(Engine.Errors);
             }
         }

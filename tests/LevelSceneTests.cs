@@ -1,14 +1,15 @@
 /*
  * The level's scene pieces that the code joins: the ghost car (a run recorded, the better one kept in
  * the level's ghost file, replayed on the next run from the success screen's Retry), the sky clouds,
- * the blob shadow and the sun following the quality setting (the settings screen's selector in a
- * race, the auto quality identifier on the first race). The car's lamps and exhaust are tested with
- * the controls that light them (LevelHudTests), its respawn effect with the checkpoint continue
- * (LevelFailTests).
+ * the blob shadow and the sun following the quality setting (the selector of the settings screen
+ * opened from the HUD, which pauses the race and closes to the pause screen; the auto quality
+ * identifier on the first race). The car's lamps and exhaust are tested with the controls that light
+ * them (LevelHudTests), its respawn effect with the checkpoint continue (LevelFailTests).
  */
 using System;
 using System.IO;
 using Assets.Scripts.BlobShadows;
+using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
 using GhostCar;
 using UnityEngine;
@@ -109,8 +110,10 @@ namespace Game.Tests
                 game.Wait(4);
                 var shadow = game.Car.GetComponent<BlobShadowToggler>();
                 var sun = game.Find("DirectionalLight").GetComponent<LightQualityController>();
+                // The HUD's Settings pauses the race.
                 game.Do("tap SettingsButton");
                 game.Wait(1);
+                Assert.Equal(GameState.Pause, game.Get<IGameModel>().State);
 
                 game.Do("tap NextQualityButton");
                 Assert.Equal(0, QualitySettings.GetQualityLevel());
@@ -123,6 +126,11 @@ namespace Game.Tests
                 Assert.False(shadow.BlobShadow.enabled);
                 Assert.True(sun.GetComponent<Light>().enabled);
                 Assert.All(sun.materials, m => Assert.Same(sun.lightingShader, m.shader));
+
+                // Close goes back to the pause screen, whose Resume returns to the race.
+                game.Do("tap CloseButton");
+                game.Wait(1);
+                Assert.Equal(GameElement.PauseScreen, game.Get<IScreenModel>().Current);
                 Assert.Empty(Engine.Errors);
             }
         }

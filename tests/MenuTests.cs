@@ -1,9 +1,10 @@
 /*
  * Menus and settings: the garage's settings popup and its controls popup, the settings and
- * select-control screens from the route's level screen (its Settings, the first Play), the selectors
- * on them (volume and mute, music, language with the labels following it, quality, reverse camera)
- * and what is saved, the auto quality identifier on a level start, and the alert and confirm panels
- * as the game opens them.
+ * select-control screens from the route's level screen's Settings (the first Play's choice is tested
+ * with the control layouts, LevelHudTests), the selectors on them (volume and mute, music, language
+ * with the labels following it, quality, reverse camera) and what is saved, the auto quality
+ * identifier's slower frame rates on a level start (the fast one, and no second measure, in
+ * LevelSceneTests), and the alert and confirm panels as the game opens them.
  */
 using Assets.Scripts.Behaviour;
 using Assets.Scripts.Enum;
@@ -167,28 +168,7 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void TheFirstPlayChoosesTheControlsThenLoadsTheLevel()
-        {
-            using (var game = GameHost.AtTheGarage())
-            {
-                game.Do("tap NextButton");
-                game.Wait(3);
-                game.Do("tap PlayButton");
-                game.Wait(1);
-                game.Do("tap NextControlButton");
-
-                game.Do("tap ConfirmControlButton");
-
-                IPlayerModel player = game.Get<IPlayerModel>();
-                Assert.True(player.Settings.ControlTypeSelected);
-                Assert.Equal(ControlType.F, player.Settings.ControllerType);
-                Assert.Equal(GameElement.LoadingScreen, game.Get<IScreenModel>().Current);
-            }
-        }
-
         [Theory]
-        [InlineData(1f / 30, 2)]
         [InlineData(1f / 16, 1)]
         [InlineData(1f / 10, 0)]
         public void TheFirstLevelStartMeasuresTheFrameRateAndSetsTheQuality(float frameTime, short quality)
@@ -211,11 +191,6 @@ namespace Game.Tests
                 Assert.True(PlayerPrefs.HasKey("QualityIdentifier"));
                 Assert.Equal(quality, game.Get<IPlayerModel>().Settings.Quality);
                 Assert.Equal(quality, QualitySettings.GetQualityLevel());
-
-                // Once chosen, a level start measures no more.
-                game.Dispatch(GameEvent.StartLevel);
-                game.Wait(0.2f);
-                Assert.Null(game.Find("AlertPanel(Clone)"));
                 Assert.Empty(Engine.Errors);
             }
         }
