@@ -5,17 +5,13 @@
  * and then closes it (OnAdClosed). Every request is logged.
  */
 using System;
+using StandIns.Ads;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
     public class InterstitialAd
     {
-        // Real seconds an ad loads, a video plays, and the user takes to close or skip.
-        private const float LoadSeconds = 1f;
-        private const float PlaySeconds = 3f;
-        private const float CloseSeconds = 0.5f;
-
         /// <summary>What happens to the next loads and shows; Watched unless a host or a test says otherwise.</summary>
         public static AdOutcome Outcome { get; set; }
 
@@ -42,13 +38,8 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             Debug.Log("[GoogleMobileAds] InterstitialAd.LoadAd " + _adUnitId);
-            Engine.AfterRealtime(LoadSeconds, () =>
+            AdMoments.Load(() => Outcome == AdOutcome.FailedToLoad, () => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" }), () =>
             {
-                if (Outcome == AdOutcome.FailedToLoad)
-                {
-                    OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
-                    return;
-                }
                 _loaded = true;
                 OnAdLoaded?.Invoke(this, EventArgs.Empty);
             });
@@ -62,9 +53,7 @@ namespace GoogleMobileAds.Api
                 return;
             }
             _loaded = false;
-            float onScreen = Outcome == AdOutcome.Watched ? PlaySeconds : CloseSeconds;
-            Engine.AfterRealtime(0f, () => OnAdOpening?.Invoke(this, EventArgs.Empty));
-            Engine.AfterRealtime(onScreen, () => OnAdClosed?.Invoke(this, EventArgs.Empty));
+            AdMoments.Show(Outcome == AdOutcome.Watched, () => OnAdOpening?.Invoke(this, EventArgs.Empty), () => OnAdClosed?.Invoke(this, EventArgs.Empty));
         }
     }
 }

@@ -7,17 +7,13 @@
  * logged.
  */
 using System;
+using StandIns.Ads;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
     public class RewardBasedVideoAd
     {
-        // Real seconds an ad loads, a video plays, and the user takes to close or skip.
-        private const float LoadSeconds = 1f;
-        private const float PlaySeconds = 3f;
-        private const float CloseSeconds = 0.5f;
-
         /// <summary>What happens to the next loads and shows; Watched unless a host or a test says otherwise.</summary>
         public static AdOutcome Outcome { get; set; }
 
@@ -61,13 +57,8 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId)
         {
             Debug.Log("[GoogleMobileAds] RewardBasedVideoAd.LoadAd " + adUnitId);
-            Engine.AfterRealtime(LoadSeconds, () =>
+            AdMoments.Load(() => Outcome == AdOutcome.FailedToLoad, () => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" }), () =>
             {
-                if (Outcome == AdOutcome.FailedToLoad)
-                {
-                    OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
-                    return;
-                }
                 _loaded = true;
                 OnAdLoaded?.Invoke(this, EventArgs.Empty);
             });
@@ -81,20 +72,11 @@ namespace GoogleMobileAds.Api
                 return;
             }
             _loaded = false;
-            Engine.AfterRealtime(0f, () =>
+            AdMoments.Show(Outcome == AdOutcome.Watched, () =>
             {
                 OnAdOpening?.Invoke(this, EventArgs.Empty);
                 OnAdStarted?.Invoke(this, EventArgs.Empty);
-            });
-            if (Outcome == AdOutcome.Watched)
-            {
-                Engine.AfterRealtime(PlaySeconds, () => OnAdRewarded?.Invoke(this, new Reward()));
-                Engine.AfterRealtime(PlaySeconds + CloseSeconds, () => OnAdClosed?.Invoke(this, EventArgs.Empty));
-            }
-            else
-            {
-                Engine.AfterRealtime(CloseSeconds, () => OnAdClosed?.Invoke(this, EventArgs.Empty));
-            }
+            }, () => OnAdClosed?.Invoke(this, EventArgs.Empty), () => OnAdRewarded?.Invoke(this, new Reward()));
         }
     }
 }

@@ -5,15 +5,12 @@
  * or a test says Skipped or Failed) and readies the next ad. Show without a ready ad answers
  * Failed. Every request is logged.
  */
+using StandIns.Ads;
+
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        // Real seconds an ad loads, a video plays, and the user takes to close or skip.
-        private const float LoadSeconds = 1f;
-        private const float PlaySeconds = 3f;
-        private const float CloseSeconds = 0.5f;
-
         /// <summary>How the next shown ads end; Finished unless a host or a test says otherwise.</summary>
         public static ShowResult Outcome { get; set; } = ShowResult.Finished;
 
@@ -38,7 +35,7 @@ namespace UnityEngine.Advertisements
                 return;
             }
             _initialized = true;
-            Engine.AfterRealtime(LoadSeconds, () => _ready = true);
+            Engine.AfterRealtime(AdMoments.LoadSeconds, () => _ready = true);
         }
 
         public static bool IsReady()
@@ -52,13 +49,13 @@ namespace UnityEngine.Advertisements
             Debug.Log("[UnityAds] Show" + (shown ? "" : " (no ad ready)"));
             _ready = false;
             ShowResult result = shown ? Outcome : ShowResult.Failed;
-            float onScreen = result == ShowResult.Finished ? PlaySeconds : result == ShowResult.Skipped ? CloseSeconds : 0f;
+            float onScreen = result == ShowResult.Finished ? AdMoments.PlaySeconds : result == ShowResult.Skipped ? AdMoments.CloseSeconds : 0f;
             Engine.AfterRealtime(onScreen, () =>
             {
                 Debug.Log("[UnityAds] Show ended: " + result);
                 if (shown)
                 {
-                    Engine.AfterRealtime(LoadSeconds, () => _ready = true);
+                    Engine.AfterRealtime(AdMoments.LoadSeconds, () => _ready = true);
                 }
                 options.resultCallback?.Invoke(result);
             });

@@ -7,17 +7,13 @@
  * delegates (src/AudienceNetwork) belong to the game's assembly, which no stand-in can name.
  */
 using System;
+using StandIns.Ads;
 using UnityEngine;
 
 namespace AudienceNetwork
 {
     public class InterstitialAd
     {
-        // Real seconds an ad loads, a video plays, and the user takes to close or skip.
-        private const float LoadSeconds = 1f;
-        private const float PlaySeconds = 3f;
-        private const float CloseSeconds = 0.5f;
-
         /// <summary>What happens to the next loads and shows; Watched unless a host or a test says otherwise.</summary>
         public static AdOutcome Outcome { get; set; }
 
@@ -49,13 +45,8 @@ namespace AudienceNetwork
         public void LoadAd()
         {
             Debug.Log("[AudienceNetwork] InterstitialAd.LoadAd " + _placementId);
-            Engine.AfterRealtime(LoadSeconds, () =>
+            AdMoments.Load(() => Outcome == AdOutcome.FailedToLoad, () => InterstitialAdDidFailWithError?.Invoke("No fill"), () =>
             {
-                if (Outcome == AdOutcome.FailedToLoad)
-                {
-                    InterstitialAdDidFailWithError?.Invoke("No fill");
-                    return;
-                }
                 _loaded = true;
                 InterstitialAdDidLoad?.Invoke();
             });
@@ -69,9 +60,7 @@ namespace AudienceNetwork
                 return;
             }
             _loaded = false;
-            float onScreen = Outcome == AdOutcome.Watched ? PlaySeconds : CloseSeconds;
-            Engine.AfterRealtime(0f, () => InterstitialAdWillLogImpression?.Invoke());
-            Engine.AfterRealtime(onScreen, () => InterstitialAdDidClose?.Invoke());
+            AdMoments.Show(Outcome == AdOutcome.Watched, () => InterstitialAdWillLogImpression?.Invoke(), () => InterstitialAdDidClose?.Invoke());
         }
     }
 }

@@ -9,17 +9,13 @@
  * (src/AudienceNetwork) belong to the game's assembly, which no stand-in can name.
  */
 using System;
+using StandIns.Ads;
 using UnityEngine;
 
 namespace AudienceNetwork
 {
     public class RewardedVideoAd
     {
-        // Real seconds an ad loads, a video plays, and the user takes to close or skip.
-        private const float LoadSeconds = 1f;
-        private const float PlaySeconds = 3f;
-        private const float CloseSeconds = 0.5f;
-
         /// <summary>What happens to the next loads and shows; Watched unless a host or a test says otherwise.</summary>
         public static AdOutcome Outcome { get; set; }
 
@@ -53,13 +49,8 @@ namespace AudienceNetwork
         public void LoadAd()
         {
             Debug.Log("[AudienceNetwork] RewardedVideoAd.LoadAd " + _placementId);
-            Engine.AfterRealtime(LoadSeconds, () =>
+            AdMoments.Load(() => Outcome == AdOutcome.FailedToLoad, () => RewardedVideoAdDidFailWithError?.Invoke("No fill"), () =>
             {
-                if (Outcome == AdOutcome.FailedToLoad)
-                {
-                    RewardedVideoAdDidFailWithError?.Invoke("No fill");
-                    return;
-                }
                 _loaded = true;
                 RewardedVideoAdDidLoad?.Invoke();
             });
@@ -73,20 +64,11 @@ namespace AudienceNetwork
                 return;
             }
             _loaded = false;
-            Engine.AfterRealtime(0f, () =>
+            AdMoments.Show(Outcome == AdOutcome.Watched, () =>
             {
                 RewardedVideoAdWillLogImpression?.Invoke();
                 RewardedVideoAdDidSucceed?.Invoke();
-            });
-            if (Outcome == AdOutcome.Watched)
-            {
-                Engine.AfterRealtime(PlaySeconds, () => RewardedVideoAdComplete?.Invoke());
-                Engine.AfterRealtime(PlaySeconds + CloseSeconds, () => RewardedVideoAdDidClose?.Invoke());
-            }
-            else
-            {
-                Engine.AfterRealtime(CloseSeconds, () => RewardedVideoAdDidClose?.Invoke());
-            }
+            }, () => RewardedVideoAdDidClose?.Invoke(), () => RewardedVideoAdComplete?.Invoke());
         }
     }
 }
