@@ -102,7 +102,8 @@ namespace UnityEngine
 
         public static bool anyKeyDown
         {
-            get { return _down.Count > 0; }
+            // typed text went down as keys too
+            get { return _down.Count > 0 || inputString.Length > 0; }
         }
 
         public static bool GetMouseButton(int button)
