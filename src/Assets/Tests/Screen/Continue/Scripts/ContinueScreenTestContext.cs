@@ -43,6 +43,16 @@ namespace Assets.Tests.Screen.Continue.Scripts {
                 ToSingleton().
                 CrossContext();
 
+            injectionBinder.Bind<ILevelModel>().
+                To<LevelModel>().
+                ToSingleton().
+                CrossContext();
+
+            injectionBinder.Bind<IApplicationLogger>().
+                To<ApplicationLogger>().
+                ToSingleton().
+                CrossContext();
+
 
             injectionBinder.Bind<IAdService>().
                 To<TestAdService>().

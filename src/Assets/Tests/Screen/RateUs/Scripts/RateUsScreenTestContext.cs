@@ -40,6 +40,7 @@ namespace Assets.Tests.Screen.RateUs.Scripts
             mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();
             mediationBinder.Bind<KeyboardListenerView>().To<KeyboardListenerMediator>();
             mediationBinder.Bind<RateUsPanelView>().To<RateUsPanelMediator>();
+            mediationBinder.Bind<RewardPanelView>().To<RewardPanelMeditor>();
 
             commandBinder.Bind(ContextEvent.START)
                          .InSequence()

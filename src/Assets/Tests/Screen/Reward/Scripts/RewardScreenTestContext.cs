@@ -39,7 +39,7 @@ namespace Assets.Tests.Screen.Reward.Scripts
             mediationBinder.Bind<ScreenManager>().To<TestScreenManagerMediator>();
             mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();
             mediationBinder.Bind<KeyboardListenerView>().To<KeyboardListenerMediator>();
-            mediationBinder.Bind<RewardPanelView>().To<AlertPanelMediator>();
+            mediationBinder.Bind<RewardPanelView>().To<RewardPanelMeditor>();
 
             commandBinder.Bind(ContextEvent.START)
                          .InSequence()

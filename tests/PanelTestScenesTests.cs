@@ -1,0 +1,176 @@
+/*
+ * The panels' test scenes (src/Assets/Tests/Screen: Alert, Confirm, Continue, FillTank, Purchase,
+ * RateUs, Reward, WatchAd) started from the Player's scene table: each preset key opens its panel
+ * with the texts and states the preset set up, the panel's buttons run the preset's callbacks, and
+ * the rate-us answers pay the prize through the reward panel or only close.
+ */
+using System.Text.RegularExpressions;
+using Assets.Scripts.Config;
+using Assets.Scripts.Model;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class PanelTestScenesTests
+    {
+        /// <summary>The scene started as the checker does: its first preset typed again.</summary>
+        private static GameHost Start(string scene)
+        {
+            var game = new GameHost(scene);
+            game.Wait(2);
+            game.Do("type 1");
+            game.Wait(1);
+            return game;
+        }
+
+        private static bool Interactable(GameHost game, string button)
+        {
+            return game.Find(button).GetComponent<Button>().interactable;
+        }
+
+        [Fact]
+        public void TheAlertSceneShowsTheTryLaterAlertWhoseButtonRunsTheConfirm()
+        {
+            using (GameHost game = Start("AlertScreenTest"))
+            {
+                Assert.Equal("Try again later", game.Text("AlertPanel(Clone)/TitleLabel"));
+                Assert.Equal("OK", game.Text("ConfirmButton/ButtonText"));
+
+                game.Do("tap ConfirmButton");
+                game.Wait(0.1f);
+                Assert.Equal(1, game.Logged("Ok."));
+                Assert.Null(game.Find("AlertPanel(Clone)"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheConfirmSceneShowsTheUpgradeQuestionAndOnKey2TheCarOfTheCarData()
+        {
+            using (GameHost game = Start("ConfirmScreenTest"))
+            {
+                Assert.Matches(new Regex("^Tires Level [1-3]$"), game.Text("ConfirmPanel(Clone)/TitleLabel"));
+                Assert.Equal("Cancel", game.Text("CancelButton/CancelButtonText"));
+
+                game.Do("type 2");
+                game.Wait(1);
+                Assert.Equal("JEEP", game.Text("ConfirmPanel(Clone)/TitleLabel"));
+                Assert.Equal("Are you sure?", game.Text("ConfirmPanel(Clone)/DescriptionLabel"));
+
+                game.Do("tap CancelButton");
+                game.Wait(0.1f);
+                Assert.Equal(1, game.Logged("Cancel."));
+                Assert.Null(game.Find("ConfirmPanel(Clone)"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheContinueSceneCountsDownWithThePriceTooDearAndTheWatchButtonOnceAnAdLoaded()
+        {
+            using (GameHost game = Start("ContinueScreenTest"))
+            {
+                Assert.Equal(GameConfig.checkPointContinuePrice.ToString(), game.Text("PayButton/PriceLabel"));
+                Assert.False(Interactable(game, "PayButton"));
+
+                game.Wait(3);
+                Assert.Matches(new Regex("^00:0[67]$"), game.Text("ContinuePanel(Clone)/TimeLabel"));
+                Assert.True(Interactable(game, "WatchButton"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheFillTankSceneShowsTheFuelPriceOnConfirmAndCancelRunsTheCancel()
+        {
+            using (GameHost game = Start("FillTankScreenTest"))
+            {
+                int price = int.Parse(game.Text("FillTankPanel(Clone)/ConfirmButton/ConfirmLabel"));
+                Assert.InRange(price, 10, 149);
+
+                game.Do("tap CancelButton");
+                game.Wait(0.1f);
+                Assert.Equal(1, game.Logged("return to garage if level start"));
+                Assert.Null(game.Find("FillTankPanel(Clone)"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void ThePurchaseSceneShowsTheCarWithItsPriceAndConfirmRunsTheBuy()
+        {
+            using (GameHost game = Start("PurchaseScreenTest"))
+            {
+                Assert.Equal("JEEP", game.Text("PurchasePanel(Clone)/TitleLabel"));
+                Assert.Equal("Are you sure?", game.Text("PurchasePanel(Clone)/DescriptionLabel"));
+                Assert.Equal("1000", game.Text("ConfirmButton/ConfirmButtonText"));
+
+                game.Do("tap ConfirmButton");
+                game.Wait(0.1f);
+                Assert.Equal(1, game.Logged("Buy."));
+                Assert.Null(game.Find("PurchasePanel(Clone)"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Theory]
+        [InlineData("RateButton", true, true)]
+        [InlineData("DontAskButton", false, true)]
+        [InlineData("LaterButton", false, false)]
+        public void TheRateUsSceneAnswersPayThePrizeThroughTheRewardPanelOrOnlyClose(string button, bool prize, bool neverAgain)
+        {
+            using (GameHost game = Start("RateUsScreenTest"))
+            {
+                IPlayerModel player = game.Get<IPlayerModel>();
+                Assert.NotNull(game.Find("RateUsPanel(Clone)"));
+
+                game.Do("tap " + button);
+                game.Wait(0.5f);
+                Assert.Null(game.Find("RateUsPanel(Clone)"));
+                Assert.Equal(neverAgain, player.NeverShowRate);
+                Assert.Equal(prize ? GameConfig.rateUsCoinPrize : 0, player.Coin);
+                Assert.Equal(prize, game.Find("RewardPanel(Clone)") != null);
+                if (prize)
+                {
+                    Assert.Equal(GameConfig.rateUsCoinPrize.ToString(), game.Text("RewardPanel(Clone)/DescriptionLabel"));
+                    game.Do("tap OkButton");
+                    game.Wait(0.1f);
+                    Assert.Null(game.Find("RewardPanel(Clone)"));
+                }
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheRewardSceneShowsTheRewardThroughItsOwnMediatorAndOkRunsTheConfirm()
+        {
+            using (GameHost game = Start("RewardScreenTest"))
+            {
+                Assert.Equal("150", game.Text("RewardPanel(Clone)/DescriptionLabel"));
+
+                game.Do("tap OkButton");
+                game.Wait(0.1f);
+                Assert.Equal(1, game.Logged("ok"));
+                Assert.Null(game.Find("RewardPanel(Clone)"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheWatchAdSceneShowsTheOfferAndWatchRunsTheConfirm()
+        {
+            using (GameHost game = Start("WatchAdScreenTest"))
+            {
+                Assert.NotNull(game.Find("WatchAdPanel(Clone)/CancelButton"));
+
+                game.Do("tap WatchButton");
+                game.Wait(0.1f);
+                Assert.Equal(1, game.Logged("show rewarded ad"));
+                Assert.Null(game.Find("WatchAdPanel(Clone)"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+    }
+}
