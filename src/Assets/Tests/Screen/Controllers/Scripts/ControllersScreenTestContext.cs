@@ -32,11 +32,13 @@ namespace Assets.Tests.Screen.Controllers.Scripts
             injectionBinder.Bind<IGameModel>().To<GameModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IVehicleModel>().To<VehicleModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IScreenModel>().To<ScreenModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton().CrossContext();
 
             //Service
             injectionBinder.Bind<IAdService>().To<TestAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IInHouseAdService>().To<TestInHouseAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IBackEndService>().To<TestBackEndService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IApplicationLogger>().To<ApplicationLogger>().ToSingleton().CrossContext();
 
             mediationBinder.Bind<ScreenManager>().To<TestScreenManagerMediator>();
             mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();

@@ -32,6 +32,7 @@ namespace Assets.Tests.Screen.Fail.Scripts
             injectionBinder.Bind<IVehicleModel>().To<VehicleModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IScreenModel>().To<ScreenModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IApplicationLogger>().To<ApplicationLogger>().ToSingleton().CrossContext();
 
             injectionBinder.Bind<IAdService>().To<TestAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IInHouseAdService>().To<TestInHouseAdService>().ToSingleton().CrossContext();

@@ -33,11 +33,13 @@ namespace Assets.Tests.Screen.Pause.Scripts
             injectionBinder.Bind<IGameModel>().To<GameModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IVehicleModel>().To<VehicleModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IScreenModel>().To<ScreenModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton().CrossContext();
 
             injectionBinder.Bind<IAdService>().To<AdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IInHouseAdService>().To<TestInHouseAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IBackEndService>().To<TestBackEndService>().ToSingleton().CrossContext();
             injectionBinder.Bind<INetConnectionService>().To<DummyConnectionService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IApplicationLogger>().To<ApplicationLogger>().ToSingleton().CrossContext();
 
             mediationBinder.Bind<ScreenManager>().To<TestScreenManagerMediator>();
             mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();

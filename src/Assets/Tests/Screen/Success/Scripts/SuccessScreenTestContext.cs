@@ -1,8 +1,8 @@
 /*
  * Sets up the success screen scene. Models, including LevelModel, become shared singletons and the
- * ad and backend interfaces resolve to the Test classes. The success screen and rate-us panel get
- * mediators, and number events select preset level results. Context start runs AddKeyboardListener
- * and then InitSuccessScreenTestCommand.
+ * ad and backend interfaces resolve to the Test classes. The success screen, the rate-us panel and
+ * the game-over alert get mediators, and number events select preset level results. Context start
+ * runs AddKeyboardListener and then InitSuccessScreenTestCommand.
  */
 using Assets.Scripts.Core.Testing;
 using Assets.Scripts.Manager;
@@ -10,6 +10,8 @@ using Assets.Scripts.Model;
 using Assets.Scripts.Service.Ad.Interfaces;
 using Assets.Scripts.Service.BackEnd;
 using Assets.Scripts.Service.InHouse;
+using Assets.Scripts.Service.NetConnection;
+using Assets.Scripts.Service.Share;
 using Assets.Scripts.View.End;
 using Assets.Scripts.View.Panel;
 using strange.extensions.context.api;
@@ -40,10 +42,13 @@ namespace Assets.Tests.Screen.Success.Scripts
             // ILevelModel is bound here because every success-screen command injects it, and those
             // commands could not be created without the binding.
             injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<ISceneModel>().To<SceneModel>().ToSingleton().CrossContext();
 
             injectionBinder.Bind<IAdService>().To<TestAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IInHouseAdService>().To<TestInHouseAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IBackEndService>().To<TestBackEndService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IShareService>().To<NativeShareService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<INetConnectionService>().To<NetConnectionService>().ToSingleton().CrossContext();
 
 
             mediationBinder.Bind<ScreenManager>().To<TestScreenManagerMediator>();
@@ -52,6 +57,7 @@ namespace Assets.Tests.Screen.Success.Scripts
 
             mediationBinder.Bind<SuccessScreenView>().To<SuccessScreenMediator>();
             mediationBinder.Bind<RateUsPanelView>().To<RateUsPanelMediator>();
+            mediationBinder.Bind<AlertPanelView>().To<AlertPanelMediator>();
 
             // InSequence adds the keyboard listener before the first preset loads, and the same
             // preset is bound to "1" so it can be reloaded.
