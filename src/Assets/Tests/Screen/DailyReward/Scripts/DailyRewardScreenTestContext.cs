@@ -40,6 +40,7 @@ namespace Assets.Tests.Screen.DailyReward.Scripts
             injectionBinder.Bind<IInHouseAdService>().To<TestInHouseAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IBackEndService>().To<TestBackEndService>().ToSingleton().CrossContext();
             injectionBinder.Bind<INetConnectionService>().To<NetConnectionService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IApplicationLogger>().To<ApplicationLogger>().ToSingleton().CrossContext();
 
             mediationBinder.Bind<ScreenManager>().To<TestScreenManagerMediator>();
             mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();

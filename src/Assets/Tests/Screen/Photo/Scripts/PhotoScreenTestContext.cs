@@ -5,6 +5,7 @@ using Assets.Scripts.Service.Ad;
 using Assets.Scripts.Service.Ad.Interfaces;
 using Assets.Scripts.Service.BackEnd;
 using Assets.Scripts.Service.InHouse;
+using Assets.Scripts.Service.NetConnection;
 using Assets.Scripts.Service.Share;
 using Assets.Scripts.View.Menu;
 using Assets.Tests.Screen.Photo.Scripts.Controller;
@@ -38,6 +39,8 @@ namespace Assets.Tests.Screen.Photo.Scripts
             injectionBinder.Bind<IInHouseAdService>().To<TestInHouseAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IBackEndService>().To<TestBackEndService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IShareService>().To<NativeShareService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<INetConnectionService>().To<NetConnectionService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IApplicationLogger>().To<ApplicationLogger>().ToSingleton().CrossContext();
 
             mediationBinder.Bind<ScreenManager>().To<TestScreenManagerMediator>();
             mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();

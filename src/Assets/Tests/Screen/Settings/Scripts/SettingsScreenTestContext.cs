@@ -31,10 +31,12 @@ namespace Assets.Tests.Screen.Settings.Scripts
             injectionBinder.Bind<IGameModel>().To<GameModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IVehicleModel>().To<VehicleModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IScreenModel>().To<ScreenModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton().CrossContext();
 
             injectionBinder.Bind<IAdService>().To<TestAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IInHouseAdService>().To<TestInHouseAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IBackEndService>().To<TestBackEndService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IApplicationLogger>().To<ApplicationLogger>().ToSingleton().CrossContext();
 
             mediationBinder.Bind<ScreenManager>().To<TestScreenManagerMediator>();
             mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();
@@ -45,6 +47,7 @@ namespace Assets.Tests.Screen.Settings.Scripts
             mediationBinder.Bind<MusicControlView>().To<MusicControlMediator>();
             mediationBinder.Bind<LanguageSelectorView>().To<LanguageSelectorMediator>();
             mediationBinder.Bind<QualitySelectorView>().To<QualitySelectorMediator>();
+            mediationBinder.Bind<ReverseCameraSelectorView>().To<ReverseCameraSelectorMediator>();
 
             commandBinder.Bind(ContextEvent.START)
                          .InSequence()

@@ -18,6 +18,11 @@ namespace Assets.Tests.Screen.DailyReward.Scripts.Controller
 
         public override void Execute()
         {
+            // The first day: no reward claimed yet, day 1's reward ready.
+            rewardModel.Reset();
+            // Reading the remaining time brings the model's ready flag up to date before the day buttons read it.
+            _ = rewardModel.RemainingTime;
+
             dispatcher.Dispatch(Event.ScreenEvent.ChangeScreen, GameElement.LoadingScreen);
 
             dispatcher.Dispatch(Event.ScreenEvent.ChangeScreen, GameElement.DailyRewardScreen);

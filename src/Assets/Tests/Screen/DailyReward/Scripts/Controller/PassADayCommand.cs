@@ -18,6 +18,12 @@ namespace Assets.Tests.Screen.DailyReward.Scripts.Controller
 
         public override void Execute()
         {
+            // A day passes: the last claim is a day older and the wait for the next reward is over.
+            rewardModel.UserData.LastSessionTime -= 86400;
+            rewardModel.UserData.NextRewardTime = DateTime.UtcNow;
+            // Reading the remaining time brings the model's ready flag up to date before the day buttons read it.
+            _ = rewardModel.RemainingTime;
+
             dispatcher.Dispatch(Event.ScreenEvent.ChangeScreen, GameElement.LoadingScreen);
 
             dispatcher.Dispatch(Event.ScreenEvent.ChangeScreen, GameElement.DailyRewardScreen);

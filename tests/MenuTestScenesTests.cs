@@ -1,0 +1,126 @@
+/*
+ * The menu screens' test scenes (src/Assets/Tests/Screen: DailyReward, Messages, Photo, Profile,
+ * Settings, Store), started as the Player starts them: key 1's preset opens the screen and shows what
+ * the preset set up; the daily reward's key 2 (a day passes) readies the next day after a claim, and
+ * key 1 goes back to the first day.
+ */
+using System.Linq;
+using Assets.Scripts.Model;
+using Assets.Scripts.Model.Message;
+using Assets.Scripts.Service.Purchase;
+using Assets.Scripts.View.Menu;
+using Assets.Scripts.View.Menu.Reward;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class MenuTestScenesTests
+    {
+        /// <summary>The scene started and its key 1 preset run, as the check does.</summary>
+        private static GameHost Preset(string scene)
+        {
+            var game = new GameHost(scene);
+            game.Wait(2);
+            game.Do("type 1");
+            game.Wait(1);
+            return game;
+        }
+
+        /// <summary>Whether the day's button offers its reward (the active look, which alone takes a click).</summary>
+        private static bool Offered(GameHost game, int day)
+        {
+            GameObject button = game.Find("Days/Day" + day);
+            return button.GetComponent<Image>().sprite == button.GetComponent<DailyRewardButtonView>().ActiveState;
+        }
+
+        [Fact]
+        public void TheDailyRewardsFirstDayOffersDayOne()
+        {
+            using var game = Preset("DailyRewardScreenTest");
+
+            Assert.True(Offered(game, 1));
+            Assert.False(Offered(game, 2));
+            Assert.Equal("Day 1", game.Text("Days/Day1/TitleLabel"));
+            Assert.Equal("+500", game.Text("Days/Day2/RewardLabel"));
+            Assert.Equal("50", game.Text("FollowRewardLabel"));
+            Assert.Null(game.Find("RemainingTimeLabel"));
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void AfterAClaimADayPassingOffersTheNextDayAndTheFirstDayStartsOver()
+        {
+            using var game = Preset("DailyRewardScreenTest");
+            game.Do("tap Day1");
+            game.Wait(1);
+            Assert.Equal(100, game.Get<IPlayerModel>().Coin);
+            Assert.False(Offered(game, 1));
+            Assert.StartsWith("19:59:", game.Text("RemainingTimeLabel"));
+
+            game.Do("type 2");
+            game.Wait(1);
+            Assert.False(game.Find("Days/Day1").GetComponent<Button>().interactable);
+            Assert.True(Offered(game, 2));
+            Assert.Null(game.Find("RemainingTimeLabel"));
+
+            game.Do("type 1");
+            game.Wait(1);
+            Assert.True(Offered(game, 1));
+            Assert.False(Offered(game, 2));
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Theory]
+        [InlineData("ProfileScreenTest", "UsernameLabel", "TestDriverXX", "LevelLabel0", "150", "AveragePointLabel", "160",
+            "TotalGainedCoinLabel", "4320", "TotalGainedDiamondLabel", "56")]
+        [InlineData("SettingsScreenTest", "ControllersLabel", "Swipe", "VolumeLabel", "0.40", "MusicLabel", "0.70",
+            "LanguageLabel", "ENGLISH", "QualityLabel", "MEDIUM", "ReverseCameraLabel", "Reverse camera: Off")]
+        public void ThePresetsValuesShowOnTheScreen(string scene, params string[] labelsAndTexts)
+        {
+            using var game = Preset(scene);
+
+            for (int i = 0; i < labelsAndTexts.Length; i += 2)
+            {
+                Assert.Equal(labelsAndTexts[i + 1], game.Text(labelsAndTexts[i]));
+            }
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void TheMessagesScreenListsThePresetsMessagesWithTheUnreadMarked()
+        {
+            using var game = Preset("MessagesScreenTest");
+
+            Transform rows = game.Find("MessagesScreen(Clone)/List/Content").transform;
+            var titles = Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).Find("TitleLabel").GetComponent<Text>().text).ToList();
+            Assert.Equal(new[] { "Naber", "Naber1", "Naber2", "Naber3" }, titles.Take(4));
+            Assert.Equal(game.Get<IMessageModel>().List.Count, rows.childCount);
+            Assert.True(rows.GetChild(0).Find("NewIcon").gameObject.activeSelf);
+            Assert.False(rows.GetChild(1).Find("NewIcon").gameObject.activeSelf);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void TheStoreScreenHasARowPerProductOfThePurchaseService()
+        {
+            using var game = Preset("StoreScreenTest");
+
+            Transform rows = game.Find("StoreScreen(Clone)/Items").transform;
+            Assert.Equal(game.Get<IPurchaseService>().List.Count, rows.childCount);
+            Assert.Equal("2.0TL", game.Text("StoreScreenItem(Clone)/PriceButton/PriceLabel"));
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void ThePhotoScreenOpensMediated()
+        {
+            using var game = Preset("PhotoScreenTest");
+
+            Assert.NotNull(game.Find("PhotoScreen(Clone)").GetComponent<PhotoScreenMediator>());
+            Assert.NotNull(game.Find("PhotoScreen(Clone)/ShootButton"));
+            Assert.Empty(Engine.Errors);
+        }
+    }
+}
