@@ -1,7 +1,7 @@
 /*
- * Sets up the car driving test scene. It registers shared game, vehicle and scene models, and
- * mediators for the car lights and the brake, throttle, reverse, steer and keyboard views. On
- * START it runs InitCarTestCommand, and a "5" event runs ResetCarCommand.
+ * Sets up the car driving test scene. It registers shared game, vehicle, scene, player and level
+ * models, and mediators for the car lights and the brake, throttle, reverse, steer and keyboard
+ * views. On START it runs InitCarTestCommand, and a "5" event runs ResetCarCommand.
  */
 using Assets.Scripts.Core.Testing;
 using Assets.Scripts.Entity;
@@ -36,6 +36,8 @@ namespace Assets.Tests.Car.Scripts
 			injectionBinder.Bind<IGameModel>().To<GameModel>().ToSingleton().CrossContext();
 			injectionBinder.Bind<IVehicleModel>().To<VehicleModel>().ToSingleton().CrossContext();
 			injectionBinder.Bind<ISceneModel>().To<SceneModel>().ToSingleton().CrossContext();
+			injectionBinder.Bind<IPlayerModel>().To<PlayerModel>().ToSingleton().CrossContext();
+			injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton().CrossContext();
 
 			mediationBinder.Bind<CarLights>().To<CarLightsMediator>();
 			mediationBinder.Bind<BrakeView>().To<BrakeMediator>();

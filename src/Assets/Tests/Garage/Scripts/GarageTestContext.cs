@@ -1,8 +1,9 @@
 /*
- * Sets up the garage test scene. It binds six shared model singletons, and the Test classes for
- * the ad, in-house ad and back-end services. It adds mediators for the screen manager, audio, the
- * garage screen, each shop view, upgrade buttons, the garage and the car lights. On START it runs
- * InitGarageTestCommand, which seeds the player and opens the garage screen.
+ * Sets up the garage test scene. It binds eight shared model singletons, the Test classes for
+ * the ad, in-house ad and back-end services, and the net connection service, the logger and the
+ * inventory that the garage screen's shops inject. It adds mediators for the screen manager,
+ * audio, the garage screen, each shop view, upgrade buttons, the garage and the car lights. On
+ * START it runs InitGarageTestCommand, which seeds the player and opens the garage screen.
  */
 using Assets.Scripts.Core.Testing;
 using Assets.Scripts.Entity;
@@ -10,9 +11,12 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Manager;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Message;
+using Assets.Scripts.Model.Reward;
+using Assets.Scripts.Service;
 using Assets.Scripts.Service.Ad.Interfaces;
 using Assets.Scripts.Service.BackEnd;
 using Assets.Scripts.Service.InHouse;
+using Assets.Scripts.Service.NetConnection;
 using Assets.Scripts.View;
 using Assets.Scripts.View.Menu;
 using Assets.Scripts.View.Menu.Garage;
@@ -47,12 +51,18 @@ namespace Assets.Tests.Garage.Scripts
             injectionBinder.Bind<IScreenModel>().To<ScreenModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<ISceneModel>().To<SceneModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IMessageModel>().To<MessageModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IRewardModel>().To<RewardModel>().ToSingleton().CrossContext();
 
             // Anything in this scene that injects these service interfaces gets the Test classes
             // bound here.
             injectionBinder.Bind<IAdService>().To<TestAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IInHouseAdService>().To<TestInHouseAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IBackEndService>().To<TestBackEndService>().ToSingleton().CrossContext();
+
+            injectionBinder.Bind<INetConnectionService>().To<NetConnectionService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IApplicationLogger>().To<ApplicationLogger>().ToSingleton().CrossContext();
+            injectionBinder.Bind<InventoryService>().ToSingleton().CrossContext();
 
             mediationBinder.Bind<ScreenManager>().To<TestScreenManagerMediator>();
             mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();

@@ -1,13 +1,16 @@
 /*
- * Seeds the garage test player with 2563 cash and car 1, sets that car's upgrade entries and
- * selects it. It then switches to the garage screen, shows the loader and announces the vehicle
- * change.
+ * Seeds the garage test player with 2563 cash and car 1, a fresh reward record and the game's ad
+ * service, sets that car's upgrade entries and selects it. It then switches to the garage screen,
+ * shows the loader and announces the vehicle change.
  */
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
+using Assets.Scripts.Model.Reward;
 using Assets.Scripts.Model.Vo;
+using NordeTia;
 using strange.extensions.command.impl;
+using UnityEngine;
 
 namespace Assets.Tests.Garage.Scripts.Controller
 {
@@ -17,12 +20,21 @@ namespace Assets.Tests.Garage.Scripts.Controller
         public IPlayerModel playerModel { get; set; }
         [Inject]
         public IVehicleModel vehicleModel { get; set; }
+        [Inject]
+        public IRewardModel rewardModel { get; set; }
 
         public override void Execute()
         {
             playerModel.CashIn(2563);
 
             vehicleModel.LoadData("CarData");
+
+            // A fresh reward record: the car shop shows the gift's remaining time from it.
+            rewardModel.Reset();
+
+            // The car shop asks the game's ad service for a rewarded ad, which only the main
+            // scene's init makes.
+            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
 
             var carId = 1;
 
@@ -33,7 +45,7 @@ namespace Assets.Tests.Garage.Scripts.Controller
             playerModel.GetVehicleById(carId).Updrages[UpgradeType.Engine] = 0;
             playerModel.GetVehicleById(carId).Updrages[UpgradeType.Brakes] = 1;
             playerModel.GetVehicleById(carId).Updrages[UpgradeType.Tires] = 2;
-            playerModel.GetVehicleById(carId).Updrages[UpgradeType.Tires] = 3;
+            playerModel.GetVehicleById(carId).Updrages[UpgradeType.FuelTank] = 3;
 
             // Matches carId, so the selected car is the one just seeded.
             playerModel.SelectedCarId = 1;

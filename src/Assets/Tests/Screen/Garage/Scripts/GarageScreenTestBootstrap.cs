@@ -3,6 +3,7 @@ using Assets.Scripts.Manager;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Message;
 using Assets.Scripts.Model.Reward;
+using Assets.Scripts.Service;
 using Assets.Scripts.Service.Ad.Interfaces;
 using Assets.Scripts.Service.BackEnd;
 using Assets.Scripts.Service.InHouse;
@@ -58,11 +59,14 @@ namespace Assets.Tests.Screen.Garage.Scripts
             injectionBinder.Bind<IMessageModel>().To<MessageModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<ISceneModel>().To<SceneModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IRewardModel>().To<RewardModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton().CrossContext();
 
             injectionBinder.Bind<IAdService>().To<TestAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IInHouseAdService>().To<TestInHouseAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IBackEndService>().To<TestBackEndService>().ToSingleton().CrossContext();
             injectionBinder.Bind<INetConnectionService>().To<NetConnectionService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IApplicationLogger>().To<ApplicationLogger>().ToSingleton().CrossContext();
+            injectionBinder.Bind<InventoryService>().ToSingleton().CrossContext();
 
             mediationBinder.Bind<ScreenManager>().To<TestScreenManagerMediator>();
             mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();

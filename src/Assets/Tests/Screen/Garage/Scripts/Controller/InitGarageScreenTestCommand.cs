@@ -3,7 +3,9 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Reward;
 using Assets.Scripts.Model.Vo;
+using NordeTia;
 using strange.extensions.command.impl;
+using UnityEngine;
 
 namespace Assets.Tests.Screen.Garage.Scripts.Controller
 {
@@ -26,6 +28,10 @@ namespace Assets.Tests.Screen.Garage.Scripts.Controller
 
             vehicleModel.LoadData("CarData");
 
+            // The car shop asks the game's ad service for a rewarded ad, which only the main
+            // scene's init makes.
+            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
+
             rewardModel.LoadData();
             rewardModel.Reset();
             rewardModel.RecordSession();
@@ -35,7 +41,7 @@ namespace Assets.Tests.Screen.Garage.Scripts.Controller
             playerModel.GetVehicleById(id).Updrages[UpgradeType.Engine] = 0;
             playerModel.GetVehicleById(id).Updrages[UpgradeType.Brakes] = 1;
             playerModel.GetVehicleById(id).Updrages[UpgradeType.Tires] = 2;
-            playerModel.GetVehicleById(id).Updrages[UpgradeType.Tires] = 3;
+            playerModel.GetVehicleById(id).Updrages[UpgradeType.FuelTank] = 3;
             playerModel.SelectedCarId = 1;
             dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.GarageScreen);
         }
