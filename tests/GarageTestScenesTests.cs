@@ -64,6 +64,8 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("ScreenContainer/GarageScreen(Clone)"));
                 Assert.Equal("2563", game.Text("SoftCurrencyLabel"));
                 Assert.Null(game.Find("CarShop/Price"));
+                Assert.NotNull(game.Find("CarHolder/Jeep(Clone)"));
+                Assert.Null(game.Find("LoadingIndicator"));
 
                 VehicleVo car = game.Get<IVehicleModel>().CurrentVehicle;
                 Assert.Equal(1, car.Id);

@@ -32,6 +32,8 @@ namespace strange.extensions.command.impl
     public class Command
     {
         internal Action<Command> released;
+        /// <summary>Retained at some time: a sequence goes on from its Release, even one within Execute.</summary>
+        internal bool retained;
 
         public bool retain { get; private set; }
 
@@ -41,7 +43,7 @@ namespace strange.extensions.command.impl
 
         public void Retain()
         {
-            retain = true;
+            retain = retained = true;
         }
 
         public void Release()
@@ -152,7 +154,7 @@ namespace strange.extensions.command.impl
                 {
                     RunSequence(commands, next, evt);
                 });
-                if (command.retain)
+                if (command.retained)
                 {
                     return;
                 }

@@ -3,8 +3,10 @@
  * the ad, in-house ad and back-end services, and the net connection service, the logger and the
  * inventory that the garage screen's shops inject. It adds mediators for the screen manager,
  * audio, the garage screen, each shop view, upgrade buttons, the garage and the car lights. On
- * START it runs InitGarageTestCommand, which seeds the player and opens the garage screen.
+ * START it loads the cars' bundle and runs InitGarageTestCommand, which seeds the player and opens
+ * the garage screen; the garage's LoadCar request puts the car in it.
  */
+using Assets.Scripts.Controller.Load;
 using Assets.Scripts.Core.Testing;
 using Assets.Scripts.Entity;
 using Assets.Scripts.Event;
@@ -80,7 +82,8 @@ namespace Assets.Tests.Garage.Scripts
 
             // InSequence runs the bound commands one after another; with a single command it acts
             // like a plain binding.
-            commandBinder.Bind(ContextEvent.START).InSequence().To<InitGarageTestCommand>();
+            commandBinder.Bind(ContextEvent.START).InSequence().To<LoadAllCarsCommand>().To<InitGarageTestCommand>();
+            commandBinder.Bind(GameEvent.LoadCar).To<LoadCarCommand>();
 
             // Sets a 30 fps cap for the whole application while the bindings are mapped, before
             // the start command runs.
