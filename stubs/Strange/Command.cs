@@ -148,11 +148,14 @@ namespace strange.extensions.command.impl
             for (int i = index; i < commands.Count; i++)
             {
                 int next = i + 1;
+                bool releasedInExecute = false;
                 Command command = Run(commands[i], evt, c =>
                 {
+                    releasedInExecute = true;
                     RunSequence(commands, next, evt);
                 });
-                if (command.retain)
+                // A command released within its Execute has already run the rest of the sequence.
+                if (command.retain || releasedInExecute)
                 {
                     return;
                 }

@@ -173,6 +173,11 @@ namespace UnityEngine
             return copy;
         }
 
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            return FindObjectsOfType<T>().FirstOrDefault();
+        }
+
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return FindObjectsOfType(typeof(T)).Cast<T>().ToArray();

@@ -1,7 +1,9 @@
 /*
  * Sets up a level test run. It shows the loading screen and gives the player car 1 and level 1. It
- * loads the car and level data, loads the clouds scene as the background layer and adds 2000 cash.
+ * loads the car and level data and the level times, loads the clouds scene as the background layer and
+ * adds 2000 cash.
  */
+using Assets.Scripts.Config;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
@@ -47,6 +49,7 @@ namespace Assets.Tests.Level.Scripts
             playerModel.Settings.ControlTypeSelected = true;
             // Runs after the player setup above and before CurrentLevelIndex is set to 1.
             levelModel.LoadData();
+            GameConfig.LoadDefaultValues();
 
             sceneModel.LoadScene("clouds", SceneLayer.Background);
             levelModel.CurrentLevelIndex = 1;

@@ -63,6 +63,11 @@ namespace Assets.Tests.Level.Scripts {
                 ToSingleton().
                 CrossContext();
 
+            injectionBinder.Bind<IApplicationLogger>().
+                To<ApplicationLogger>().
+                ToSingleton().
+                CrossContext();
+
             injectionBinder.Bind<IShareService>().
                 To<NativeShareService>().
                 ToSingleton().
@@ -96,10 +101,13 @@ namespace Assets.Tests.Level.Scripts {
             mediationBinder.Bind<ReverseView>().To<ReverseMediator>();
             mediationBinder.Bind<SteerView>().To<SteerMediator>();
             mediationBinder.Bind<AccSteerView>().To<AccSteerMediator>();
+            mediationBinder.Bind<LevelView>().To<LevelMediator>();
+            mediationBinder.Bind<LevelDataManager.LevelDataManagerView>().To<LevelDataManager.LevelDataManagerMediator>();
 
             commandBinder.Bind(ContextEvent.START).
                 InSequence().
                 To<InitTestLevelCommand>().
+                To<LoadAllCarsCommand>().
                 To<LoadItemsCommand>().
                 To<StartTestLevelCommand>().
                 Once();

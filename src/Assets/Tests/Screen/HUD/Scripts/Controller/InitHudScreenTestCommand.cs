@@ -2,7 +2,9 @@ using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Vo;
+using EVP;
 using strange.extensions.command.impl;
+using UnityEngine;
 
 namespace Assets.Tests.Screen.HUD.Scripts.Controller
 {
@@ -28,6 +30,8 @@ namespace Assets.Tests.Screen.HUD.Scripts.Controller
             playerModel.CashIn(2563);
 
             vehicleModel.LoadData("CarData");
+            // The HUD points the level camera at the car: the scene's car stands in for a loaded one.
+            vehicleModel.Vehicle = Object.FindObjectOfType<VehicleController>().gameObject;
 
             levelModel.LoadData();
 

@@ -1,3 +1,4 @@
+using Assets.Scripts.Config;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
@@ -29,6 +30,7 @@ namespace Assets.Tests.Screen.Level.Scripts.Controller
             playerModel.CashIn(2563);
 
             levelModel.LoadData();
+            GameConfig.LoadDefaultValues();
             
             int prescribed = 70;
             for (int i = 0; i < prescribed; i++)

@@ -1,0 +1,122 @@
+/*
+ * The level's test scenes started from the Player's scene table: LevelTest (its START sets up car 1 and
+ * level 1, loads the clouds and the race of level 1 starts), HUDScreenTest (the HUD of the preset's level,
+ * coins and control layout, the coin key and the control layout key, which wraps past the last type) and
+ * LevelScreenTest (the route's level screen with the preset's results: the new-level key moves the route line
+ * to the last level, after which the played-level key shows its level 10).
+ */
+using Assets.Scripts.Behaviour;
+using Assets.Scripts.Enum;
+using Assets.Scripts.Model;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LevelTestScenesTests
+    {
+        /// <summary>The scene started as the checker does: its first preset typed again.</summary>
+        private static GameHost Start(string scene)
+        {
+            var game = new GameHost(scene);
+            game.Wait(2);
+            game.Do("type 1");
+            game.Wait(1);
+            return game;
+        }
+
+        private static void Type(GameHost game, string key)
+        {
+            game.Do("type " + key);
+            game.Wait(1);
+        }
+
+        [Fact]
+        public void TheLevelSceneStartsTheRaceOfLevel1WithTheJeepAtTheStartLine()
+        {
+            using (GameHost game = Start("LevelTest"))
+            {
+                Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
+                Assert.Equal("Level 1", game.Text("HudScreen(Clone)/LevelLabel"));
+                Assert.Equal("2000", game.Text("HudScreen(Clone)/CoinLabel"));
+                Assert.Equal("Jeep(Clone)", game.Car.name);
+                Assert.Same(game.Find("LevelContainer/StartLine(Clone)/StartPoint").transform, game.Car.transform.parent);
+                Assert.NotNull(game.Find("LevelContainer/FinishLine(Clone)"));
+                Assert.NotNull(game.Find("EnvironmentBootstrap/FailPlane"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheHudSceneShowsLevel5TheCoinsAndTheLayoutBWithTheCameraOnTheSceneCar()
+        {
+            using (GameHost game = Start("HUDScreenTest"))
+            {
+                Assert.Equal("Level 5", game.Text("HudScreen(Clone)/LevelLabel"));
+                Assert.Equal("2563", game.Text("HudScreen(Clone)/CoinLabel"));
+                Assert.Equal("50", game.Text("HudScreen(Clone)/CollectedCoinLabel"));
+                Assert.NotNull(game.Find("ControlsContainer/TypeB"));
+                Assert.Same(game.Find("Car").transform, Camera.main.GetComponent<VehicleCameraController>().target);
+
+                Type(game, "2");
+                Assert.Equal(6, game.Get<IGameModel>().LastResult.CollectedCoin);
+                Assert.Equal("60", game.Text("HudScreen(Clone)/CollectedCoinLabel"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Theory]
+        [InlineData(1, ControlType.C, "TypeC")]
+        [InlineData(5, ControlType.A, "TypeA")]
+        public void TheHudSceneControllerKeyShowsTheNextLayoutAndWrapsToTheFirst(int presses, ControlType type, string layout)
+        {
+            using (GameHost game = Start("HUDScreenTest"))
+            {
+                for (int i = 0; i < presses; i++)
+                {
+                    Type(game, "3");
+                }
+
+                Assert.Equal(type, game.Get<IPlayerModel>().Settings.ControllerType);
+                Assert.NotNull(game.Find("ControlsContainer/" + layout));
+                Assert.Null(game.Find("ControlsContainer/TypeB"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheLevelScreenSceneShowsTheLevelAfterTheLastPlayedOneOnTheRouteOfTheShippedLevels()
+        {
+            using (GameHost game = Start("LevelScreenTest"))
+            {
+                IPlayerModel player = game.Get<IPlayerModel>();
+                Assert.Equal(70, player.Results.Count);
+                Assert.Equal(71, player.LastLevelIndex);
+                // START's run selected level 1 (none played yet); typed again, the one after it.
+                Assert.Equal("Level 2", game.Text("LevelScreen(Clone)/LevelLabel"));
+                Assert.Equal("00:35.000", game.Text("BestTimeLabel"));
+                Assert.NotNull(game.Find("Markers/LevelButton_5"));
+                Assert.Null(game.Find("Markers/LevelButton_6"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void TheNewLevelKeyMovesTheRouteLineToTheLastLevelAndThePlayedLevelKeyThenShowsLevel10()
+        {
+            using (GameHost game = Start("LevelScreenTest"))
+            {
+                IPlayerModel player = game.Get<IPlayerModel>();
+                Type(game, "2");
+                Assert.Equal(71, player.LastPlayedLevel);
+
+                Type(game, "3");
+                Assert.Equal(20, player.Results.Count);
+                Assert.Equal(21, player.LastLevelIndex);
+                Assert.Equal("Level 10", game.Text("LevelScreen(Clone)/LevelLabel"));
+                Assert.Equal("01:15.000", game.Text("BestTimeLabel"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+    }
+}
