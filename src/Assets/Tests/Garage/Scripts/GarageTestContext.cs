@@ -28,6 +28,7 @@ using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using UnityEngine;
+using NordeTia;
 
 namespace Assets.Tests.Garage.Scripts
 {
@@ -87,6 +88,8 @@ namespace Assets.Tests.Garage.Scripts
 
             // Sets a 30 fps cap for the whole application while the bindings are mapped, before
             // the start command runs.
+            // The screen asks the game's ad service, which only the main scene's init makes.
+            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
             Application.targetFrameRate = 30;
         }
     }

@@ -1,6 +1,6 @@
 /*
- * Seeds the garage test player with 2563 cash and car 1, a fresh reward record and the game's ad
- * service, sets that car's upgrade entries and selects it. It then switches to the garage screen,
+ * Seeds the garage test player with 2563 cash and car 1 and a fresh reward record, sets that car's
+ * upgrade entries and selects it. It then switches to the garage screen,
  * shows the loader and announces the vehicle change.
  */
 using Assets.Scripts.Enum;
@@ -8,9 +8,7 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Reward;
 using Assets.Scripts.Model.Vo;
-using NordeTia;
 using strange.extensions.command.impl;
-using UnityEngine;
 
 namespace Assets.Tests.Garage.Scripts.Controller
 {
@@ -31,10 +29,6 @@ namespace Assets.Tests.Garage.Scripts.Controller
 
             // A fresh reward record: the car shop shows the gift's remaining time from it.
             rewardModel.Reset();
-
-            // The car shop asks the game's ad service for a rewarded ad, which only the main
-            // scene's init makes.
-            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
 
             var carId = 1;
 

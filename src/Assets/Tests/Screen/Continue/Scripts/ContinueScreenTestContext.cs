@@ -11,6 +11,7 @@ using Assets.Tests.Screen.Continue.Scripts.Controller;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using UnityEngine;
+using NordeTia;
 
 namespace Assets.Tests.Screen.Continue.Scripts {
     public class ContinueScreenTestContext : MVCSContext {
@@ -97,6 +98,8 @@ namespace Assets.Tests.Screen.Continue.Scripts {
                 Bind("3").
                 To<NotEnoughCashCommand>();
 
+            // The screen asks the game's ad service, which only the main scene's init makes.
+            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
             Application.targetFrameRate = 30;
         }
     }

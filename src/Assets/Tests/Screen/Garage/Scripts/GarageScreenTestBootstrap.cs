@@ -16,6 +16,7 @@ using strange.extensions.command.api;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using UnityEngine;
+using NordeTia;
 
 namespace Assets.Tests.Screen.Garage.Scripts
 {
@@ -90,6 +91,8 @@ namespace Assets.Tests.Screen.Garage.Scripts
             commandBinder.Bind("3").To<Controller.AddCoinCommand>();
             commandBinder.Bind("4").To<Controller.CarBoughtCommand>();
 
+            // The screen asks the game's ad service, which only the main scene's init makes.
+            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
             Application.targetFrameRate = 30;
         }
     }

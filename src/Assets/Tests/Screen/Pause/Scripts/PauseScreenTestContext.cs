@@ -52,6 +52,8 @@ namespace Assets.Tests.Screen.Pause.Scripts
 
             commandBinder.Bind("1").To<InitPauseScreenTestCommand>();
 
+            // The screen asks the game's ad service, which only the main scene's init makes.
+            NordeTia.Ads.instance = new NordeTia.AdService(GameObject.Find("ScreenContainer"));
             Application.targetFrameRate = 30;
         }
     }

@@ -4,8 +4,6 @@ using Assets.Scripts.Model;
 using Assets.Scripts.Service.NetConnection;
 using strange.extensions.command.impl;
 using Assets.Scripts.Model.Vo;
-using NordeTia;
-using UnityEngine;
 
 namespace Assets.Tests.Screen.Continue.Scripts.Controller {
     public class InitContinueScreenTestCommand : EventCommand {
@@ -35,9 +33,6 @@ namespace Assets.Tests.Screen.Continue.Scripts.Controller {
             playerModel.SelectedCarId = 1;
             
             netConnectionService.Check();
-            // The panel asks the game's ad service for a rewarded ad, which only the main scene's
-            // init makes.
-            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
 
             dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.ContinuePanel);
         }

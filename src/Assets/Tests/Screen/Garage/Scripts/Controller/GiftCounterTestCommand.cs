@@ -3,9 +3,7 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Reward;
 using Assets.Scripts.Model.Vo;
-using NordeTia;
 using strange.extensions.command.impl;
-using UnityEngine;
 
 namespace Assets.Tests.Screen.Garage.Scripts.Controller
 {
@@ -27,10 +25,6 @@ namespace Assets.Tests.Screen.Garage.Scripts.Controller
             playerModel.CashIn(2563);
 
             vehicleModel.LoadData("CarData");
-
-            // The car shop asks the game's ad service for a rewarded ad, which only the main
-            // scene's init makes.
-            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
 
             rewardModel.GetReward(0);
 

@@ -1,8 +1,6 @@
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
-using NordeTia;
 using strange.extensions.command.impl;
-using UnityEngine;
 
 namespace Assets.Tests.Screen.Pause.Scripts.Controller
 {
@@ -11,7 +9,6 @@ namespace Assets.Tests.Screen.Pause.Scripts.Controller
         public override void Execute()
         {
             dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.LoadingScreen);
-            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
             dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.PauseScreen);
         }
     }
