@@ -43,6 +43,16 @@ namespace Game.Tests
             return game;
         }
 
+        /// <summary>A test scene started as its checker does: two seconds, a preset's key typed, a second more.</summary>
+        public static GameHost InATestScene(string scene, string key = "1", float seconds = 1)
+        {
+            var game = new GameHost(scene);
+            game.Wait(2);
+            game.Do("type " + key);
+            game.Wait(seconds);
+            return game;
+        }
+
         /// <summary>The game started on Main and played into a level's race, as PlayLevel.</summary>
         public static GameHost InALevel(int level = 1, ControlType? controls = null, string saveFolder = null)
         {

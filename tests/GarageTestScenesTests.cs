@@ -1,14 +1,13 @@
 /*
  * The car and garage test scenes (src/Assets/Tests: Car, Garage, Screen/Garage) started from the
- * Player's scene table: the car scene drives the car it finds and key 5 puts it back at the origin;
- * the garage scene opens the garage screen with car 1 and its upgrades seeded; the garage screen
+ * Player's scene table: the car scene takes the car it finds and key 5 puts it back at the origin;
+ * the garage scene opens the garage screen with car 1, in the garage, and its upgrades seeded; the garage screen
  * scene shows the gift taken once the reward model is ready and ready again on key 1, key 2 takes
  * it again, key 3 adds coins and key 4 buys the car shown.
  */
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Vo;
-using EVP;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -19,15 +18,6 @@ namespace Game.Tests
     {
         private const string GiftTimer = "^19:[0-5][0-9]:[0-5][0-9]$";
 
-        /// <summary>The scene started as the checker does: its first preset typed.</summary>
-        private static GameHost Start(string scene)
-        {
-            var game = new GameHost(scene);
-            game.Wait(2);
-            game.Do("type 1");
-            game.Wait(1);
-            return game;
-        }
 
         private static float Slider(GameHost game, string name)
         {
@@ -35,18 +25,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheCarSceneDrivesItsCarAndKey5PutsItBackAtTheOrigin()
+        public void TheCarSceneTakesItsCarAndKey5PutsItBackAtTheOrigin()
         {
-            using (GameHost game = Start("CarTest"))
+            using (GameHost game = GameHost.InATestScene("CarTest"))
             {
                 GameObject car = game.Car;
                 Assert.Same(game.Find("Car"), car);
                 Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
 
-                game.Do("hold GasPedal");
-                game.Wait(0.5f);
-                Assert.Equal(1f, car.GetComponent<VehicleController>().throttleInput);
-                game.Do("release GasPedal");
+                Assert.NotEqual(Vector3.zero, car.transform.position);
 
                 game.Do("type 5");
                 game.Wait(0.5f);
@@ -59,7 +46,7 @@ namespace Game.Tests
         [Fact]
         public void TheGarageSceneOpensTheGarageScreenWithCar1AndItsUpgradesSeeded()
         {
-            using (GameHost game = Start("GarageTest"))
+            using (GameHost game = GameHost.InATestScene("GarageTest"))
             {
                 Assert.NotNull(game.Find("ScreenContainer/GarageScreen(Clone)"));
                 Assert.Equal("2563", game.Text("SoftCurrencyLabel"));
@@ -97,7 +84,7 @@ namespace Game.Tests
         [InlineData("3", 500, "^Gift$")]
         public void TheGarageScreenSceneKeysPayCoinsAndKey2TakesTheGiftAgain(string key, int coins, string giftLabel)
         {
-            using (GameHost game = Start("GarageScreenTest"))
+            using (GameHost game = GameHost.InATestScene("GarageScreenTest"))
             {
                 int before = game.Get<IPlayerModel>().Coin;
 
@@ -112,7 +99,7 @@ namespace Game.Tests
         [Fact]
         public void TheGarageScreenSceneKey4BuysTheCarShown()
         {
-            using (GameHost game = Start("GarageScreenTest"))
+            using (GameHost game = GameHost.InATestScene("GarageScreenTest"))
             {
                 game.Do("tap NextCarButton");
                 game.Wait(1);

@@ -15,16 +15,6 @@ namespace Game.Tests
 {
     public class LevelTestScenesTests
     {
-        /// <summary>The scene started as the checker does: its first preset typed again.</summary>
-        private static GameHost Start(string scene)
-        {
-            var game = new GameHost(scene);
-            game.Wait(2);
-            game.Do("type 1");
-            game.Wait(1);
-            return game;
-        }
-
         private static void Type(GameHost game, string key)
         {
             game.Do("type " + key);
@@ -34,7 +24,7 @@ namespace Game.Tests
         [Fact]
         public void TheLevelSceneStartsTheRaceOfLevel1WithTheJeepAtTheStartLine()
         {
-            using (GameHost game = Start("LevelTest"))
+            using (GameHost game = GameHost.InATestScene("LevelTest"))
             {
                 Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
                 Assert.Equal("Level 1", game.Text("HudScreen(Clone)/LevelLabel"));
@@ -50,7 +40,7 @@ namespace Game.Tests
         [Fact]
         public void TheHudSceneShowsLevel5TheCoinsAndTheLayoutBWithTheCameraOnTheSceneCar()
         {
-            using (GameHost game = Start("HUDScreenTest"))
+            using (GameHost game = GameHost.InATestScene("HUDScreenTest"))
             {
                 Assert.Equal("Level 5", game.Text("HudScreen(Clone)/LevelLabel"));
                 Assert.Equal("2563", game.Text("HudScreen(Clone)/CoinLabel"));
@@ -70,7 +60,7 @@ namespace Game.Tests
         [InlineData(5, ControlType.A, "TypeA")]
         public void TheHudSceneControllerKeyShowsTheNextLayoutAndWrapsToTheFirst(int presses, ControlType type, string layout)
         {
-            using (GameHost game = Start("HUDScreenTest"))
+            using (GameHost game = GameHost.InATestScene("HUDScreenTest"))
             {
                 for (int i = 0; i < presses; i++)
                 {
@@ -87,7 +77,7 @@ namespace Game.Tests
         [Fact]
         public void TheLevelScreenSceneShowsTheLevelAfterTheLastPlayedOneOnTheRouteOfTheShippedLevels()
         {
-            using (GameHost game = Start("LevelScreenTest"))
+            using (GameHost game = GameHost.InATestScene("LevelScreenTest"))
             {
                 IPlayerModel player = game.Get<IPlayerModel>();
                 Assert.Equal(70, player.Results.Count);
@@ -104,11 +94,12 @@ namespace Game.Tests
         [Fact]
         public void TheNewLevelKeyMovesTheRouteLineToTheLastLevelAndThePlayedLevelKeyThenShowsLevel10()
         {
-            using (GameHost game = Start("LevelScreenTest"))
+            using (GameHost game = GameHost.InATestScene("LevelScreenTest"))
             {
                 IPlayerModel player = game.Get<IPlayerModel>();
                 Type(game, "2");
                 Assert.Equal(71, player.LastPlayedLevel);
+                Assert.Equal("Level 3", game.Text("LevelScreen(Clone)/LevelLabel"));
 
                 Type(game, "3");
                 Assert.Equal(20, player.Results.Count);

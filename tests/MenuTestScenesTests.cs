@@ -18,16 +18,6 @@ namespace Game.Tests
 {
     public class MenuTestScenesTests
     {
-        /// <summary>The scene started and its key 1 preset run, as the check does.</summary>
-        private static GameHost Preset(string scene)
-        {
-            var game = new GameHost(scene);
-            game.Wait(2);
-            game.Do("type 1");
-            game.Wait(1);
-            return game;
-        }
-
         /// <summary>Whether the day's button offers its reward (the active look, which alone takes a click).</summary>
         private static bool Offered(GameHost game, int day)
         {
@@ -38,7 +28,7 @@ namespace Game.Tests
         [Fact]
         public void TheDailyRewardsFirstDayOffersDayOne()
         {
-            using var game = Preset("DailyRewardScreenTest");
+            using var game = GameHost.InATestScene("DailyRewardScreenTest");
 
             Assert.True(Offered(game, 1));
             Assert.False(Offered(game, 2));
@@ -52,7 +42,7 @@ namespace Game.Tests
         [Fact]
         public void AfterAClaimADayPassingOffersTheNextDayAndTheFirstDayStartsOver()
         {
-            using var game = Preset("DailyRewardScreenTest");
+            using var game = GameHost.InATestScene("DailyRewardScreenTest");
             game.Do("tap Day1");
             game.Wait(1);
             Assert.Equal(100, game.Get<IPlayerModel>().Coin);
@@ -79,7 +69,7 @@ namespace Game.Tests
             "LanguageLabel", "ENGLISH", "QualityLabel", "MEDIUM", "ReverseCameraLabel", "Reverse camera: Off")]
         public void ThePresetsValuesShowOnTheScreen(string scene, params string[] labelsAndTexts)
         {
-            using var game = Preset(scene);
+            using var game = GameHost.InATestScene(scene);
 
             for (int i = 0; i < labelsAndTexts.Length; i += 2)
             {
@@ -91,7 +81,7 @@ namespace Game.Tests
         [Fact]
         public void TheMessagesScreenListsThePresetsMessagesWithTheUnreadMarked()
         {
-            using var game = Preset("MessagesScreenTest");
+            using var game = GameHost.InATestScene("MessagesScreenTest");
 
             Transform rows = game.Find("MessagesScreen(Clone)/List/Content").transform;
             var titles = Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).Find("TitleLabel").GetComponent<Text>().text).ToList();
@@ -105,7 +95,7 @@ namespace Game.Tests
         [Fact]
         public void TheStoreScreenHasARowPerProductOfThePurchaseService()
         {
-            using var game = Preset("StoreScreenTest");
+            using var game = GameHost.InATestScene("StoreScreenTest");
 
             Transform rows = game.Find("StoreScreen(Clone)/Items").transform;
             Assert.Equal(game.Get<IPurchaseService>().List.Count, rows.childCount);
@@ -116,7 +106,7 @@ namespace Game.Tests
         [Fact]
         public void ThePhotoScreenOpensMediated()
         {
-            using var game = Preset("PhotoScreenTest");
+            using var game = GameHost.InATestScene("PhotoScreenTest");
 
             Assert.NotNull(game.Find("PhotoScreen(Clone)").GetComponent<PhotoScreenMediator>());
             Assert.NotNull(game.Find("PhotoScreen(Clone)/ShootButton"));

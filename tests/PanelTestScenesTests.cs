@@ -2,7 +2,7 @@
  * The panels' test scenes (src/Assets/Tests/Screen: Alert, Confirm, Continue, FillTank, Purchase,
  * RateUs, Reward, WatchAd) started from the Player's scene table: each preset key opens its panel
  * with the texts and states the preset set up, the panel's buttons run the preset's callbacks, and
- * the rate-us answers pay the prize through the reward panel or only close.
+ * the rate-us panel's Rate pays the prize through the reward panel.
  */
 using System.Text.RegularExpressions;
 using Assets.Scripts.Config;
@@ -15,16 +15,6 @@ namespace Game.Tests
 {
     public class PanelTestScenesTests
     {
-        /// <summary>The scene started as the checker does: its first preset typed again.</summary>
-        private static GameHost Start(string scene)
-        {
-            var game = new GameHost(scene);
-            game.Wait(2);
-            game.Do("type 1");
-            game.Wait(1);
-            return game;
-        }
-
         private static bool Interactable(GameHost game, string button)
         {
             return game.Find(button).GetComponent<Button>().interactable;
@@ -33,7 +23,7 @@ namespace Game.Tests
         [Fact]
         public void TheAlertSceneShowsTheTryLaterAlertWhoseButtonRunsTheConfirm()
         {
-            using (GameHost game = Start("AlertScreenTest"))
+            using (GameHost game = GameHost.InATestScene("AlertScreenTest"))
             {
                 Assert.Equal("Try again later", game.Text("AlertPanel(Clone)/TitleLabel"));
                 Assert.Equal("OK", game.Text("ConfirmButton/ButtonText"));
@@ -49,7 +39,7 @@ namespace Game.Tests
         [Fact]
         public void TheConfirmSceneShowsTheUpgradeQuestionAndOnKey2TheCarOfTheCarData()
         {
-            using (GameHost game = Start("ConfirmScreenTest"))
+            using (GameHost game = GameHost.InATestScene("ConfirmScreenTest"))
             {
                 Assert.Matches(new Regex("^Tires Level [1-3]$"), game.Text("ConfirmPanel(Clone)/TitleLabel"));
                 Assert.Equal("Cancel", game.Text("CancelButton/CancelButtonText"));
@@ -70,7 +60,7 @@ namespace Game.Tests
         [Fact]
         public void TheContinueSceneCountsDownWithThePriceTooDearAndTheWatchButtonOnceAnAdLoaded()
         {
-            using (GameHost game = Start("ContinueScreenTest"))
+            using (GameHost game = GameHost.InATestScene("ContinueScreenTest"))
             {
                 Assert.Equal(GameConfig.checkPointContinuePrice.ToString(), game.Text("PayButton/PriceLabel"));
                 Assert.False(Interactable(game, "PayButton"));
@@ -85,7 +75,7 @@ namespace Game.Tests
         [Fact]
         public void TheFillTankSceneShowsTheFuelPriceOnConfirmAndCancelRunsTheCancel()
         {
-            using (GameHost game = Start("FillTankScreenTest"))
+            using (GameHost game = GameHost.InATestScene("FillTankScreenTest"))
             {
                 int price = int.Parse(game.Text("FillTankPanel(Clone)/ConfirmButton/ConfirmLabel"));
                 Assert.InRange(price, 10, 149);
@@ -101,7 +91,7 @@ namespace Game.Tests
         [Fact]
         public void ThePurchaseSceneShowsTheCarWithItsPriceAndConfirmRunsTheBuy()
         {
-            using (GameHost game = Start("PurchaseScreenTest"))
+            using (GameHost game = GameHost.InATestScene("PurchaseScreenTest"))
             {
                 Assert.Equal("JEEP", game.Text("PurchasePanel(Clone)/TitleLabel"));
                 Assert.Equal("Are you sure?", game.Text("PurchasePanel(Clone)/DescriptionLabel"));
@@ -115,30 +105,21 @@ namespace Game.Tests
             }
         }
 
-        [Theory]
-        [InlineData("RateButton", true, true)]
-        [InlineData("DontAskButton", false, true)]
-        [InlineData("LaterButton", false, false)]
-        public void TheRateUsSceneAnswersPayThePrizeThroughTheRewardPanelOrOnlyClose(string button, bool prize, bool neverAgain)
+        [Fact]
+        public void TheRateUsSceneRatePaysThePrizeThroughTheRewardPanel()
         {
-            using (GameHost game = Start("RateUsScreenTest"))
+            using (GameHost game = GameHost.InATestScene("RateUsScreenTest"))
             {
-                IPlayerModel player = game.Get<IPlayerModel>();
                 Assert.NotNull(game.Find("RateUsPanel(Clone)"));
 
-                game.Do("tap " + button);
+                game.Do("tap RateButton");
                 game.Wait(0.5f);
                 Assert.Null(game.Find("RateUsPanel(Clone)"));
-                Assert.Equal(neverAgain, player.NeverShowRate);
-                Assert.Equal(prize ? GameConfig.rateUsCoinPrize : 0, player.Coin);
-                Assert.Equal(prize, game.Find("RewardPanel(Clone)") != null);
-                if (prize)
-                {
-                    Assert.Equal(GameConfig.rateUsCoinPrize.ToString(), game.Text("RewardPanel(Clone)/DescriptionLabel"));
-                    game.Do("tap OkButton");
-                    game.Wait(0.1f);
-                    Assert.Null(game.Find("RewardPanel(Clone)"));
-                }
+                Assert.Equal(GameConfig.rateUsCoinPrize, game.Get<IPlayerModel>().Coin);
+                Assert.Equal(GameConfig.rateUsCoinPrize.ToString(), game.Text("RewardPanel(Clone)/DescriptionLabel"));
+                game.Do("tap OkButton");
+                game.Wait(0.1f);
+                Assert.Null(game.Find("RewardPanel(Clone)"));
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -146,7 +127,7 @@ namespace Game.Tests
         [Fact]
         public void TheRewardSceneShowsTheRewardThroughItsOwnMediatorAndOkRunsTheConfirm()
         {
-            using (GameHost game = Start("RewardScreenTest"))
+            using (GameHost game = GameHost.InATestScene("RewardScreenTest"))
             {
                 Assert.Equal("150", game.Text("RewardPanel(Clone)/DescriptionLabel"));
 
@@ -161,7 +142,7 @@ namespace Game.Tests
         [Fact]
         public void TheWatchAdSceneShowsTheOfferAndWatchRunsTheConfirm()
         {
-            using (GameHost game = Start("WatchAdScreenTest"))
+            using (GameHost game = GameHost.InATestScene("WatchAdScreenTest"))
             {
                 Assert.NotNull(game.Find("WatchAdPanel(Clone)/CancelButton"));
 

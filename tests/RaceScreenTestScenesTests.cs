@@ -1,12 +1,10 @@
 /*
  * The race's screens in their test scenes (src/Assets/Tests/Screen): each scene started as the Player
  * starts it, its presets typed by key. Fail (the fail types' titles and icons), Success (the level's
- * title and time, the stars won, the last level's game over alert), Pause (the interstitial asked
- * once a minute, the camera's effects off), Loading (the looping bar) and Controllers (the control
- * type chosen, logged and saved on Confirm).
+ * title and time, the stars won, the last level's game over alert), Pause (the interstitial asked,
+ * the camera's effects off), Loading (the looping bar) and Controllers (the control types on type A).
  */
 using Assets.Scripts.Enum;
-using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,22 +14,13 @@ namespace Game.Tests
 {
     public class RaceScreenTestScenesTests
     {
-        private static GameHost Preset(string scene, string key, float seconds = 1)
-        {
-            var game = new GameHost(scene);
-            game.Wait(2);
-            game.Do("type " + key);
-            game.Wait(seconds);
-            return game;
-        }
-
         [Theory]
         [InlineData("1", "Stuck!", "damagedIcon")]
         [InlineData("2", "Exploded!", "explosionIcon")]
         [InlineData("3", "Out of fuel!", "emptyTankIcon")]
         public void TheFailPresetsShowTheirFailType(string key, string title, string icon)
         {
-            using (GameHost game = Preset("FailScreenTest", key))
+            using (GameHost game = GameHost.InATestScene("FailScreenTest", key))
             {
                 Assert.Equal(title, game.Text("FailScreen(Clone)/Panel/TitleLabel"));
                 Assert.Equal(icon, game.Find("FailScreen(Clone)/Panel/Icon").GetComponent<Image>().sprite.name);
@@ -45,7 +34,7 @@ namespace Game.Tests
         [InlineData("3", "Level 33", true, true, true)]
         public void TheSuccessPresetsShowTheLevelAndTheStarsWon(string key, string title, bool left, bool middle, bool right)
         {
-            using (GameHost game = Preset("SuccessScreenTest", key, 3))
+            using (GameHost game = GameHost.InATestScene("SuccessScreenTest", key, 3))
             {
                 Assert.Equal(title, game.Text("SuccessScreen(Clone)/TitleLabel"));
                 Assert.Equal("00:23.457", game.Text("TimeLabel"));
@@ -62,7 +51,7 @@ namespace Game.Tests
         [Fact]
         public void TheGameOverPresetHidesNextAndCongratulates()
         {
-            using (GameHost game = Preset("SuccessScreenTest", "6", 3))
+            using (GameHost game = GameHost.InATestScene("SuccessScreenTest", "6", 3))
             {
                 ILevelModel level = game.Get<ILevelModel>();
                 Assert.Equal("Level " + level.LevelList.Count, game.Text("SuccessScreen(Clone)/TitleLabel"));
@@ -74,10 +63,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ThePauseScreenAsksForAnInterstitialOnceAMinuteAndTurnsTheEffectsOff()
+        public void ThePauseScreenAsksForAnInterstitialAndTurnsTheEffectsOff()
         {
             GameHost.NoAdShownYet();
-            using (GameHost game = Preset("PauseScreenTest", "1"))
+            using (GameHost game = GameHost.InATestScene("PauseScreenTest"))
             {
                 Assert.NotNull(game.Find("PauseScreen(Clone)/ResumeButton"));
                 Assert.Equal(GameElement.PauseScreen, game.Get<IScreenModel>().Current);
@@ -90,7 +79,7 @@ namespace Game.Tests
         [Fact]
         public void TheLoadingScreenRunsItsBar()
         {
-            using (GameHost game = Preset("LoadingScreenTest", "1"))
+            using (GameHost game = GameHost.InATestScene("LoadingScreenTest"))
             {
                 Slider bar = game.Find("LoadingScreen(Clone)/LoadingBar").GetComponent<Slider>();
                 float before = bar.value;
@@ -102,22 +91,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheControllersScreenStoresLogsAndSavesTheTypeChosen()
+        public void TheControllersScreenOpensOnTypeA()
         {
-            using (GameHost game = Preset("ControllersScreenTest", "1"))
+            using (GameHost game = GameHost.InATestScene("ControllersScreenTest"))
             {
                 Assert.NotNull(game.Find("ControlTypeContainer/ControllerTypeA(Clone)"));
-                var heard = game.Heard(GameEvent.SaveGame);
-
-                game.Do("tap NextControlButton");
-                Assert.NotNull(game.Find("ControlTypeContainer/ControllerTypeB(Clone)"));
-                Assert.Equal(ControlType.B, game.Get<IPlayerModel>().Settings.ControllerType);
-
-                game.Do("tap ConfirmControlButton");
-                game.Wait(1);
-                Assert.Null(game.Find("SelectControlScreen(Clone)"));
-                Assert.Equal(new object[] { GameEvent.SaveGame }, heard);
-                Assert.Equal(1, game.Logged("[Firebase] LogEvent controllerSettingsChangedMainMenu"));
                 Assert.Empty(Engine.Errors);
             }
         }

@@ -81,15 +81,15 @@ namespace Assets.Tests.Garage.Scripts
             mediationBinder.Bind<Assets.Scripts.Entity.Garage>().To<GarageMediator>();
             mediationBinder.Bind<CarLights>().To<CarLightsMediator>();
 
-            // InSequence runs the bound commands one after another; with a single command it acts
-            // like a plain binding.
+            // InSequence runs the bound commands one after another: the cars' bundle is loaded
+            // before the preset asks for the car.
             commandBinder.Bind(ContextEvent.START).InSequence().To<LoadAllCarsCommand>().To<InitGarageTestCommand>();
             commandBinder.Bind(GameEvent.LoadCar).To<LoadCarCommand>();
 
-            // Sets a 30 fps cap for the whole application while the bindings are mapped, before
-            // the start command runs.
             // The screen asks the game's ad service, which only the main scene's init makes.
             Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
+            // Sets a 30 fps cap for the whole application while the bindings are mapped, before
+            // the start command runs.
             Application.targetFrameRate = 30;
         }
     }
