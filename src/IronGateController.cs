@@ -3,7 +3,6 @@
  * afterwards, so later passes do nothing.
  */
 using UnityEngine;
-using UnityEngine.Audio;
 
 public class IronGateController : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 /*
- * Shared by the ad-network stand-ins (Google Mobile Ads, Audience Network, Unity Ads): the moments of
+ * Shared by the ad-network stand-ins (Google Mobile Ads, Unity Ads): the moments of
  * real time an ad takes to load, to play and for the user to close or skip it, and the order in which
  * a shown ad reports back.
  */

@@ -35,25 +35,20 @@ namespace strange.extensions.command.impl
         /// <summary>Retained at some time: a sequence goes on from its Release, even one within Execute.</summary>
         internal bool retained;
 
-        public bool retain { get; private set; }
-
         public virtual void Execute()
         {
         }
 
         public void Retain()
         {
-            retain = retained = true;
+            retained = true;
         }
 
         public void Release()
         {
-            if (!retain)
-            {
-                return;
-            }
-            retain = false;
-            released?.Invoke(this);
+            Action<Command> then = retained ? released : null;
+            released = null;
+            then?.Invoke(this);
         }
     }
 

@@ -76,12 +76,9 @@ namespace strange.extensions.context.api
         REMOVE
     }
 
-    [Flags]
     public enum ContextStartupFlags
     {
-        AUTOMATIC = 0,
-        MANUAL_MAPPING = 1,
-        MANUAL_LAUNCH = 2
+        AUTOMATIC = 0
     }
 
     public interface IContext
@@ -128,7 +125,6 @@ namespace strange.extensions.context.impl
         }
 
         public object contextView { get; set; }
-        protected readonly ContextStartupFlags flags;
 
         public Context()
         {
@@ -140,7 +136,6 @@ namespace strange.extensions.context.impl
 
         public Context(object view, ContextStartupFlags flags)
         {
-            this.flags = flags;
             if (firstContext == null)
             {
                 firstContext = this;
@@ -151,10 +146,7 @@ namespace strange.extensions.context.impl
                 holder.context = this;
             }
             addCoreComponents();
-            if ((flags & ContextStartupFlags.MANUAL_MAPPING) == 0)
-            {
-                Start();
-            }
+            Start();
         }
 
         protected virtual void addCoreComponents()
@@ -178,10 +170,7 @@ namespace strange.extensions.context.impl
             instantiateCoreComponents();
             mapBindings();
             postBindings();
-            if ((flags & ContextStartupFlags.MANUAL_LAUNCH) == 0)
-            {
-                Launch();
-            }
+            Launch();
             return this;
         }
 

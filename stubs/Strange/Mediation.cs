@@ -49,26 +49,15 @@ namespace strange.extensions.mediation.impl
 
         /// <summary>The binder of the context that mediates this view.</summary>
         internal IMediationBinder mediationBinder;
-        public virtual bool autoRegisterWithContext
-        {
-            get { return true; }
-        }
-
         internal override void EngineAwake()
         {
-            if (autoRegisterWithContext)
-            {
-                Context.Register(this, false);
-            }
+            Context.Register(this, false);
         }
 
         /// <summary>A view with no context above it at Awake tries again at Start, then takes the first context.</summary>
         internal override void EngineStart()
         {
-            if (autoRegisterWithContext)
-            {
-                Context.Register(this, true);
-            }
+            Context.Register(this, true);
         }
 
         internal override void EngineEnable()
@@ -102,10 +91,6 @@ namespace strange.extensions.mediation.impl
 
     public class Mediator : MonoBehaviour
     {
-        public virtual void PreRegister()
-        {
-        }
-
         public virtual void OnRegister()
         {
         }
@@ -240,7 +225,6 @@ namespace strange.extensions.mediation.impl
                         _injectionBinder.Unbind(viewType, null);
                     }
                 }
-                mediator.PreRegister();
                 mediator.OnRegister();
             }
         }

@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
 
         public bool isPlaying
@@ -26,7 +25,7 @@ namespace UnityEngine
                 {
                     return false;
                 }
-                return loop || Time.time - _startedAt < clip.length / Mathf.Max(0.01f, Mathf.Abs(pitch));
+                return loop || Time.time - _startedAt < clip.length;
             }
         }
 
@@ -62,13 +61,5 @@ namespace UnityEngine
         {
             return new T();
         }
-    }
-}
-
-namespace UnityEngine.Audio
-{
-    /// <summary>The game names this namespace (IronGateController's using line) but none of its members.</summary>
-    public class AudioMixer : Object
-    {
     }
 }

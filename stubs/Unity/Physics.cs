@@ -35,7 +35,6 @@ namespace UnityEngine
     {
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
         public RigidbodyConstraints constraints { get; set; }
@@ -56,7 +55,7 @@ namespace UnityEngine
             switch (mode)
             {
                 case ForceMode.Impulse:
-                    velocity += force / mass;
+                    velocity += force;
                     break;
                 case ForceMode.VelocityChange:
                     velocity += force;
@@ -65,7 +64,7 @@ namespace UnityEngine
                     velocity += force * Time.fixedDeltaTime;
                     break;
                 default:
-                    velocity += force / mass * Time.fixedDeltaTime;
+                    velocity += force * Time.fixedDeltaTime;
                     break;
             }
         }

@@ -29,9 +29,7 @@ namespace UnityEngine
 
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get; private set; }
         public static float fixedTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
@@ -41,8 +39,6 @@ namespace UnityEngine
             unscaledDeltaTime = seconds;
             _deltaTime = seconds * timeScale;
             time += _deltaTime;
-            timeSinceLevelLoad += _deltaTime;
-            unscaledTime += seconds;
             realtimeSinceStartup += seconds;
         }
 
@@ -59,7 +55,7 @@ namespace UnityEngine
 
         internal static void ResetClock()
         {
-            _deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = fixedTime = 0f;
+            _deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = fixedTime = 0f;
             timeScale = 1f;
         }
     }
@@ -398,17 +394,11 @@ namespace UnityEngine
         public static object FromJson(string json, Type type)
         {
             object target = Activator.CreateInstance(type, true);
-            FromJsonOverwrite(json, target);
-            return target;
-        }
-
-        public static void FromJsonOverwrite(string json, object target)
-        {
-            if (string.IsNullOrEmpty(json))
+            if (!string.IsNullOrEmpty(json))
             {
-                return;
+                Fill(JsonNode.Parse(json) as JsonObject, target);
             }
-            Fill(JsonNode.Parse(json) as JsonObject, target);
+            return target;
         }
 
         public static string ToJson(object obj)

@@ -52,7 +52,6 @@ namespace UnityEngine.SceneManagement
 
         public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityEngine.Events.UnityAction<Scene> sceneUnloaded;
-        public static event UnityEngine.Events.UnityAction<Scene, Scene> activeSceneChanged;
 
         public static Scene GetActiveScene()
         {
@@ -65,9 +64,7 @@ namespace UnityEngine.SceneManagement
             {
                 return false;
             }
-            Scene previous = GetActiveScene();
             activeSceneName = scene.name;
-            activeSceneChanged?.Invoke(previous, scene);
             return true;
         }
 

@@ -321,7 +321,6 @@ namespace UnityEngine.UI
         public SliderEvent onValueChanged = new SliderEvent();
         public float minValue;
         public float maxValue = 1f;
-        public bool wholeNumbers;
         private float _value;
 
         public float value
@@ -333,10 +332,6 @@ namespace UnityEngine.UI
         private void Set(float input)
         {
             float clamped = Mathf.Clamp(input, Mathf.Min(minValue, maxValue), Mathf.Max(minValue, maxValue));
-            if (wholeNumbers)
-            {
-                clamped = Mathf.Round(clamped);
-            }
             if (_value == clamped)
             {
                 return;
