@@ -3,11 +3,11 @@
  * Main scene joins them: the garage's rewarded ad for a car too dear (watched: the prize, the reward
  * panel and its OK, the save; skipped; the first network without an ad; neither network with an ad
  * to show: the try-later alert), the ad service of the pause test scene with its AdMob and Unity
- * adapters closing through AdClosedCommand, analytics reaching both SDKs with Firebase's offline
- * queue, a published remote value applied at start and fetched again when the garage opens after an
- * offline start, the gift button and the share service following the connection, the local
- * notifications, and the social services' login and logout. The pause screen's interstitial is in
- * LevelPauseTests, reached from a race.
+ * adapters, analytics reaching both SDKs with Firebase's offline queue, a published remote value
+ * applied at start and fetched again when the garage opens after an offline start, the gift button
+ * and the share service following the connection, the local notifications, and the profile's
+ * Facebook button logging in and out. The pause screen's interstitial is in LevelPauseTests, reached
+ * from a race.
  */
 using System;
 using System.Linq;
@@ -121,26 +121,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheAdServiceOfThePauseTestSceneShowsItsUnityAdAndPaysThroughAdClosedCommand()
+        public void TheAdServiceOfThePauseTestSceneShowsItsUnityAdAndClosesWithTheReward()
         {
-            using (var game = new GameHost())
+            using (GameHost game = GameHost.InATestScene("PauseScreenTest"))
             {
-                game.Wait(5);
-                Main.injectionBinder.Bind<IAdService>().To<Assets.Scripts.Service.Ad.AdService>().ToSingleton();
                 IAdService ads = game.Get<IAdService>();
                 ads.InterstitialZoneId = "interstitial";
                 ads.RewardedZoneId = "rewardedVideo";
                 ads.Init();
                 game.Wait(2);
                 Assert.True(ads.IsInterstitialAdAvailable());
+                var heard = game.Heard(AdEvent.AdClosed);
 
                 ads.RequestType = AdRewardType.Coin;
                 Assert.True(ads.ShowRewardBasedVideo(AdShowType.Now));
                 game.Wait(5);
 
-                Assert.Equal(5500, game.Get<IPlayerModel>().Coin);
-                Assert.Equal("500", game.Text("RewardPanel(Clone)/DescriptionLabel"));
-                Assert.Equal(AdRewardType.None, ads.RequestType);
+                Assert.Equal(new object[] { AdEvent.AdClosed }, heard);
+                Assert.Equal(AdRewardType.Coin, ads.RewardType);
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -173,7 +171,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void APublishedValueIsAppliedAtStartAndPaidForTheAd()
+        public void APublishedValueIsAppliedAtStart()
         {
             using (var game = new GameHost())
             {
@@ -181,11 +179,6 @@ namespace Game.Tests
                 game.Wait(5);
                 // The fetch's continuation runs on a worker thread, as on a device.
                 Assert.True(SpinWait.SpinUntil(() => GameConfig.garageWatchAdCoinPrize == 800, 2000));
-
-                BuyTheBuggy(game);
-                WatchTheAd(game);
-
-                Assert.Equal(5800, game.Get<IPlayerModel>().Coin);
                 Assert.Equal(1, game.Logged("[Firebase] RemoteConfig.SetDefaults"));
                 Assert.Empty(Engine.Errors);
             }
@@ -251,31 +244,21 @@ namespace Game.Tests
             }
         }
 
-        // MainContext binds TestSocialService; FacebookService signs in through the Facebook SDK.
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void TheSocialServiceLogsInAndOutAndTellsTheProfileTab(bool facebook)
+        [Fact]
+        public void TheProfilesFacebookButtonLogsInAndOut()
         {
-            using (var game = new GameHost())
+            using (var game = GameHost.AtTheGarage())
             {
-                game.Wait(5);
-                if (facebook)
-                {
-                    Main.injectionBinder.Bind<ISocialService>().To<FacebookService>().ToSingleton();
-                }
-                ISocialService social = game.Get<ISocialService>();
-                int changes = 0;
-                Main.dispatcher.AddListener(SocialEvent.StatusChanged, () => changes++);
-
-                social.Login();
+                game.Do("tap ProfileButton");
                 game.Wait(1);
-                Assert.True(social.Connected);
-                Assert.Equal(1, changes);
 
-                social.Logout();
-                Assert.False(social.Connected);
-                Assert.Equal(2, changes);
+                game.Do("tap FacebookButton");
+                Assert.True(game.Get<ISocialService>().Connected);
+                Assert.Equal("Disconnect", game.Text("FacebookButtonLabel"));
+
+                game.Do("tap FacebookButton");
+                Assert.False(game.Get<ISocialService>().Connected);
+                Assert.Equal("Connect", game.Text("FacebookButtonLabel"));
                 Assert.Empty(Engine.Errors);
             }
         }

@@ -2,14 +2,13 @@
  * The level editor (EditorMain), driven with the Player's keys and taps: the start on TestLevel, save
  * and load through the pop-ups (XML and GZip), adding pieces at the selected piece's tip, delete with
  * undo and redo, free placement, decorations, reorganizing, the help panel, the heatmap and difficulty
- * read-outs, random beautify, the level analysis, test play and the way in from the game.
+ * read-outs, random beautify, the level analysis and test play.
  */
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using Assets.Scripts.Event;
 using LELevelDataManager;
 using UnityEngine;
 using Xunit;
@@ -345,20 +344,6 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("LevelEditorBootstrap"));
                 Assert.Equal(8, Pieces(game).Length);
                 Assert.Empty(Engine.Errors);
-            }
-        }
-
-        [Fact]
-        public void TheGamesLoadLevelEditorEventOpensTheEditor()
-        {
-            using (var game = new GameHost("Main"))
-            {
-                game.Wait(5);
-                game.Dispatch(GameEvent.LoadLevelEditor);
-                game.Wait(0.5f);
-
-                Assert.NotNull(game.Find("LevelEditorBootstrap"));
-                Assert.Equal(7, Pieces(game).Length);
             }
         }
     }

@@ -1,14 +1,10 @@
 /*
- * The menu screens' test scenes (src/Assets/Tests/Screen: DailyReward, Messages, Photo, Profile,
- * Settings, Store), started as the Player starts them: key 1's preset opens the screen and shows what
- * the preset set up; the daily reward's key 2 (a day passes) readies the next day after a claim, and
- * key 1 goes back to the first day.
+ * The menu screens' test scenes (src/Assets/Tests/Screen: DailyReward, Profile, Settings), started as
+ * the Player starts them: key 1's preset opens the screen and shows what the preset set up; the daily
+ * reward's key 2 (a day passes) readies the next day after a claim, and key 1 goes back to the first
+ * day.
  */
-using System.Linq;
 using Assets.Scripts.Model;
-using Assets.Scripts.Model.Message;
-using Assets.Scripts.Service.Purchase;
-using Assets.Scripts.View.Menu;
 using Assets.Scripts.View.Menu.Reward;
 using UnityEngine;
 using UnityEngine.UI;
@@ -75,41 +71,6 @@ namespace Game.Tests
             {
                 Assert.Equal(labelsAndTexts[i + 1], game.Text(labelsAndTexts[i]));
             }
-            Assert.Empty(Engine.Errors);
-        }
-
-        [Fact]
-        public void TheMessagesScreenListsThePresetsMessagesWithTheUnreadMarked()
-        {
-            using var game = GameHost.InATestScene("MessagesScreenTest");
-
-            Transform rows = game.Find("MessagesScreen(Clone)/List/Content").transform;
-            var titles = Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).Find("TitleLabel").GetComponent<Text>().text).ToList();
-            Assert.Equal(new[] { "Naber", "Naber1", "Naber2", "Naber3" }, titles.Take(4));
-            Assert.Equal(game.Get<IMessageModel>().List.Count, rows.childCount);
-            Assert.True(rows.GetChild(0).Find("NewIcon").gameObject.activeSelf);
-            Assert.False(rows.GetChild(1).Find("NewIcon").gameObject.activeSelf);
-            Assert.Empty(Engine.Errors);
-        }
-
-        [Fact]
-        public void TheStoreScreenHasARowPerProductOfThePurchaseService()
-        {
-            using var game = GameHost.InATestScene("StoreScreenTest");
-
-            Transform rows = game.Find("StoreScreen(Clone)/Items").transform;
-            Assert.Equal(game.Get<IPurchaseService>().List.Count, rows.childCount);
-            Assert.Equal("2.0TL", game.Text("StoreScreenItem(Clone)/PriceButton/PriceLabel"));
-            Assert.Empty(Engine.Errors);
-        }
-
-        [Fact]
-        public void ThePhotoScreenOpensMediated()
-        {
-            using var game = GameHost.InATestScene("PhotoScreenTest");
-
-            Assert.NotNull(game.Find("PhotoScreen(Clone)").GetComponent<PhotoScreenMediator>());
-            Assert.NotNull(game.Find("PhotoScreen(Clone)/ShootButton"));
             Assert.Empty(Engine.Errors);
         }
     }

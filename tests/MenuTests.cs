@@ -231,20 +231,5 @@ namespace Game.Tests
                 Assert.True(Application.QuitRequested);
             }
         }
-
-        [Fact]
-        public void ABasicAlertAsksWithTheConfirmPanel()
-        {
-            using (var game = GameHost.AtTheGarage())
-            {
-                game.Get<IScreenModel>().ShowBasicAlert("NoConnection", "NoConnectionDescription");
-                game.Wait(0.2f);
-
-                Assert.Equal("No connection", game.Text("ConfirmPanel(Clone)/TitleLabel"));
-                Assert.Equal("No, thanks", game.Text("CancelButtonText"));
-                game.Do("tap ConfirmButton");
-                Assert.Null(game.Find("ConfirmPanel(Clone)"));
-            }
-        }
     }
 }

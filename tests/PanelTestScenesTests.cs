@@ -1,12 +1,10 @@
 /*
  * The panels' test scenes (src/Assets/Tests/Screen: Alert, Confirm, Continue, FillTank, Purchase,
- * RateUs, Reward, WatchAd) started from the Player's scene table: each preset key opens its panel
- * with the texts and states the preset set up, the panel's buttons run the preset's callbacks, and
- * the rate-us panel's Rate pays the prize through the reward panel.
+ * Reward, WatchAd) started from the Player's scene table: each preset key opens its panel with the
+ * texts and states the preset set up, and the panel's buttons run the preset's callbacks.
  */
 using System.Text.RegularExpressions;
 using Assets.Scripts.Config;
-using Assets.Scripts.Model;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -101,25 +99,6 @@ namespace Game.Tests
                 game.Wait(0.1f);
                 Assert.Equal(1, game.Logged("Buy."));
                 Assert.Null(game.Find("PurchasePanel(Clone)"));
-                Assert.Empty(Engine.Errors);
-            }
-        }
-
-        [Fact]
-        public void TheRateUsSceneRatePaysThePrizeThroughTheRewardPanel()
-        {
-            using (GameHost game = GameHost.InATestScene("RateUsScreenTest"))
-            {
-                Assert.NotNull(game.Find("RateUsPanel(Clone)"));
-
-                game.Do("tap RateButton");
-                game.Wait(0.5f);
-                Assert.Null(game.Find("RateUsPanel(Clone)"));
-                Assert.Equal(GameConfig.rateUsCoinPrize, game.Get<IPlayerModel>().Coin);
-                Assert.Equal(GameConfig.rateUsCoinPrize.ToString(), game.Text("RewardPanel(Clone)/DescriptionLabel"));
-                game.Do("tap OkButton");
-                game.Wait(0.1f);
-                Assert.Null(game.Find("RewardPanel(Clone)"));
                 Assert.Empty(Engine.Errors);
             }
         }

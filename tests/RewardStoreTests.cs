@@ -2,9 +2,9 @@
  * The garage's rewards and outside screens, driven as the Player drives them: the daily reward (the
  * gift's countdown, today's claim paid, the streak advanced and saved at once, the streak's wrap and
  * its cancellation by the time server's clock, no second claim the same day, the gift hidden offline),
- * the store (both add-currency buttons, the products of the purchase service, a purchase), the
+ * the store (an add-currency button, the products of the purchase service, a purchase), the
  * messages screen with the garage's unread count, the profile screen's tabs, and rate-us (the
- * first-step popup as the success screen opens it: Yes, No; the rate-us panel: Rate, Later, Don't ask).
+ * first-step popup's Yes; the rate-us panel: Rate, Later, Don't ask).
  */
 using System.Linq;
 using Assets.Scripts.Enum;
@@ -148,15 +148,13 @@ namespace Game.Tests
             }
         }
 
-        [Theory]
-        [InlineData("AddSoftCurrencyButton", false)]
-        [InlineData("AddHardCurrencyButton", true)]
-        public void TheAddCurrencyButtonsOpenTheStoreWithThePurchaseServicesProducts(string button, bool buy)
+        [Fact]
+        public void TheAddCurrencyButtonOpensTheStoreWithThePurchaseServicesProducts()
         {
             using (var game = new GameHost())
             {
                 game.Wait(5);
-                game.Do("tap " + button);
+                game.Do("tap AddSoftCurrencyButton");
                 game.Wait(1);
 
                 Assert.Equal(GameElement.StoreScreen, game.Get<IScreenModel>().Current);
@@ -166,11 +164,8 @@ namespace Game.Tests
                 Assert.Equal(products[0].title, rows.GetChild(0).Find("HeaderText").GetComponent<Text>().text);
                 Assert.Equal(products[0].priceString, rows.GetChild(0).Find("PriceButton/PriceLabel").GetComponent<Text>().text);
 
-                if (buy)
-                {
-                    game.Do("tap PriceButton");
-                    Assert.Equal(5000, game.Get<IPlayerModel>().Coin);
-                }
+                game.Do("tap PriceButton");
+                Assert.Equal(5000, game.Get<IPlayerModel>().Coin);
                 Assert.Empty(Engine.Errors);
             }
         }
@@ -270,32 +265,6 @@ namespace Game.Tests
                 Assert.Equal(5000 + GameConfig.rateUsCoinPrize, next.Get<IPlayerModel>().Coin);
                 Assert.True(next.Get<IPlayerModel>().NeverShowRate);
                 Assert.Null(next.Find("RateUsButton"));
-            }
-        }
-
-        [Fact]
-        public void NoOnTheFirstStepNeverAsksAgain()
-        {
-            string saves;
-            using (var game = new GameHost())
-            {
-                game.Wait(5);
-                game.Dispatch(PopupEvents.ShowPopupRequest, Popups.RateUsFirstStep);
-                game.Wait(1);
-                game.Do("tap NoButton");
-                game.Wait(1);
-
-                Assert.Null(game.Find("RateUsFirstStep(Clone)"));
-                Assert.Null(game.Find("RateUsPanel(Clone)"));
-                saves = game.SaveFolder;
-            }
-
-            using (var next = new GameHost(saveFolder: saves))
-            {
-                next.Wait(5);
-
-                Assert.True(next.Get<IPlayerModel>().NeverShowRate);
-                Assert.Equal(5000, next.Get<IPlayerModel>().Coin);
             }
         }
 

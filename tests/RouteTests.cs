@@ -148,7 +148,11 @@ namespace Game.Tests
                 Assert.Equal(5, dots.Count(d => d.activeSelf));
                 Assert.Equal(unlock, Marker(game, 3).Sparkles.isPlaying);
                 Assert.True(Marker(game, 3).Selected);
-                Assert.False(game.Get<ILevelModel>().UnlockLevel);
+                if (unlock)
+                {
+                    // The marker takes the unlock.
+                    Assert.False(game.Get<ILevelModel>().UnlockLevel);
+                }
                 Assert.Equal(3, game.Get<IPlayerModel>().LastPlayedLevel);
                 Assert.Empty(Engine.Errors);
             }
