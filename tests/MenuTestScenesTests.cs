@@ -1,8 +1,8 @@
 /*
- * The menu screens' test scenes (src/Assets/Tests/Screen: DailyReward, Profile, Settings), started as
- * the Player starts them: key 1's preset opens the screen and shows what the preset set up; the daily
- * reward's key 2 (a day passes) readies the next day after a claim, and key 1 goes back to the first
- * day.
+ * The menu screens' test scenes (src/Assets/Tests/Screen: DailyReward, Profile, Settings, Messages,
+ * Store, Success), started as the Player starts them: key 1's preset opens the screen and shows what
+ * the preset set up; the daily reward's key 2 (a day passes) readies the next day after a claim, and
+ * key 1 goes back to the first day.
  */
 using Assets.Scripts.Model;
 using Assets.Scripts.View.Menu.Reward;
@@ -63,6 +63,9 @@ namespace Game.Tests
             "TotalGainedCoinLabel", "4320", "TotalGainedDiamondLabel", "56")]
         [InlineData("SettingsScreenTest", "ControllersLabel", "Swipe", "VolumeLabel", "0.40", "MusicLabel", "0.70",
             "LanguageLabel", "ENGLISH", "QualityLabel", "MEDIUM", "ReverseCameraLabel", "Reverse camera: Off")]
+        [InlineData("MessagesScreenTest", "MessageListItem(Clone)/TitleLabel", "Naber")]
+        [InlineData("StoreScreenTest", "StoreScreenItem(Clone)/PriceButton/PriceLabel", "2.0TL")]
+        [InlineData("SuccessScreenTest", "SuccessScreen(Clone)/TitleLabel", "Level 4")]
         public void ThePresetsValuesShowOnTheScreen(string scene, params string[] labelsAndTexts)
         {
             using var game = GameHost.InATestScene(scene);
