@@ -110,6 +110,7 @@ public class InputView : EventView
         ClearSelectedCoins();
         ClearSelectedItems();
         FilterRoads(RoadCategories.Decorations);
+        roadVariant = 0;
         dispatcher.Dispatch(EditorEvents.PieceChanged, filteredItems[0]);
     }
 

@@ -8,6 +8,7 @@ using strange.extensions.dispatcher.eventdispatcher.impl;
 using strange.extensions.injector.api;
 using LELevelDataManager;
 using Assets.Scripts.View.Garage;
+using Assets.Scripts.Model;
 
 public class LevelEditorBootstrap : ContextView
 {
@@ -31,6 +32,10 @@ public class LevelEditorContext : MVCSContext
         injectionBinder.Bind<LevelInfoModel>().ToSingleton();
         injectionBinder.Bind<GeneratorParametersModel>().ToSingleton();
         injectionBinder.Bind<CameraModel>().ToSingleton().CrossContext();
+        injectionBinder.Bind<IVehicleModel>().To<VehicleModel>().ToSingleton();
+        injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton();
+        injectionBinder.Bind<IGameModel>().To<GameModel>().ToSingleton();
+        injectionBinder.Bind<IApplicationLogger>().To<ApplicationLogger>().ToSingleton();
 
         // Bind your mediations
         mediationBinder.Bind<InputView>().To<InputMediator>();

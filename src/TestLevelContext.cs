@@ -21,10 +21,11 @@ public class LevelTestContext : MVCSContext
 
         // Bind your injections
         injectionBinder.Bind<IVehicleModel>().To<VehicleModel>().ToSingleton();
-        // The car's level views (ghost car, blob shadow, respawn effect) inject these.
+        // The car's level views (ghost car, blob shadow, respawn effect) and the checkpoints inject these.
         injectionBinder.Bind<ILevelModel>().To<LevelModel>().ToSingleton();
         injectionBinder.Bind<IGameModel>().To<GameModel>().ToSingleton();
         injectionBinder.Bind<IPlayerModel>().To<PlayerModel>().ToSingleton();
+        injectionBinder.Bind<IApplicationLogger>().To<ApplicationLogger>().ToSingleton();
 
         // Bind your mediations
         mediationBinder.Bind<LevelTestUIView>().To<LevelTestUIMediator>();

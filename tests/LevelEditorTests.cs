@@ -182,13 +182,18 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(0, "Coin", "Coin Count: 3")]
-        [InlineData(1, "TimerPickUp", "Coin Count: 2")]
-        public void DecorationModePutsTheChosenItemOnTheTappedRoad(int next, string item, string coins)
+        [InlineData(0, 0, "Coin", "Coin Count: 3")]
+        [InlineData(0, 1, "TimerPickUp", "Coin Count: 2")]
+        [InlineData(7, 0, "Coin", "Coin Count: 3")]
+        public void DecorationModePutsTheChosenItemOnTheTappedRoad(int variant, int next, string item, string coins)
         {
             using (var game = Editor())
             {
                 game.Do("key M");
+                for (int i = 0; i < variant; i++)
+                {
+                    game.Do("key KeypadPlus");
+                }
                 game.Do("key M");
                 Assert.Equal("Decorator Mode", game.Text("PlacementModeButton/Label"));
                 for (int i = 0; i < next; i++)
@@ -319,6 +324,7 @@ namespace Game.Tests
                     Assert.Equal(pieces.Count(p => p == "CheckPoint"), int.Parse(level.Element("cpc").Value));
                 }
                 Assert.Empty(Pieces(game));
+                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -329,13 +335,14 @@ namespace Game.Tests
         {
             using (var game = Editor())
             {
+                Load(game, "1");
                 game.Do("tap FinishLine(Clone)");
                 game.Do("key Space");
                 game.Do(test);
                 game.Wait(0.1f);
 
                 Assert.NotNull(game.Find("TestLevelBootstrap"));
-                Assert.Equal(8, Pieces(game).Length);
+                Assert.Equal(16, Pieces(game).Length);
                 GameObject car = GameObject.FindGameObjectWithTag("Player");
                 Assert.Equal(withCar ? game.Find("StartLine(Clone)/StartPoint").transform.position : (Vector3?)null, car?.transform.position);
                 Assert.True(File.Exists(Path.Combine(game.SaveFolder, "SILEd", "EditorSettings", "Config.xml")));
@@ -343,7 +350,7 @@ namespace Game.Tests
                 game.Do("tap ExitButton");
                 game.Wait(0.1f);
                 Assert.NotNull(game.Find("LevelEditorBootstrap"));
-                Assert.Equal(8, Pieces(game).Length);
+                Assert.Equal(16, Pieces(game).Length);
                 Assert.Empty(Engine.Errors);
             }
         }
