@@ -22,7 +22,7 @@ public class FixItemMediator : EventMediator<FixItemView>
     {
         var vehicleState=playerModel.GetVehicleById(vehicleModel.CurrentVehicle.Id);
 
-        vehicleState.Damage -= GameConfig.FixItemRepairValue;
+        vehicleState.Damage = Mathf.Max(0, vehicleState.Damage - GameConfig.FixItemRepairValue);
 
         dispatcher.Dispatch(GameEvent.FixItemCollected);
         dispatcher.Dispatch(CollectibleVfxEvents.FixItemCollected);

@@ -3,7 +3,8 @@
  * game model; a fall after it offers the continue panel, whose Pay and Watch restart from the
  * checkpoint with the start countdown (the car's respawn effect); a fail with no checkpoint left
  * shows the fail screen (the icon and title of each fail type: fall, explosion, stuck, time up) with
- * Retry, Main menu, Upgrade and Settings, and its interstitial once a minute; time running out opens the time-is-up popup, whose
+ * Retry, Main menu, Upgrade and Settings, and its interstitial once a minute; each fail damages the car, ten
+ * bring up the garage's damaged-car popup; time running out opens the time-is-up popup, whose
  * Pay and Watch buy more time while the game stands still. Then the branches: too few coins, a
  * skipped or failed ad, the offers' Retry and Close, their countdowns running out.
  */
@@ -233,6 +234,26 @@ namespace Game.Tests
                 game.Wait(5);
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(shop, game.Find("GarageScreen(Clone)").GetComponent<GarageScreenView>().SelectedShop);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void EachFailDamagesTheCarAndTheTenthBringsUpTheDamagedCarPopup()
+        {
+            using (GameHost game = GameHost.AtTheGarage())
+            {
+                for (int i = 1; i <= GameConfig.MaxCarDamage; i++)
+                {
+                    game.PlayLevel();
+                    Fail(game, FailType.FellDown);
+                    Assert.Equal(i, game.Get<IPlayerModel>().GetVehicleById(1).Damage);
+                    game.Do("tap MainMenuButton");
+                    game.Wait(5);
+                }
+                game.Do("tap NextButton");
+                game.Wait(1);
+                Assert.NotNull(game.Find("VehicleDamaged(Clone)"));
                 Assert.Empty(Engine.Errors);
             }
         }

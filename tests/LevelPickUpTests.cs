@@ -1,7 +1,7 @@
 /*
  * Level play, pick-ups and level entities: the car (the Player's `enter`) picking a coin (counted, its
  * particle, the HUD's collected coins), a NOS pick-up (its particles, NosCollected for the tank), a timer
- * pick-up (+5 s, the bonus text, the hurry stopped or not) and a fix item (the car's damage lowered); and,
+ * pick-up (+5 s, the bonus text, the hurry stopped or not) and a fix item (the car's damage lowered, not below 0); and,
  * in level 2, the accelerator strip, the boxes, the attract-NOS trigger (the NOS button shaken), the
  * rock fall, the fragile fence (too slow a hit leaves it whole) and the balloon's drop and mark (the
  * car slips on it).
@@ -107,13 +107,13 @@ namespace Game.Tests
             {
                 IPlayerModel player = game.Get<IPlayerModel>();
                 VehicleStateVo state = player.GetVehicleById(game.Get<IVehicleModel>().CurrentVehicle.Id);
-                state.Damage = 5;
+                state.Damage = 1;
                 List<object> heard = game.Heard(GameEvent.FixItemCollected);
 
                 game.Do("enter FixItemModel");
                 game.Wait(1);
 
-                Assert.Equal(5 - Assets.Scripts.Config.GameConfig.FixItemRepairValue, state.Damage);
+                Assert.Equal(0, state.Damage);
                 Assert.Equal(new object[] { GameEvent.FixItemCollected }, heard);
                 Assert.True(game.Find("LevelCamera/CollectibleVfx/FixItemVfx").GetComponent<ParticleSystem>().isPlaying);
                 Assert.Null(game.Find("FixItem(Clone)"));

@@ -88,6 +88,7 @@ namespace Assets.Scripts.Controller.Game
             ghostCarView.SaveValues(true, gameModel.LastResult.ElapsedTime);
 
             VehicleStateVo _vehicleStateVo = playerModel.GetVehicleById(vehicleModel.CurrentVehicle.Id);
+            _vehicleStateVo.Damage++;
 
             if (gameModel.FailType == FailType.TimeisUp && !gameModel.TimeBuyAdviced)
             {
