@@ -1,7 +1,8 @@
 /*
  * Test helper: starts the game as the Player does (its scene table), with a save folder of the test's
- * own, reaches into the running contexts for the models and the events, keeps what the game logs, and
- * takes the game into a level's race and through it to the finish line.
+ * own, reaches into the running contexts for the models and the events, keeps what the game logs,
+ * takes the game into a level's race and through it to the finish line, and fails a test on an exception
+ * the game logged.
  */
 using System;
 using System.Collections.Concurrent;
@@ -165,10 +166,13 @@ namespace Game.Tests
             Host.Quit();
         }
 
+        /// <summary>Ends the game; fails the test on an exception the game logged that the test did not take off Engine.Errors.</summary>
         public void Dispose()
         {
+            Exception[] errors = Engine.Errors.ToArray();
             Engine.Reset();
             Application.logMessageReceived -= OnLog;
+            Assert.Empty(errors);
         }
 
         private void OnLog(string condition, string stackTrace, LogType type)

@@ -87,7 +87,6 @@ namespace Game.Tests
                 vehicles.SetUpgrades(Jeep(game));
                 var controller = vehicles.Vehicle.GetComponent<VehicleController>();
                 Assert.Equal(new[] { 20f, 3000f, 1.6f, 3f }, new[] { controller.maxSpeedForward, controller.maxBrakeForce, controller.tireFriction, controller.nosTankCapacity });
-                Assert.Empty(Engine.Errors);
             }
 
             using (var again = new GameHost(saveFolder: game.SaveFolder))
@@ -126,7 +125,6 @@ namespace Game.Tests
                 Assert.Equal(watchAdPanel, game.Find("WatchAdPanel(Clone)") != null);
                 Assert.Equal(level, Jeep(game).Updrages[UpgradeType.Engine]);
                 Assert.Equal(coins, game.Get<IPlayerModel>().Coin);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -147,7 +145,6 @@ namespace Game.Tests
 
                 Drag(game, 314, 0);
                 Assert.True(LitWithin(game, "BrakeLamps", 3));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -211,7 +208,6 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
                 Assert.NotNull(game.Find("Garage/CarHolder/Jeep(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }

@@ -58,7 +58,6 @@ namespace Game.Tests
 
                 Tap(game, "OtherGamesButton");
                 Assert.Single(Application.OpenedUrls);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -106,7 +105,6 @@ namespace Game.Tests
                     Tap(game, "CloseButton");
                     Assert.Null(game.Find("VehicleDamaged(Clone)"));
                 }
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -131,7 +129,6 @@ namespace Game.Tests
                 Assert.NotNull(State(game, 2));
                 Assert.True(game.Get<IPlayerModel>().Inventory.HaveItem(ItemType.Paintings, "blue"));
                 Assert.Null(game.Find("Price"));
-                Assert.Empty(Engine.Errors);
                 saves = game.SaveFolder;
             }
             using (var again = new GameHost(saveFolder: saves))
@@ -161,7 +158,6 @@ namespace Game.Tests
                 Assert.Null(game.Find(panel));
                 Assert.Equal(5000, game.Get<IPlayerModel>().Coin);
                 Assert.Null(State(game, carsAhead + 1));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -183,7 +179,6 @@ namespace Game.Tests
                 Assert.True(game.Get<IPlayerModel>().Inventory.HaveItem(ItemType.Paintings, "blue"));
                 Assert.Null(game.Find("PaintBuyButton"));
                 Assert.Null(game.Find("ColorColumn2/ColorButton(Clone)/PriceTag"));
-                Assert.Empty(Engine.Errors);
                 saves = game.SaveFolder;
             }
             using (var again = new GameHost(saveFolder: saves))
@@ -243,7 +238,6 @@ namespace Game.Tests
                 Assert.Equal(4900, game.Get<IPlayerModel>().Coin);
                 Assert.Equal("stripes", State(game, 1).Vinyls[VehicleVinylCategories.Hood]);
                 Assert.True(hood.activeSelf);
-                Assert.Empty(Engine.Errors);
                 saves = game.SaveFolder;
             }
             using (var again = new GameHost(saveFolder: saves))

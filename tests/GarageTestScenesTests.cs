@@ -39,7 +39,6 @@ namespace Game.Tests
                 game.Wait(0.5f);
                 Assert.True(car.transform.position == Vector3.zero, car.transform.position.ToString());
                 Assert.True(car.transform.eulerAngles == Vector3.zero, car.transform.eulerAngles.ToString());
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -58,7 +57,6 @@ namespace Game.Tests
                 Assert.Equal(1, car.Id);
                 Assert.Equal(car.UpdrageMap[UpgradeType.Tires].PropertyValues[0].List[2], Slider(game, "TiresSlider"));
                 Assert.Equal(car.UpdrageMap[UpgradeType.FuelTank].PropertyValues[0].List[3], Slider(game, "FuelTankSlider"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -75,7 +73,6 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.Equal("Gift", game.Text("GiftLabel"));
                 Assert.Equal("5126", game.Text("SoftCurrencyLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -92,7 +89,6 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.Equal((before + coins).ToString(), game.Text("SoftCurrencyLabel"));
                 Assert.Matches(giftLabel, game.Text("GiftLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -112,7 +108,6 @@ namespace Game.Tests
                 Assert.NotNull(game.Get<IPlayerModel>().GetVehicleById(id));
                 Assert.Null(game.Find("CarShop/Price"));
                 Assert.Equal("5126", game.Text("SoftCurrencyLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }

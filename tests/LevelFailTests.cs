@@ -110,7 +110,6 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("CheckPoint(Clone)/CheckpointAlevi"));
                 Assert.Null(game.Find("CheckPoint(Clone)/CheckpointCoin"));
                 Assert.False(game.Find("CheckPoint(Clone)").GetComponent<Collider>().enabled);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -151,7 +150,6 @@ namespace Game.Tests
                 // The checkpoint continues once a run: the next fall ends on the fail screen.
                 Fail(game, FailType.FellDown);
                 Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -173,7 +171,6 @@ namespace Game.Tests
                 Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(coins, game.Get<IPlayerModel>().Coin);
                 AssertAtTheCheckpoint(game);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -195,7 +192,6 @@ namespace Game.Tests
                 Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
                 Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
                 Assert.Equal("45", game.Text("TimeLabelSeconds"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -217,7 +213,6 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.Equal(GameElement.SettingsScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -233,7 +228,6 @@ namespace Game.Tests
                 game.Wait(5);
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(shop, game.Find("GarageScreen(Clone)").GetComponent<GarageScreenView>().SelectedShop);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -260,7 +254,6 @@ namespace Game.Tests
                 Assert.Equal(type, game.Get<IGameModel>().FailType);
                 Assert.Equal(icon, game.Find("FailScreen(Clone)/Panel/Icon").GetComponent<Image>().sprite?.name);
                 Assert.Equal(title, game.Text("FailScreen(Clone)/Panel/TitleLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -289,7 +282,6 @@ namespace Game.Tests
                 Assert.Equal(GameState.Playing, model.State);
                 Assert.Equal(1f, Time.timeScale);
                 Assert.InRange(model.RemainingTime, 18f, 20f);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -310,7 +302,6 @@ namespace Game.Tests
                 game.Wait(2);
                 Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
                 Assert.InRange(game.Get<IGameModel>().RemainingTime, 18f, 20f);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -332,7 +323,6 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.NotNull(game.Find(offer));
                 Assert.Equal(coins, player.Coin);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -352,7 +342,6 @@ namespace Game.Tests
                 Assert.False(game.Get<IGameModel>().CheckPointUsed);
                 Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
                 Assert.Equal(0, game.Logged("[Firebase] LogEvent checkpointVideoClicked"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -384,7 +373,6 @@ namespace Game.Tests
                     Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
                     Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
                 }
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -409,7 +397,6 @@ namespace Game.Tests
                 game.Wait(2);
                 Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(title, game.Text("FailScreen(Clone)/Panel/TitleLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }

@@ -65,7 +65,6 @@ namespace Game.Tests
                 Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal("Level 2", game.Text("HudScreen(Clone)/LevelLabel"));
                 Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
 
             // What the finish saved (the run ended without quitting).
@@ -95,7 +94,6 @@ namespace Game.Tests
                 Assert.Equal(stars.Count(s => s), game.Get<IPlayerModel>().Results[0].StarCount);
                 Assert.Equal(stars, StarsShown(game));
                 Assert.Equal(coins, game.Text("TotalCoinLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -121,7 +119,6 @@ namespace Game.Tests
                 Assert.Equal(3, kept.StarCount);
                 Assert.Equal(best, kept.ElapsedTime);
                 Assert.Equal(2, game.Get<IPlayerModel>().LastLevelIndex);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -143,7 +140,6 @@ namespace Game.Tests
                 game.Wait(3);
                 Assert.Null(game.Find("AlertPanel(Clone)"));
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -178,7 +174,6 @@ namespace Game.Tests
                 }
                 Assert.NotNull(game.Find("SuccessScreen(Clone)"));
                 Assert.True(game.Find("NextButton").GetComponent<Button>().interactable);
-                Assert.Empty(Engine.Errors);
             }
 
             using (var again = GameHost.AtTheGarage(saves))
@@ -200,7 +195,6 @@ namespace Game.Tests
                 Assert.Equal(GameElement.SuccessScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(interstitials, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
                 Assert.Equal(interstitials, game.Logged("[Firebase] LogEvent endGameInterstitialSeen"));
-                Assert.Empty(Engine.Errors);
             }
         }
 

@@ -32,7 +32,6 @@ namespace Game.Tests
                 Assert.True(game.Find("TimeLabelSeconds").GetComponent<Animation>().IsPlaying("TimerHurry"));
                 Assert.True(game.Find("AudioManager/Time_Is_Up").GetComponent<AudioSource>().isPlaying);
                 Assert.Equal("09", game.Text("TimeLabelSeconds"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -58,7 +57,6 @@ namespace Game.Tests
                 Vector3 car = game.Car.transform.position;
                 Assert.InRange(Vector3.Distance(camera.transform.position, car), 3f, 6f);
                 Assert.True(camera.transform.position.z < car.z);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -83,7 +81,6 @@ namespace Game.Tests
                 game.Do("hold RightButton");
                 game.Wait(1);
                 Assert.InRange(car.steerInput, 0.8f, 1f);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -107,7 +104,6 @@ namespace Game.Tests
                 Assert.Equal(1f, car.nosInput);
                 game.Do("release Space");
                 Assert.Equal(0f, car.nosInput);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -139,7 +135,6 @@ namespace Game.Tests
                 Assert.Equal(0f, car.brakeInput);
                 Assert.False(rearLamps.activeSelf);
                 Assert.False(brakeLamps.activeSelf);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -179,7 +174,6 @@ namespace Game.Tests
                 Assert.True(tank.value >= tank.maxValue);
                 game.Do("hold NosButton");
                 Assert.Equal(1f, car.nosInput);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -214,7 +208,6 @@ namespace Game.Tests
                 {
                     Assert.True(car.steerInput < -0.3f, type + ": " + car.steerInput);
                 }
-                Assert.Empty(Engine.Errors);
 
                 // The device and the keys are left as they were for the next test.
                 foreach (string line in steerLeft ?? new string[0])

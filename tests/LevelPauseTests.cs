@@ -71,7 +71,6 @@ namespace Game.Tests
                 Assert.Equal(remaining, model.RemainingTime);
                 Assert.False(EngineOn(game));
                 Assert.True(PlayerPrefs.HasKey(Application.identifier));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -96,7 +95,6 @@ namespace Game.Tests
                 float remaining = model.RemainingTime;
                 game.Wait(1);
                 Assert.InRange(remaining - model.RemainingTime, 0.9f, 1.1f);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -116,7 +114,6 @@ namespace Game.Tests
                 Assert.Equal("45", game.Text("TimeLabelSeconds"));
                 Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
                 Assert.Equal(1, game.Logged("[Firebase] LogEvent levelRestart"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -133,7 +130,6 @@ namespace Game.Tests
                 Assert.Null(game.Find("LevelBootstrap"));
                 Assert.Equal(1f, Time.timeScale);
                 Assert.Equal(1, game.Logged("[Firebase] LogEvent levelQuitMainMenu"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -173,7 +169,6 @@ namespace Game.Tests
                 Assert.Equal(GameElement.PauseScreen, game.Get<IScreenModel>().Current);
                 Assert.NotNull(game.Find("PauseScreen(Clone)/ResumeButton"));
                 Assert.Null(game.Find("SettingsScreen(Clone)"));
-                Assert.Empty(Engine.Errors);
                 saves = game.SaveFolder;
             }
 
@@ -213,7 +208,6 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.Null(game.Find("ExtraSettingsScreen(Clone)"));
                 Assert.NotNull(game.Find("PauseScreen(Clone)/ResumeButton"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -246,7 +240,6 @@ namespace Game.Tests
                 Assert.Equal(GameElement.HudScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(GameState.Playing, model.State);
                 Assert.Equal(1f, Time.timeScale);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -271,7 +264,6 @@ namespace Game.Tests
                 Assert.Equal(GameElement.PauseScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
                 Assert.Equal(1, game.Logged("[Firebase] LogEvent pauseGameInterstitialSeen"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }

@@ -38,7 +38,6 @@ namespace Game.Tests
                 Assert.Equal("20", game.Text("CollectedCoinLabel"));
                 Assert.Single(game.Find("LevelContainer").GetComponentsInChildren<CoinView>());
                 Assert.Equal(new object[] { AudioClipType.PickCoin, AudioClipType.PickCoin }, heard);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -54,7 +53,6 @@ namespace Game.Tests
                 Assert.Null(game.Find("NosPickUp(Clone)"));
                 Assert.True(game.Find("NosParticles").GetComponent<ParticleSystem>().isPlaying);
                 Assert.Equal(new object[] { CollectibleVfxEvents.NosCollected, GameEvent.NosCollected }, heard);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -77,7 +75,6 @@ namespace Game.Tests
                 Assert.True(game.Find("TimeLabelSeconds").GetComponent<Animation>().IsPlaying("TimerAddition"));
                 game.Wait(0.5f);
                 Assert.Null(game.Find("TimerPickUp(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -96,7 +93,6 @@ namespace Game.Tests
                 game.Do("enter TimerPickUp(Clone)");
 
                 Assert.Equal(stillHurrying, !heard.Contains(AudioClipType.Time_Is_Up));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -117,7 +113,6 @@ namespace Game.Tests
                 Assert.Equal(new object[] { GameEvent.FixItemCollected }, heard);
                 Assert.True(game.Find("LevelCamera/CollectibleVfx/FixItemVfx").GetComponent<ParticleSystem>().isPlaying);
                 Assert.Null(game.Find("FixItem(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -144,7 +139,6 @@ namespace Game.Tests
                 Assert.Equal(0, model.LastResult.CollectedCoin);
                 Assert.Equal(0, model.LastResult.CollectedTimer);
                 Assert.Equal(remaining, model.RemainingTime);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -175,7 +169,6 @@ namespace Game.Tests
                 Assert.All(rockFall.GetComponentsInChildren<Rigidbody>(), rock => Assert.False(rock.isKinematic));
                 game.Wait(15f);
                 Assert.Empty(rockFall.GetComponentsInChildren<Rigidbody>());
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -201,7 +194,6 @@ namespace Game.Tests
                 Assert.Equal(new object[] { AudioClipType.Wood_Broken_01 }, heard);
                 game.Wait(4.5f);
                 Assert.False(fence.activeSelf);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -233,7 +225,6 @@ namespace Game.Tests
                 Assert.Equal(0.5f, controller.tireFriction);
                 game.Wait(2f);
                 Assert.Equal(grip, controller.tireFriction);
-                Assert.Empty(Engine.Errors);
             }
         }
     }

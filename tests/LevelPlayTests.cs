@@ -4,7 +4,6 @@
  */
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -25,7 +24,6 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("EnvironmentBootstrap/FailPlane"));
                 Assert.Equal("Level 1", game.Text("HudScreen(Clone)/LevelLabel"));
                 Assert.Equal("45", game.Text("TimeLabelSeconds"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }

@@ -56,7 +56,6 @@ namespace Game.Tests
                 Assert.NotEqual(driven, ghost.transform.position);
                 game.Wait(6);
                 Assert.Equal(driven, ghost.transform.position);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -85,7 +84,6 @@ namespace Game.Tests
                 Assert.False(kept.isFailed);
                 // The finish puts the ghost away.
                 Assert.Null(game.Find("BuggyGhost(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -131,7 +129,6 @@ namespace Game.Tests
                 game.Do("tap CloseButton");
                 game.Wait(1);
                 Assert.Equal(GameElement.PauseScreen, game.Get<IScreenModel>().Current);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -169,7 +166,6 @@ namespace Game.Tests
                 game.Wait(2);
                 Assert.Null(game.Find("AlertPanel(Clone)"));
                 Assert.False(game.Car.GetComponent<BlobShadowToggler>().BlobShadow.enabled);
-                Assert.Empty(Engine.Errors);
             }
         }
     }

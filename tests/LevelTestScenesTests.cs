@@ -33,7 +33,6 @@ namespace Game.Tests
                 Assert.Same(game.Find("LevelContainer/StartLine(Clone)/StartPoint").transform, game.Car.transform.parent);
                 Assert.NotNull(game.Find("LevelContainer/FinishLine(Clone)"));
                 Assert.NotNull(game.Find("EnvironmentBootstrap/FailPlane"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -51,7 +50,6 @@ namespace Game.Tests
                 Type(game, "2");
                 Assert.Equal(6, game.Get<IGameModel>().LastResult.CollectedCoin);
                 Assert.Equal("60", game.Text("HudScreen(Clone)/CollectedCoinLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -70,7 +68,6 @@ namespace Game.Tests
                 Assert.Equal(type, game.Get<IPlayerModel>().Settings.ControllerType);
                 Assert.NotNull(game.Find("ControlsContainer/" + layout));
                 Assert.Null(game.Find("ControlsContainer/TypeB"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -87,7 +84,6 @@ namespace Game.Tests
                 Assert.Equal("00:35.000", game.Text("BestTimeLabel"));
                 Assert.NotNull(game.Find("Markers/LevelButton_5"));
                 Assert.Null(game.Find("Markers/LevelButton_6"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -106,7 +102,6 @@ namespace Game.Tests
                 Assert.Equal(21, player.LastLevelIndex);
                 Assert.Equal("Level 10", game.Text("LevelScreen(Clone)/LevelLabel"));
                 Assert.Equal("01:15.000", game.Text("BestTimeLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }

@@ -24,7 +24,6 @@ namespace Game.Tests
                 GameObject car = game.Get<IVehicleModel>().Vehicle;
                 Assert.Equal("Jeep(Clone)", car.name);
                 Assert.Equal("CarHolder", car.transform.parent.name);
-                Assert.Empty(Engine.Errors);
             }
         }
 
