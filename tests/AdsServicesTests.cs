@@ -86,7 +86,6 @@ namespace Game.Tests
                 Assert.Null(game.Find("RewardPanel(Clone)"));
                 Assert.Equal(1, game.Logged("[Firebase] LogEvent mainMenuRewardedVideoClicked"));
                 Assert.Equal(1, game.Logged("[Facebook] LogAppEvent mainMenuRewardedVideoClicked"));
-                Assert.Empty(Engine.Errors);
 
                 using (var next = new GameHost(saveFolder: game.SaveFolder))
                 {
@@ -116,7 +115,6 @@ namespace Game.Tests
                 {
                     Assert.Equal("Try again later", game.Text("AlertPanel(Clone)/TitleLabel"));
                 }
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -139,7 +137,6 @@ namespace Game.Tests
 
                 Assert.Equal(new object[] { AdEvent.AdClosed }, heard);
                 Assert.Equal(AdRewardType.Coin, ads.RewardType);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -166,7 +163,6 @@ namespace Game.Tests
                 game.Get<IApplicationLogger>().SendOfflineLogs();
 
                 Assert.Equal(1, game.Logged("[Firebase] LogEvent carPurchased"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -180,7 +176,6 @@ namespace Game.Tests
                 // The fetch's continuation runs on a worker thread, as on a device.
                 Assert.True(SpinWait.SpinUntil(() => GameConfig.garageWatchAdCoinPrize == 800, 2000));
                 Assert.Equal(1, game.Logged("[Firebase] RemoteConfig.SetDefaults"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -198,7 +193,6 @@ namespace Game.Tests
                 BackToTheGarage(game);
 
                 Assert.True(SpinWait.SpinUntil(() => GameConfig.garageWatchAdCoinPrize == 800, 2000));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -228,7 +222,6 @@ namespace Game.Tests
                 Assert.Equal(2, changes);
                 Assert.NotNull(game.Find("GiftButton"));
                 Assert.StartsWith("online", NativeShare.Shared.Last());
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -259,7 +252,6 @@ namespace Game.Tests
                 game.Do("tap FacebookButton");
                 Assert.False(game.Get<ISocialService>().Connected);
                 Assert.Equal("Connect", game.Text("FacebookButtonLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }

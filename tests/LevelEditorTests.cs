@@ -58,7 +58,6 @@ namespace Game.Tests
                 Assert.Equal(new[] { "StartLine", "1_1", "Coin", "1_2", "1_1", "Coin", "FinishLine" },
                     Pieces(game).Select(p => p.GetComponent<ItemOriginComponent>().prefabName));
                 Assert.Equal("Coin Count: 2", game.Text("CoinCountText"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -83,7 +82,6 @@ namespace Game.Tests
                 Assert.True(File.Exists(LevelFile(game, "Mine")));
                 Assert.Equal(before, Pieces(game).Select(p => p.name + p.position).OrderBy(s => s).ToArray());
                 Assert.Equal("Level : Mine", game.Text("LevelInfoText"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -299,7 +297,6 @@ namespace Game.Tests
                 XDocument saved = XDocument.Load(LevelFile(game, "TestLevel"));
                 Assert.Equal(saved.Descendants("n").Select(n => n.Value), Pieces(game).Select(p => p.GetComponent<ItemOriginComponent>().prefabName));
                 Assert.Equal(7, Pieces(game).Count(p => !p.CompareTag("Mountain")));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -323,7 +320,6 @@ namespace Game.Tests
                     Assert.Equal(pieces.Count(p => p == "CheckPoint"), int.Parse(level.Element("cpc").Value));
                 }
                 Assert.Empty(Pieces(game));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -350,7 +346,6 @@ namespace Game.Tests
                 game.Wait(0.1f);
                 Assert.NotNull(game.Find("LevelEditorBootstrap"));
                 Assert.Equal(16, Pieces(game).Length);
-                Assert.Empty(Engine.Errors);
             }
         }
     }

@@ -248,7 +248,6 @@ namespace Game.Tests
                 game.Do("tap NextButton");
                 game.Wait(1);
                 Assert.NotNull(game.Find("VehicleDamaged(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
 

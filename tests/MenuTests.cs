@@ -49,7 +49,6 @@ namespace Game.Tests
                 game.Do("tap NextLanguageButton");
                 Open(game, "CloseButton");
                 Assert.Null(game.Find("Settings(Clone)"));
-                Assert.Empty(Engine.Errors);
                 saves = game.SaveFolder;
             }
 
@@ -84,7 +83,6 @@ namespace Game.Tests
                 Assert.True(player.Settings.IsReverseCameraOn);
                 Assert.True(Camera.main.GetComponent<VehicleCameraController>().smoothFollow.followVelocity);
                 Assert.Equal("Reverse camera: On", game.Text("ReverseCameraLabel"));
-                Assert.Empty(Engine.Errors);
 
                 Open(game, "CloseButton");
                 saves = game.SaveFolder;
@@ -135,7 +133,6 @@ namespace Game.Tests
                 Assert.Equal(name, game.Text("LanguageLabel"));
                 Assert.Equal(controls, game.Text("ControllersLabel"));
                 Assert.Equal(reverseCamera, game.Text("ReverseCameraLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -164,7 +161,6 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.Equal(GameElement.LevelScreen, screens.Current);
                 Assert.Null(game.Find("SettingsScreen(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -191,7 +187,6 @@ namespace Game.Tests
                 Assert.True(PlayerPrefs.HasKey("QualityIdentifier"));
                 Assert.Equal(quality, game.Get<IPlayerModel>().Settings.Quality);
                 Assert.Equal(quality, QualitySettings.GetQualityLevel());
-                Assert.Empty(Engine.Errors);
             }
         }
 

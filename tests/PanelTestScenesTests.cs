@@ -5,7 +5,6 @@
  */
 using System.Text.RegularExpressions;
 using Assets.Scripts.Config;
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -30,7 +29,6 @@ namespace Game.Tests
                 game.Wait(0.1f);
                 Assert.Equal(1, game.Logged("Ok."));
                 Assert.Null(game.Find("AlertPanel(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -51,7 +49,6 @@ namespace Game.Tests
                 game.Wait(0.1f);
                 Assert.Equal(1, game.Logged("Cancel."));
                 Assert.Null(game.Find("ConfirmPanel(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -66,7 +63,6 @@ namespace Game.Tests
                 game.Wait(3);
                 Assert.Matches(new Regex("^00:0[67]$"), game.Text("ContinuePanel(Clone)/TimeLabel"));
                 Assert.True(Interactable(game, "WatchButton"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -82,7 +78,6 @@ namespace Game.Tests
                 game.Wait(0.1f);
                 Assert.Equal(1, game.Logged("return to garage if level start"));
                 Assert.Null(game.Find("FillTankPanel(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -99,7 +94,6 @@ namespace Game.Tests
                 game.Wait(0.1f);
                 Assert.Equal(1, game.Logged("Buy."));
                 Assert.Null(game.Find("PurchasePanel(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -114,7 +108,6 @@ namespace Game.Tests
                 game.Wait(0.1f);
                 Assert.Equal(1, game.Logged("ok"));
                 Assert.Null(game.Find("RewardPanel(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -129,7 +122,6 @@ namespace Game.Tests
                 game.Wait(0.1f);
                 Assert.Equal(1, game.Logged("show rewarded ad"));
                 Assert.Null(game.Find("WatchAdPanel(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }

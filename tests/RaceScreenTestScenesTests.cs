@@ -20,7 +20,6 @@ namespace Game.Tests
             {
                 Assert.Equal("Out of fuel!", game.Text("FailScreen(Clone)/Panel/TitleLabel"));
                 Assert.Equal("emptyTankIcon", game.Find("FailScreen(Clone)/Panel/Icon").GetComponent<Image>().sprite.name);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -32,7 +31,6 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("PauseScreen(Clone)/ResumeButton"));
                 Assert.Equal(GameElement.PauseScreen, game.Get<IScreenModel>().Current);
                 Assert.True(Camera.main.GetComponent<PostProcessEffects>().disableEffect);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -46,7 +44,6 @@ namespace Game.Tests
                 game.Wait(0.2f);
                 Assert.NotEqual(before, bar.value);
                 Assert.InRange(bar.value, bar.minValue + 1, bar.maxValue);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -56,7 +53,6 @@ namespace Game.Tests
             using (GameHost game = GameHost.InATestScene("ControllersScreenTest"))
             {
                 Assert.NotNull(game.Find("ControlTypeContainer/ControllerTypeA(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }

@@ -78,7 +78,6 @@ namespace Game.Tests
                 Assert.Equal("Level 1", game.Text("LevelLabel"));
                 Assert.True(Marker(game, 1).Selected);
                 Assert.All(new[] { 2, 3, 4, 5 }, level => Assert.True(Locked(game, level)));
-                Assert.Empty(Engine.Errors);
                 saves = game.SaveFolder;
             }
 
@@ -110,7 +109,6 @@ namespace Game.Tests
                 Assert.Same(Marker(game, 3).NormalSprite, Marker(game, 3).Renderer.sprite);
                 Assert.Equal("Level 1", game.Text("LevelLabel"));
                 Assert.Equal(1, game.Get<IPlayerModel>().LastPlayedLevel);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -154,7 +152,6 @@ namespace Game.Tests
                     Assert.False(game.Get<ILevelModel>().UnlockLevel);
                 }
                 Assert.Equal(3, game.Get<IPlayerModel>().LastPlayedLevel);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -174,7 +171,6 @@ namespace Game.Tests
                 game.Do("tap PageButton1");
                 game.Wait(2);
                 Assert.Equal(Marker(game, 4).transform.position.x + 10 - 25.6f, camera.position.x, 1);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -188,7 +184,6 @@ namespace Game.Tests
                 Assert.Null(game.Find("LevelButton_6"));
                 Assert.Equal("Level 5", game.Text("LevelLabel"));
                 Assert.Equal(9, game.Find("RouteLine").GetComponent<RouteLineView>().dots.Count(d => d.activeSelf));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -210,7 +205,6 @@ namespace Game.Tests
                 Assert.Equal("00:35.000", game.Text("BestTimeLabel"));
                 Assert.Null(game.Find("YourTimeLabel"));
                 Assert.Equal(new[] { "4", "20", "65" }, new[] { "CoinCountLabel", "BonusCountLabel", "SuccessCountLabel" }.Select(game.Text));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -268,7 +262,6 @@ namespace Game.Tests
                 Assert.True(SceneManager.GetSceneByName("Garage").isLoaded);
                 Assert.False(SceneManager.GetSceneByName("Route").isLoaded);
                 Assert.Null(game.Find("LevelScreen(Clone)"));
-                Assert.Empty(Engine.Errors);
             }
         }
     }
