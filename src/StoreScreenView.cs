@@ -1,6 +1,6 @@
 /*
  * Creates one copy of the item template under the container for each product and initializes it
- * with that product. An empty list adds nothing.
+ * with that product. An empty list adds nothing. The close button and Escape ask to close.
  */
 using System.Collections.Generic;
 using Assets.Scripts.Service.Purchase;
@@ -22,6 +22,19 @@ public class StoreScreenView : EventView
             // template carries.
             itemGameObject.transform.localScale = Vector3.one;
             itemGameObject.GetComponent<StoreScreenItemView>().Initialize(item);
+        }
+    }
+
+    public void OnCloseClick()
+    {
+        dispatcher.Dispatch(StoreScreenEvent.Close);
+    }
+
+    private void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            dispatcher.Dispatch(StoreScreenEvent.Close);
         }
     }
 }

@@ -1,7 +1,8 @@
 /*
  * The garage around the car: the upgrade shop (buying through the purchase panel raises the level,
  * takes the price and saves; the car shop's sliders and the car's controller take the upgraded
- * values; not enough coins opens the watch-ad panel, the last level buys nothing), the car lights
+ * values; not enough coins opens the watch-ad panel, the last level buys nothing; after a car change
+ * it sells that car's upgrades), the car lights
  * that blink as the camera looks at the car's front or back (also after a car swap), the garage
  * camera (orbit on drag, the shifted view on the paint tab, locked while a popup is open) and the
  * photo screen (Shoot hides the buttons, runs the photo effect, shares a PNG file, unlocks the
@@ -9,6 +10,7 @@
  */
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
@@ -95,6 +97,41 @@ namespace Game.Tests
                 again.Wait(5);
                 Assert.Equal(1, Jeep(again).Updrages[UpgradeType.Engine]);
                 Assert.Equal(4500, again.Get<IPlayerModel>().Coin);
+            }
+        }
+
+        [Fact]
+        public void AfterACarChangeTheUpgradeShopSellsTheSelectedCarsUpgrades()
+        {
+            string saves;
+            using (var first = GameHost.AtTheGarage())
+            {
+                first.Get<IPlayerModel>().Coin = 7000;
+                Jeep(first).Updrages[UpgradeType.Engine] = 2;
+                first.Quit();
+                saves = first.SaveFolder;
+            }
+
+            using (var game = GameHost.AtTheGarage(saves))
+            {
+                foreach (string button in new[] { "UpgradeTab", "EngineUpgradeButton", "ConfirmButton", "CarTab", "NextCarButton", "BuyButton", "PurchasePanel(Clone)/ConfirmButton", "UpgradeTab" })
+                {
+                    game.Do("tap " + button);
+                    game.Wait(1);
+                }
+                Assert.Equal("1000", game.Text("EnginePriceLabel"));
+                game.Do("tap EngineUpgradeButton");
+
+                Assert.Equal("Engine Level 1", game.Text("TitleLabel"));
+                Assert.Equal("1000", game.Text("ConfirmButtonText"));
+                game.Do("tap ConfirmButton");
+                Assert.Equal(0, game.Get<IPlayerModel>().Coin);
+                Assert.Empty(Engine.Errors);
+            }
+
+            using (var again = GameHost.AtTheGarage(saves))
+            {
+                Assert.Equal(new[] { 3, 1 }, new[] { 1, 2 }.Select(id => again.Get<IPlayerModel>().GetVehicleById(id).Updrages[UpgradeType.Engine]));
             }
         }
 

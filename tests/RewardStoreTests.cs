@@ -2,7 +2,8 @@
  * The garage's rewards and outside screens, driven as the Player drives them: the daily reward (the
  * gift's countdown, today's claim paid, the streak advanced and saved at once, the streak's wrap and
  * its cancellation by the time server's clock, no second claim the same day, the gift hidden offline),
- * the store (both add-currency buttons, the products of the purchase service, a purchase), the
+ * the store (both add-currency buttons, the products of the purchase service, a purchase, Close and
+ * Escape back to the garage), the
  * messages screen with the garage's unread count, the profile screen's tabs, and rate-us (the
  * first-step popup as the success screen opens it: Yes, No; the rate-us panel: Rate, Later, Don't ask).
  */
@@ -171,6 +172,25 @@ namespace Game.Tests
                     game.Do("tap PriceButton");
                     Assert.Equal(5000, game.Get<IPlayerModel>().Coin);
                 }
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Theory]
+        [InlineData("tap CloseButton")]
+        [InlineData("key Escape")]
+        public void CloseOrEscapeTakesTheStoreBackToTheGarage(string line)
+        {
+            using (var game = GameHost.AtTheGarage())
+            {
+                game.Do("tap AddSoftCurrencyButton");
+                game.Wait(1);
+                game.Do(line);
+                game.Wait(1);
+
+                Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
+                Assert.Null(game.Find("StoreScreen(Clone)"));
+                Assert.Equal("5000", game.Text("SoftCurrencyLabel"));
                 Assert.Empty(Engine.Errors);
             }
         }

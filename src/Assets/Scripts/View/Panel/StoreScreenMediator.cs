@@ -2,9 +2,11 @@
  * Builds the store list once both login and the purchase service's product data are ready. If
  * already connected, it builds at once or waits for DataReady. Otherwise it logs in first and
  * makes the same check on LoggedIn. A purchase-completed listener is registered in every case and
- * only writes the bought product id to the log.
+ * only writes the bought product id to the log. Close returns to the previous screen.
  */
 using Assets.Scripts.Config;
+using Assets.Scripts.Enum;
+using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Service.Authentication;
 using Assets.Scripts.Service.Purchase;
@@ -22,6 +24,8 @@ namespace Assets.Scripts.View.Panel
 
         public override void OnRegister()
         {
+            view.dispatcher.AddListener(StoreScreenEvent.Close, OnClose);
+
             if (authenticationService.Connected)
             {
                 if (purchaseService.IsInitialized())
@@ -42,6 +46,13 @@ namespace Assets.Scripts.View.Panel
             }
             
             dispatcher.AddListener(PurchaseEvent.Completed, OnPurchaseComplete);
+        }
+
+        private void OnClose(IEvent payload)
+        {
+            dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.Back);
+            dispatcher.Dispatch(GameEvent.PlayAudio, AudioClipType.Click);
+            Destroy(gameObject);
         }
 
         private void OnPurchaseComplete(IEvent payload)
@@ -71,6 +82,7 @@ namespace Assets.Scripts.View.Panel
 
         public override void OnRemove()
         {
+            view.dispatcher.RemoveListener(StoreScreenEvent.Close, OnClose);
         }
     }
 }

@@ -25,6 +25,7 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 		public override void OnRegister()
 		{
 			view.dispatcher.AddListener(UpgradeButtonEvent.Upgrade, OnUpgrade);
+			dispatcher.AddListener(GameEvent.VehicleChanged, Init);
 			Init();
 		}
 
@@ -41,11 +42,8 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 			if(vehicle.Updrages.ContainsKey(view.Type))
 			{
 				view.Level = vehicle.Updrages[view.Type];
-				if(view.Level == upgradeVo.PriceList.Count)
-				{
-					view.Disabled = true;
-				}
-				else 
+				view.Disabled = view.Level == upgradeVo.PriceList.Count;
+				if(!view.Disabled)
 				{
 					view.Price = upgradeVo.PriceList[view.Level].ToString();
 				}
@@ -116,6 +114,7 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 		public override void OnRemove()
 		{
 			view.dispatcher.RemoveListener(UpgradeButtonEvent.Upgrade, OnUpgrade);
+			dispatcher.RemoveListener(GameEvent.VehicleChanged, Init);
 		}
 	}
 }

@@ -50,10 +50,10 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 			set
 			{
 				_disabled = value;
+				Button.GetComponent<Image>().color = value ? Color.grey : Color.white;
+				CoinIcon.gameObject.SetActive(!value);
 				if(value)
 				{
-					Button.GetComponent<Image>().color = Color.grey;
-					CoinIcon.gameObject.SetActive(false);
 					PriceLabel.text = SmartLocalization.LanguageManager.Instance.GetTextValue("Full");
 				}
 			}

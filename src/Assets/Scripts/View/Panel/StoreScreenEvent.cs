@@ -1,0 +1,7 @@
+namespace Assets.Scripts.View.Panel
+{
+    public enum StoreScreenEvent
+    {
+        Close,
+    }
+}
