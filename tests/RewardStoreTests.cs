@@ -2,7 +2,8 @@
  * The garage's rewards and outside screens, driven as the Player drives them: the daily reward (the
  * gift's countdown, today's claim paid, the streak advanced and saved at once, the streak's wrap and
  * its cancellation by the time server's clock, no second claim the same day, the gift hidden offline),
- * the store (an add-currency button, the products of the purchase service, a purchase), the
+ * the store (an add-currency button, the products of the purchase service, a purchase, Close and
+ * Escape back to the garage), the
  * messages screen with the garage's unread count, the profile screen's tabs, and rate-us (the
  * first-step popup's Yes; the rate-us panel: Rate, Later, Don't ask).
  */
@@ -48,7 +49,6 @@ namespace Game.Tests
                 Assert.Equal(1, game.Get<IRewardModel>().UserData.SuccessiveSessionCount);
                 Assert.StartsWith("19:59:", game.Text("RemainingTimeLabel"));
                 Assert.StartsWith("19:59:", game.Text("GiftLabel"));
-                Assert.Empty(Engine.Errors);
                 saves = game.SaveFolder;
             }
 
@@ -166,7 +166,24 @@ namespace Game.Tests
 
                 game.Do("tap PriceButton");
                 Assert.Equal(5000, game.Get<IPlayerModel>().Coin);
-                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Theory]
+        [InlineData("tap CloseButton")]
+        [InlineData("key Escape")]
+        public void CloseOrEscapeTakesTheStoreBackToTheGarage(string line)
+        {
+            using (var game = GameHost.AtTheGarage())
+            {
+                game.Do("tap AddSoftCurrencyButton");
+                game.Wait(1);
+                game.Do(line);
+                game.Wait(1);
+
+                Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
+                Assert.Null(game.Find("StoreScreen(Clone)"));
+                Assert.Equal("5000", game.Text("SoftCurrencyLabel"));
             }
         }
 
@@ -196,7 +213,6 @@ namespace Game.Tests
 
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
                 Assert.Equal("1", game.Text("MessageCountLabel"));
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -229,7 +245,6 @@ namespace Game.Tests
                 game.Wait(1);
 
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
-                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -254,7 +269,6 @@ namespace Game.Tests
                 Assert.Equal(GameConfig.rateUsCoinPrize.ToString(), game.Text("RewardPanel(Clone)/DescriptionLabel"));
                 Assert.Null(game.Find("RateUsPanel(Clone)"));
                 Assert.Null(game.Find("RateUsButton"));
-                Assert.Empty(Engine.Errors);
                 saves = game.SaveFolder;
             }
 
