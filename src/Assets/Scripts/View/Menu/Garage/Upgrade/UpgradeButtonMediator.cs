@@ -25,7 +25,12 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 		public override void OnRegister()
 		{
 			view.dispatcher.AddListener(UpgradeButtonEvent.Upgrade, OnUpgrade);
-			dispatcher.AddListener(GameEvent.VehicleChanged, Init);
+			Init();
+		}
+
+		/// <summary>The shop shows the car selected since it was last shown.</summary>
+		public override void OnEnabled()
+		{
 			Init();
 		}
 
@@ -114,7 +119,6 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 		public override void OnRemove()
 		{
 			view.dispatcher.RemoveListener(UpgradeButtonEvent.Upgrade, OnUpgrade);
-			dispatcher.RemoveListener(GameEvent.VehicleChanged, Init);
 		}
 	}
 }
