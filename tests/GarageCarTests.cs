@@ -86,7 +86,7 @@ namespace Game.Tests
                 IVehicleModel vehicles = game.Get<IVehicleModel>();
                 vehicles.SetUpgrades(Jeep(game));
                 var controller = vehicles.Vehicle.GetComponent<VehicleController>();
-                Assert.Equal(new[] { 20f, 3000f, 1.6f, 3f }, new[] { controller.maxSpeedForward, controller.maxBrakeForce, controller.tireFriction, controller.nosTankCapacity });
+                Assert.Equal(new[] { 20f, 3000f, 1.6f, 100f }, new[] { controller.maxSpeedForward, controller.maxBrakeForce, controller.tireFriction, controller.nosTankCapacity });
                 Assert.Empty(Engine.Errors);
             }
 

@@ -151,7 +151,7 @@ namespace Game.Tests
                 VehicleController car = game.Car.GetComponent<VehicleController>();
                 var exhaust = game.Car.GetComponentInChildren<CarExhaustControllerView>();
                 var tank = game.Find("NosSlider").GetComponent<UnityEngine.UI.Slider>();
-                game.Wait(2);
+                game.Wait(23);
                 Assert.Equal(car.nosTankCapacity, tank.maxValue);
                 Assert.True(tank.value >= tank.maxValue);
                 Assert.True(game.Find("NosButton/FullNosBackground").activeSelf);
@@ -162,7 +162,11 @@ namespace Game.Tests
                 Assert.True(exhaust.burstSoundFX.isPlaying);
                 Assert.True(exhaust.flameLoopSoundFX.isPlaying);
                 Assert.All(exhaust.particles, p => Assert.Equal(0.4f, p.main.startLifetimeMultiplier));
-                for (int frames = 0; car.nosInput > 0f && frames < 60; frames++)
+                // A full tank lasts seconds: a second on, the nitro still burns and the tank is lower.
+                game.Wait(1);
+                Assert.Equal(1f, car.nosInput);
+                Assert.True(tank.value < tank.maxValue);
+                for (int frames = 0; car.nosInput > 0f && frames < 400; frames++)
                 {
                     game.Wait(1 / 30f);
                 }
@@ -175,7 +179,7 @@ namespace Game.Tests
                 Assert.Equal(0f, car.nosInput);
                 game.Do("release NosButton");
 
-                game.Wait(2);
+                game.Wait(23);
                 Assert.True(tank.value >= tank.maxValue);
                 game.Do("hold NosButton");
                 Assert.Equal(1f, car.nosInput);

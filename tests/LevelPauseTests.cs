@@ -2,7 +2,8 @@
  * Pausing the race: the HUD's Pause opens the pause screen (the engine muted, state Pause, time
  * stopped, the game saved); Resume counts down and gives the HUD back; Retry starts the level again;
  * Main menu goes to the garage; Settings opens the settings screen, whose selectors work and are
- * saved from the race, and goes back; Extra settings' sliders set the car tuning in GameConfig.
+ * saved from the race, and goes back; Extra settings' sliders set the car tuning in GameConfig and on
+ * the racing car.
  * Then the branches: a pause while the start countdown runs stops it, and the pause screen's
  * interstitial shows once a minute.
  */
@@ -195,6 +196,8 @@ namespace Game.Tests
                 game.Do("tap ExtraSettingsButton");
                 game.Wait(1);
                 Assert.Equal("20", game.Text("ExtraSettingsScreen(Clone)/Page1/MaxSpeedForwardText"));
+                VehicleController car = game.Car.GetComponent<VehicleController>();
+                Assert.Equal(18f, car.maxSpeedForward);
 
                 game.Do("slide MaxSpeedForwardSlider 35");
                 Assert.Equal("35", game.Text("MaxSpeedForwardText"));
@@ -205,6 +208,8 @@ namespace Game.Tests
 
                 Assert.Equal(35f, GameConfig.MaxSpeedForward);
                 Assert.Equal(2.5f, GameConfig.TireFriction);
+                Assert.Equal(35f, car.maxSpeedForward);
+                Assert.Equal(2.5f, car.tireFriction);
                 Assert.Equal(1.2f, GameConfig.AccelerometerSensitivity);
                 Assert.Equal("1.20", game.Text("AccSensivityText"));
                 Assert.Null(game.Find("Page1"));

@@ -49,6 +49,17 @@ namespace EVP
         public float tireFriction = 1.8f;
         public float rollingResistance = 0.13f;
         public float antiRoll = 1f;
+        public float brakeSlip;
+        public float driveSlip;
+        public float driveToMaxSlip;
+        public float brakeToMaxSlip;
+        public float tractionAssist;
+        public float brakeAssist;
+
+        public float wheelMass;
+        public float wheelDampingRate;
+        public float jointSpringRate;
+        public float jointDampingRate;
 
         public CenterOfMassMode centerOfMassMode = CenterOfMassMode.Parametric;
         public Transform centerOfMassTransform;

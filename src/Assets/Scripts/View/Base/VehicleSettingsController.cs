@@ -1,4 +1,5 @@
 using Assets.Scripts.Config;
+using EVP;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -56,6 +57,7 @@ namespace Assets.Scripts.View.Base
         public Text SteeringWheelRestorationSpeedText;
         public Slider AccSensivitySlider;
         public Text AccSensivityText;
+        private VehicleController[] vehicles = new VehicleController[0];
         #endregion
         #region Methods
         public void Start()
@@ -106,6 +108,8 @@ namespace Assets.Scripts.View.Base
             SteeringWheelMaxAngleText.text = SteeringWheelMaxAngleSlider.value.ToString("N0");
             SteeringWheelRestorationSpeedText.text = SteeringWheelRestorationSpeedSlider.value.ToString("N2");
             AccSensivityText.text = AccSensivitySlider.value.ToString("N2");
+            // The car (none in a test scene) is taken after the sliders show GameConfig: opening leaves it as it is.
+            vehicles = FindObjectsOfType<VehicleController>();
         }
         public void SelectPage(int PageNumber)
         {
@@ -134,6 +138,7 @@ namespace Assets.Scripts.View.Base
         {
             MaxSpeedForwardText.text = MaxSpeedForwardSlider.value.ToString("N0");
             GameConfig.MaxSpeedForward = MaxSpeedForwardSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.maxSpeedForward = GameConfig.MaxSpeedForward;
         }
         public void OnSteeringMinAngleSliderChange(float value)
         {
@@ -161,67 +166,80 @@ namespace Assets.Scripts.View.Base
         {
             JointDamperText.text = JointDamperSlider.value.ToString("N0");
             GameConfig.JointDampingRate = JointDamperSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.jointDampingRate = GameConfig.JointDampingRate;
         }
         public void OnJointSpringChange(float value)
         {
             JoingSpringText.text = JointSpringSlider.value.ToString("N0");
             GameConfig.JointSpringRate = JointSpringSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.jointSpringRate = GameConfig.JointSpringRate;
         }
         public void OnWheelDampingChange(float value)
         {
             float sensivty = WheelDamperSlider.value / 100;
             WheelDamperText.text = sensivty.ToString("0.00");
             GameConfig.WheelDampingRate = sensivty;
+            foreach (VehicleController vehicle in vehicles) vehicle.wheelDampingRate = sensivty;
         }
         public void OnTireFrictionChange(float value)
         {
             TireFrictionText.text = TireFrictionSlider.value.ToString("0.00");
             GameConfig.TireFriction = TireFrictionSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.tireFriction = GameConfig.TireFriction;
         }
         public void OnAntiRollChange(float value)
         {
             AntiRollText.text = AntiRollSlider.value.ToString("0.00");
             GameConfig.AntiRoll = AntiRollSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.antiRoll = GameConfig.AntiRoll;
         }
         public void OnRollingResistanceChange(float value)
         {
             RollingResistanceText.text = RollingResistanceSlider.value.ToString("0.00");
             GameConfig.RollingResistance = RollingResistanceSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.rollingResistance = GameConfig.RollingResistance;
         }
         public void OnBrakeSlipChange(float value)
         {
             BrakeSlipText.text = BrakeSlipSlider.value.ToString("0.00");
             GameConfig.BrakeSlip = BrakeSlipSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.brakeSlip = GameConfig.BrakeSlip;
         }
         public void OnDriveSlipChange(float value)
         {
             DriveSlipText.text = DriveSlipSlider.value.ToString("N0");
             GameConfig.DriveSlip = DriveSlipSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.driveSlip = GameConfig.DriveSlip;
         }
         public void OnDriveToMaxSlipChange(float value)
         {
             DriveToMaxText.text = DriveToMaxSlip.value.ToString("N0");
             GameConfig.DriveToMaxSlip = DriveToMaxSlip.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.driveToMaxSlip = GameConfig.DriveToMaxSlip;
         }
         public void OnBrakeToMaxSlipChange(float value)
         {
             BrakeToMaxText.text = BrakeToMaxSlip.value.ToString("N0");
             GameConfig.BrakeToMaxSlip = BrakeToMaxSlip.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.brakeToMaxSlip = GameConfig.BrakeToMaxSlip;
         }
         public void OnTractionAssistChange(float value)
         {
             TractionAssistText.text = TractionAssistSlider.value.ToString("0.00");
             GameConfig.TractionAssist = TractionAssistSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.tractionAssist = GameConfig.TractionAssist;
         }
         public void OnBrakeAssistChage(float value)
         {
             BrakeAssist.text = BrakeAssistSlider.value.ToString("0.00");
             GameConfig.BrakeAssits = BrakeAssistSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.brakeAssist = GameConfig.BrakeAssits;
         }
         public void OnWheelMassChange(float value)
         {
             WheelMassText.text = WheelMassSlider.value.ToString("N0");
             GameConfig.WheelMass = WheelMassSlider.value;
+            foreach (VehicleController vehicle in vehicles) vehicle.wheelMass = GameConfig.WheelMass;
         }
         public void OnSteeringWheelMaxAngleChange(float value)
         {
