@@ -1,6 +1,6 @@
 /*
  * The menu screens' test scenes (src/Assets/Tests/Screen: DailyReward, Profile, Settings, Messages,
- * Store, Success), started as the Player starts them: key 1's preset opens the screen and shows what
+ * Store) and the race's success screen's, started as the Player starts them: key 1's preset opens the screen and shows what
  * the preset set up; the daily reward's key 2 (a day passes) readies the next day after a claim, and
  * key 1 goes back to the first day.
  */
