@@ -30,6 +30,9 @@ namespace Game.Tests
         public GameHost(string scene = "Main", string saveFolder = null)
         {
             Application.logMessageReceived += OnLog;
+            // A new app: no ad service made and no interstitial shown yet (static, they outlive a test's game).
+            Ads.instance = null;
+            typeof(Ads).GetField("lastAdTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
             SaveFolder = saveFolder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Host.Start(scene, SaveFolder);
         }
@@ -130,12 +133,6 @@ namespace Game.Tests
         public int Logged(string start)
         {
             return _log.Count(line => line.StartsWith(start));
-        }
-
-        /// <summary>No interstitial shown yet, as at the start of the app: the ads' once-a-minute clock is static, so it outlives a test's game.</summary>
-        public static void NoAdShownYet()
-        {
-            typeof(Ads).GetField("lastAdTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
         }
 
         public void Wait(float seconds)

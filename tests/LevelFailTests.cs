@@ -201,7 +201,6 @@ namespace Game.Tests
         {
             using (GameHost game = GameHost.InALevel())
             {
-                GameHost.NoAdShownYet();
                 Fail(game, FailType.FellDown);
                 game.Do("tap RetryButton");
                 game.Wait(4);

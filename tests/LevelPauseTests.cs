@@ -253,7 +253,6 @@ namespace Game.Tests
         {
             using (var game = GameHost.InALevel())
             {
-                GameHost.NoAdShownYet();
 
                 Pause(game);
                 game.Wait(4);

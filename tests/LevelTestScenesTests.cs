@@ -1,6 +1,7 @@
 /*
  * The level's test scenes started from the Player's scene table: LevelTest (its START sets up car 1 and
- * level 1, loads the clouds and the race of level 1 starts), HUDScreenTest (the HUD of the preset's level,
+ * level 1, loads the clouds and the race of level 1 starts; its pause button and the new player's layout E
+ * work), HUDScreenTest (the HUD of the preset's level,
  * coins and control layout, the coin key and the control layout key, which wraps past the last type) and
  * LevelScreenTest (the route's level screen with the preset's results: the new-level key moves the route line
  * to the last level, after which the played-level key shows its level 10).
@@ -8,7 +9,9 @@
 using Assets.Scripts.Behaviour;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
+using EVP;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -33,6 +36,37 @@ namespace Game.Tests
                 Assert.Same(game.Find("LevelContainer/StartLine(Clone)/StartPoint").transform, game.Car.transform.parent);
                 Assert.NotNull(game.Find("LevelContainer/FinishLine(Clone)"));
                 Assert.NotNull(game.Find("EnvironmentBootstrap/FailPlane"));
+            }
+        }
+
+        [Fact]
+        public void TheLevelScenesPauseButtonOpensThePauseScreen()
+        {
+            using (GameHost game = GameHost.InATestScene("LevelTest"))
+            {
+                game.Wait(1);
+                game.Do("tap PauseButton");
+                game.Wait(1);
+                Assert.NotNull(game.Find("PauseScreen(Clone)"));
+            }
+        }
+
+        [Fact]
+        public void TheLevelScenesDefaultLayoutFiresTheNitroAndSteers()
+        {
+            using (GameHost game = GameHost.InATestScene("LevelTest"))
+            {
+                VehicleController car = game.Car.GetComponent<VehicleController>();
+                Slider tank = game.Find("NosSlider").GetComponent<Slider>();
+                game.Wait(23);
+                game.Do("hold NosButton");
+                game.Wait(1);
+                Assert.True(game.Find("NosButton/Pressed").activeSelf);
+                Assert.True(tank.value < tank.maxValue);
+
+                game.Do("hold LeftButton");
+                game.Wait(1);
+                Assert.True(car.steerInput < -0.8f);
             }
         }
 

@@ -2,7 +2,7 @@
  * The menu screens' test scenes (src/Assets/Tests/Screen: DailyReward, Profile, Settings, Messages,
  * Store) and the race's success screen's, started as the Player starts them: key 1's preset opens the screen and shows what
  * the preset set up; the daily reward's key 2 (a day passes) readies the next day after a claim, and
- * key 1 goes back to the first day.
+ * key 1 goes back to the first day. The photo screen's shot brings its buttons back, after key 1 too.
  */
 using Assets.Scripts.Model;
 using Assets.Scripts.View.Menu.Reward;
@@ -54,6 +54,21 @@ namespace Game.Tests
             game.Wait(1);
             Assert.True(Offered(game, 1));
             Assert.False(Offered(game, 2));
+        }
+
+        [Fact]
+        public void ThePhotoScreensShotBringsItsButtonsBack()
+        {
+            using var game = GameHost.InATestScene("PhotoScreenTest");
+            for (int shot = 0; shot < 2; shot++)
+            {
+                game.Do("tap ShootButton");
+                game.Wait(3);
+                Assert.NotNull(game.Find("ShootButton"));
+                Assert.NotNull(game.Find("BackButton"));
+                game.Do("type 1");
+                game.Wait(1);
+            }
         }
 
         [Theory]

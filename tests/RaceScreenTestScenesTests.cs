@@ -1,6 +1,6 @@
 /*
  * The race's screens in their test scenes (src/Assets/Tests/Screen): each scene started as the Player
- * starts it, its presets typed by key. Fail (out of fuel's title and icon), Pause (the camera's effects
+ * starts it, its presets typed by key. Fail (out of fuel's title and icon, Retry closing it), Pause (the camera's effects
  * off), Loading (the looping bar) and Controllers (the control types on type A).
  */
 using Assets.Scripts.Enum;
@@ -20,6 +20,17 @@ namespace Game.Tests
             {
                 Assert.Equal("Out of fuel!", game.Text("FailScreen(Clone)/Panel/TitleLabel"));
                 Assert.Equal("emptyTankIcon", game.Find("FailScreen(Clone)/Panel/Icon").GetComponent<Image>().sprite.name);
+            }
+        }
+
+        [Fact]
+        public void TheFailScreensRetryClosesIt()
+        {
+            using (GameHost game = GameHost.InATestScene("FailScreenTest"))
+            {
+                game.Do("tap RetryButton");
+                game.Wait(1);
+                Assert.Null(game.Find("FailScreen(Clone)"));
             }
         }
 

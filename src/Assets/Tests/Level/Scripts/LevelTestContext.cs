@@ -15,6 +15,7 @@ using Assets.Scripts.View.Game.Control;
 using Assets.Scripts.View.Menu.Level;
 using Assets.Scripts.Entity;
 using Assets.Scripts.Core.Testing;
+using NordeTia;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using UnityEngine;
@@ -101,6 +102,8 @@ namespace Assets.Tests.Level.Scripts {
             mediationBinder.Bind<ReverseView>().To<ReverseMediator>();
             mediationBinder.Bind<SteerView>().To<SteerMediator>();
             mediationBinder.Bind<AccSteerView>().To<AccSteerMediator>();
+            mediationBinder.Bind<NosView>().To<NosMediator>();
+            mediationBinder.Bind<ButtonSteeringView>().To<ButtonSteeringMediator>();
             mediationBinder.Bind<LevelView>().To<LevelMediator>();
             mediationBinder.Bind<LevelDataManager.LevelDataManagerView>().To<LevelDataManager.LevelDataManagerMediator>();
 
@@ -121,6 +124,8 @@ namespace Assets.Tests.Level.Scripts {
             commandBinder.Bind(GameEvent.Failed).To<FailedCommand>();
             commandBinder.Bind(GameEvent.LoadLevel).To<LoadLevelCommand>();
 
+            // The pause screen asks the game's ad service, which only the main scene's init makes.
+            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
             Application.targetFrameRate = 30;
         }
     }

@@ -7,6 +7,7 @@ using Assets.Scripts.Service.InHouse;
 using Assets.Scripts.View.End;
 using Assets.Scripts.View.Panel;
 using Assets.Tests.Screen.Fail.Scripts.Controller;
+using NordeTia;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using UnityEngine;
@@ -54,7 +55,8 @@ namespace Assets.Tests.Screen.Fail.Scripts
             commandBinder.Bind("5").To<UpgradeAdviceTestCommand>();
             commandBinder.Bind("6").To<CarAdviceTestCommand>();
 
-
+            // The screen asks the game's ad service, which only the main scene's init makes.
+            Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
             Application.targetFrameRate = 30;
         }
     }
