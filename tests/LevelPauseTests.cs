@@ -253,7 +253,6 @@ namespace Game.Tests
         {
             using (var game = GameHost.InALevel())
             {
-
                 Pause(game);
                 game.Wait(4);
                 Assert.Equal(1, game.Logged("[GoogleMobileAds] InterstitialAd.Show"));
