@@ -8,6 +8,7 @@
  */
 using System;
 using System.IO;
+using System.Linq;
 using Assets.Scripts.BlobShadows;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
@@ -94,9 +95,11 @@ namespace Game.Tests
             {
                 SkyCloudsMoverView[] clouds = UnityEngine.Object.FindObjectsOfType<SkyCloudsMoverView>();
                 Assert.Equal(10, clouds.Length);
-                float x = clouds[0].transform.localPosition.x;
+                // The cloud farthest from the left end (-40) drifts on; one there is shrinking to wrap.
+                Transform cloud = clouds.OrderBy(c => c.transform.localPosition.x).Last().transform;
+                float x = cloud.localPosition.x;
                 game.Wait(1);
-                Assert.True(clouds[0].transform.localPosition.x < x);
+                Assert.True(cloud.localPosition.x < x);
             }
         }
 
