@@ -96,7 +96,7 @@ namespace Game.Tests
                 SkyCloudsMoverView[] clouds = UnityEngine.Object.FindObjectsOfType<SkyCloudsMoverView>();
                 Assert.Equal(10, clouds.Length);
                 // The cloud farthest from the left end (-40) drifts on; one there is shrinking to wrap.
-                Transform cloud = clouds.OrderBy(c => c.transform.localPosition.x).Last().transform;
+                Transform cloud = clouds.MaxBy(c => c.transform.localPosition.x).transform;
                 float x = cloud.localPosition.x;
                 game.Wait(1);
                 Assert.True(cloud.localPosition.x < x);
