@@ -3,7 +3,7 @@
  * (a car not owned greys them and Next out), the damaged-car popup and its repair, Other games; the
  * car shop (browse, buy through the purchase panel, the watch-ad panel without enough coins, Cancel);
  * the paint shop (preview, buy, the preview ending with the tab); the vinyl shop (categories, preview
- * on the car, buy). Purchases are looked for in the save by a second start.
+ * on the car's part, buy). Purchases are looked for in the save by a second start.
  */
 using Assets.Scripts.Config;
 using Assets.Scripts.Enum;
@@ -245,6 +245,21 @@ namespace Game.Tests
                 again.Wait(2);
                 Assert.Equal("stripes", State(again, 1).Vinyls[VehicleVinylCategories.Hood]);
                 Assert.True(again.Get<IVehicleModel>().Vehicle.transform.Find("Hood").gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void AVinylForTheLeftDoorGoesOnTheLeftDoor()
+        {
+            using (var game = GameHost.AtTheGarage())
+            {
+                Tap(game, "VinylTab");
+                game.Find("Categories").transform.GetChild((int)VehicleVinylCategories.DoorL).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                Tap(game, "VinylColumn1/VinylItem(Clone)");
+
+                Transform car = game.Get<IVehicleModel>().Vehicle.transform;
+                Assert.True(car.Find("DoorL").gameObject.activeSelf);
+                Assert.False(car.Find("DoorR").gameObject.activeSelf);
             }
         }
 

@@ -39,8 +39,8 @@ namespace Assets.Scripts.View.Car
             categoryMap.Add(VehicleVinylCategories.Hood, Hood);
             categoryMap.Add(VehicleVinylCategories.MudGuardFL, MudGuardFL);
             categoryMap.Add(VehicleVinylCategories.MudGuardFR, MudGuardFR);
-            categoryMap.Add(VehicleVinylCategories.DoorL, DoorR);
-            categoryMap.Add(VehicleVinylCategories.DoorR, DoorL);
+            categoryMap.Add(VehicleVinylCategories.DoorL, DoorL);
+            categoryMap.Add(VehicleVinylCategories.DoorR, DoorR);
             foreach (var targets in categoryMap.Values)
             {
                 SetDecalTexture(targets, null);
