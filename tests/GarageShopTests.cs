@@ -1,9 +1,9 @@
 /*
  * The garage screen and its shops, driven as the Player taps them: the currency labels, the tabs
  * (a car not owned greys them and Next out), the damaged-car popup and its repair, Other games; the
- * car shop (browse, buy through the purchase panel, the watch-ad panel without enough coins, Cancel);
- * the paint shop (preview, buy, the preview ending with the tab); the vinyl shop (categories, preview
- * on the car's part, buy). Purchases are looked for in the save by a second start.
+ * car shop (browse, buy through the purchase panel, the watch-ad panel without enough coins, Cancel,
+ * a car whose prefab is missing); the paint shop (preview, buy, the preview ending with the tab); the
+ * vinyl shop (categories, preview on the car's part, buy). Purchases are looked for in the save by a second start.
  */
 using Assets.Scripts.Config;
 using Assets.Scripts.Enum;
@@ -158,6 +158,19 @@ namespace Game.Tests
                 Assert.Null(game.Find(panel));
                 Assert.Equal(5000, game.Get<IPlayerModel>().Coin);
                 Assert.Null(State(game, carsAhead + 1));
+            }
+        }
+
+        [Fact]
+        public void ACarWhosePrefabIsMissingKeepsTheShownCarAndHidesTheLoader()
+        {
+            using (var game = GameHost.AtTheGarage())
+            {
+                game.Get<IVehicleModel>().GetVehicleById(2).Name = "Tank";
+                Tap(game, "NextCarButton");
+
+                Assert.Null(game.Find("LoadingIndicator"));
+                Assert.Equal("Jeep(Clone)", game.Get<IVehicleModel>().Vehicle.name);
             }
         }
 

@@ -40,6 +40,8 @@ namespace Assets.Scripts.Controller.Load
             GameObject _car = _assetBundle.LoadAsset<GameObject>(vehicleModel.CurrentVehicle.Name);
             if (_car == null)
             {
+                dispatcher.Dispatch(ScreenEvent.HideLoader);
+                Release();
                 return;
             }
 
