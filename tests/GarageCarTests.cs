@@ -1,8 +1,8 @@
 /*
  * The garage around the car: the upgrade shop (buying through the purchase panel raises the level,
- * takes the price and saves; the car shop's sliders and the car's controller take the upgraded
- * values; not enough coins opens the watch-ad panel, the last level buys nothing; after a car change
- * it sells that car's upgrades), the car lights
+ * takes the price and saves, also for an upgrade the car's state has no entry for; the car shop's
+ * sliders and the car's controller take the upgraded values; not enough coins opens the watch-ad
+ * panel, the last level buys nothing; after a car change it sells that car's upgrades), the car lights
  * that blink as the camera looks at the car's front or back (also after a car swap), the garage
  * camera (orbit on drag, the shifted view on the paint tab, locked while a popup is open) and the
  * photo screen (Shoot hides the buttons, runs the photo effect, shares a PNG file, unlocks the
@@ -61,8 +61,10 @@ namespace Game.Tests
             return false;
         }
 
-        [Fact]
-        public void BuyingAnUpgradeRaisesItsLevelTakesThePriceAndSaves()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void BuyingAnUpgradeRaisesItsLevelTakesThePriceAndSaves(bool noEngineEntry)
         {
             var game = new GameHost();
             using (game)
@@ -70,6 +72,10 @@ namespace Game.Tests
                 game.Wait(5);
                 game.Do("tap UpgradeTab");
                 Assert.Equal("500", game.Text("EnginePriceLabel"));
+                if (noEngineEntry)
+                {
+                    Jeep(game).Updrages.Remove(UpgradeType.Engine);
+                }
 
                 game.Do("tap EngineUpgradeButton");
                 Assert.Equal("Engine Level 1", game.Text("TitleLabel"));

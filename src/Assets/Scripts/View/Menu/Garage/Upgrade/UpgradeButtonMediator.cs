@@ -94,7 +94,7 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 
 		private void OnConfirmPurchase()
 		{
-			int level = playerModel.GetVehicleById(vehicleModel.CurrentVehicle.Id).Updrages[view.Type];
+			playerModel.GetVehicleById(vehicleModel.CurrentVehicle.Id).Updrages.TryGetValue(view.Type, out int level);
 			UpgradeVo upgradeVo = vehicleModel.CurrentVehicle.UpdrageMap[view.Type];
 
 			if(playerModel.CashOut(upgradeVo.PriceList[view.Level]))
