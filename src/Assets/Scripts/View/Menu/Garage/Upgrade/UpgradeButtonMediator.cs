@@ -56,6 +56,7 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 			else 
 			{
 				view.Level = 0;
+				view.Price = upgradeVo.PriceList[0].ToString();
 			}
 		}
 
