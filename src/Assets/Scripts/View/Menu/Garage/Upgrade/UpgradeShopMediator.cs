@@ -50,6 +50,8 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 			if(gameObject != null)
 			{
 				gameObject.SetActive(false);
+				// OnDisable removed the listeners; the ad's close has to show the shop again.
+				dispatcher.AddListener(AdEvent.AdClosed, OnAdClosed);
 			}
 		}
 
