@@ -68,4 +68,11 @@ public class VehiclePropertiesUIMediator : EventMediator<VehiclePropertiesUIView
     {
         InitializeSliders();
     }
+
+    public override void OnRemove()
+    {
+        dispatcher.RemoveListener(Assets.Scripts.Event.ScreenEvent.OpenTab, OnTabOpen);
+        dispatcher.RemoveListener(Assets.Scripts.Event.ScreenEvent.CloseTab, OnTabClose);
+        dispatcher.RemoveListener(GameEvent.CarLoaded, OnCarLoaded);
+    }
 }
