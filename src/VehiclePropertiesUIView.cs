@@ -33,14 +33,14 @@ public class VehiclePropertiesUIView : EventView
     {
         if (powerSliderTween != null)
         {
-            powerSlider.DOKill(true);
+            powerSliderTween.Kill(true);
         }
         if (speedSliderTween != null)
         {
-            speedSlider.DOKill(true);
+            speedSliderTween.Kill(true);
         }
         // Each slider tweens from its current value to the target over 0.5 seconds. The tween
-        // handles are kept so the next call knows a tween was started earlier.
+        // handles are kept so the next call can kill one that is still running.
         powerSliderTween = DOTween.To(() => powerSlider.value, (x) => powerSlider.value = x, power, 0.5f);
         speedSliderTween = DOTween.To(() => speedSlider.value, (x) => speedSlider.value = x, speed, 0.5f);
     }
