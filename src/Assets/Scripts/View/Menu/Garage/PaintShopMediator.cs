@@ -115,6 +115,7 @@ namespace Assets.Scripts.View.Menu.Garage
 			view.RemoveItems();
 			dispatcher.Dispatch(PaintShopEvent.EndPreviewColor);
 
+			view.dispatcher.RemoveListener(PaintShopEvent.ClickColor, OnClickColor);
 			view.dispatcher.RemoveListener(PaintShopEvent.ChangeColor, OnChangeColor);
 			view.dispatcher.RemoveListener(PaintShopEvent.Paint, OnPaint);
 		}
