@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Assets.Scripts.View.Garage;
 using strange.extensions.mediation.impl;
@@ -1709,9 +1710,9 @@ public class InputView : EventView
     {
         Vector3 result;
         string[] parts = Raw.Substring(1, Raw.Length - 2).Split(new char[] { ',' });
-        result.x = float.Parse(parts[0]);
-        result.y = float.Parse(parts[1]);
-        result.z = float.Parse(parts[2]);
+        result.x = float.Parse(parts[0], CultureInfo.InvariantCulture);
+        result.y = float.Parse(parts[1], CultureInfo.InvariantCulture);
+        result.z = float.Parse(parts[2], CultureInfo.InvariantCulture);
         return result;
     }
 

@@ -1,9 +1,11 @@
 /*
  * The level editor (EditorMain), driven with the Player's keys and taps: the start on TestLevel, save
  * and load through the pop-ups (XML and GZip), adding pieces at the selected piece's tip, delete with
- * undo and redo, free placement, decorations, reorganizing, the help panel, the heatmap and difficulty
- * read-outs, random beautify, the level analysis and test play.
+ * undo and redo, free placement, decorations, reorganizing, the help panel, the heatmap (where the
+ * decimal separator is a comma) and difficulty read-outs, random beautify, the level analysis and test
+ * play.
  */
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -271,18 +273,28 @@ namespace Game.Tests
         [Fact]
         public void TheHeatmapMarksALevelsFailsAndDifficultyRanksTheLevels()
         {
-            using (var game = Editor())
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
             {
-                Load(game, "2");
-                game.Do("tap HeatmapButton");
-                game.Do("tap DifficultyButton");
+                using (var game = Editor())
+                {
+                    Load(game, "2");
+                    game.Do("tap HeatmapButton");
+                    game.Do("tap DifficultyButton");
 
-                Assert.Equal(3, game.Find("HeatmapRoot").transform.childCount);
-                Assert.StartsWith("Level 2 : 3 fails, 1 time ups", game.Text("DifficultyText"));
+                    Assert.Equal(new[] { new Vector3(0, 1, 30), new Vector3(0, 2, 50), new Vector3(0, 1, 35) },
+                        game.Find("HeatmapRoot").transform.Cast<Transform>().Select(marker => marker.position));
+                    Assert.StartsWith("Level 2 : 3 fails, 1 time ups", game.Text("DifficultyText"));
 
-                game.Do("tap HeatmapButton");
-                game.Wait(0.1f);
-                Assert.Null(game.Find("HeatmapRoot"));
+                    game.Do("tap HeatmapButton");
+                    game.Wait(0.1f);
+                    Assert.Null(game.Find("HeatmapRoot"));
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
 
