@@ -1483,7 +1483,7 @@ public class InputView : EventView
                 }
             }
         }
-        foreach (GameObject item in objects)
+        foreach (GameObject item in objects.ToArray())
         {
             if (item != null)
             {
@@ -1497,7 +1497,7 @@ public class InputView : EventView
     {
         for (int i = objects.Count - 1; i >= 0; i--)
         {
-            if (objects[i].CompareTag("Mountain"))
+            if (objects[i] != null && objects[i].CompareTag("Mountain"))
             {
                 DestroyImmediate(objects[i]);
                 objects.RemoveAt(i);
