@@ -84,9 +84,9 @@ public class InputMediator : EventMediator<InputView>
             {
                 view.levelInfoText.text = $"Level : {LevelEditorSettings.LevelInfo}";
             }
-        }
 
-        view.RemoveHeatmapData();
+            view.RemoveHeatmapData();
+        }
     }
 
     void OnGenerateRandomCoins(IEvent payload)
