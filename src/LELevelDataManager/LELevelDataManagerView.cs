@@ -225,6 +225,7 @@ namespace LELevelDataManager
                     rawData = new byte[rawFileStream.Length];
                     rawFileStream.Read(rawData, 0, (int)rawFileStream.Length);
                 }
+                File.Delete(tempPath);
 
                 using (FileStream fStream = new FileStream(levelFolder + "/" + baseFileName + levelName + ".bytes", FileMode.Create))
                 {
