@@ -13,7 +13,7 @@ public class VertexGizmos : MonoBehaviour
     private void OnDrawGizmos()
     {
         // selectedGizmo must be a valid index into this vertex array, or the lookups below throw.
-        Vector3[] vertices = GetComponentInChildren<MeshFilter>().mesh.vertices;
+        Vector3[] vertices = GetComponentInChildren<MeshFilter>().sharedMesh.vertices;
 
         Gizmos.color = Color.red;
         Gizmos.DrawWireSphere(transform.TransformPoint(vertices[selectedGizmo]), 0.1f);

@@ -229,6 +229,11 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh { get; set; } = new Mesh();
+
+        public Mesh sharedMesh
+        {
+            get { return mesh; }
+        }
     }
 
     public class Light : Behaviour
