@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Assets.Scripts.View.Garage;
 using strange.extensions.mediation.impl;
@@ -1482,7 +1483,7 @@ public class InputView : EventView
                 }
             }
         }
-        foreach (GameObject item in objects)
+        foreach (GameObject item in objects.ToArray())
         {
             if (item != null)
             {
@@ -1496,7 +1497,7 @@ public class InputView : EventView
     {
         for (int i = objects.Count - 1; i >= 0; i--)
         {
-            if (objects[i].CompareTag("Mountain"))
+            if (objects[i] != null && objects[i].CompareTag("Mountain"))
             {
                 DestroyImmediate(objects[i]);
                 objects.RemoveAt(i);
@@ -1709,9 +1710,9 @@ public class InputView : EventView
     {
         Vector3 result;
         string[] parts = Raw.Substring(1, Raw.Length - 2).Split(new char[] { ',' });
-        result.x = float.Parse(parts[0]);
-        result.y = float.Parse(parts[1]);
-        result.z = float.Parse(parts[2]);
+        result.x = float.Parse(parts[0], CultureInfo.InvariantCulture);
+        result.y = float.Parse(parts[1], CultureInfo.InvariantCulture);
+        result.z = float.Parse(parts[2], CultureInfo.InvariantCulture);
         return result;
     }
 
