@@ -81,6 +81,7 @@ namespace Assets.Scripts.View.Menu.Garage
 
 			view.dispatcher.RemoveListener(VinylShopEvent.PreviewVinyl, OnPreviewVinyl);
 			view.dispatcher.RemoveListener(VinylShopEvent.Buy, OnBuyVinyl);
+			view.dispatcher.RemoveListener(VinylShopEvent.OnCategorySelect, OnCategorySelect);
 		}
 	}
 }
