@@ -13,6 +13,7 @@ public class FailCameraController : MonoBehaviour
     Tweener moveTween;
     Tweener rotateTween;
     LinkedList<CameraData> cameraData;
+    Coroutine recording;
 
     // Use this for initialization
     void Start()
@@ -21,7 +22,10 @@ public class FailCameraController : MonoBehaviour
         {
             cameraData = new LinkedList<CameraData>();
         }
-        StartCoroutine(RecordPosition());
+        if (recording == null)
+        {
+            recording = StartCoroutine(RecordPosition());
+        }
     }
 
     private void OnEnable()
@@ -30,13 +34,13 @@ public class FailCameraController : MonoBehaviour
         {
             cameraData = new LinkedList<CameraData>();
         }
-        StartCoroutine(RecordPosition());
+        recording = StartCoroutine(RecordPosition());
 
     }
 
     private void OnDisable()
     {
-        StopCoroutine(RecordPosition());
+        StopCoroutine(recording);
     }
 
     private IEnumerator RecordPosition()

@@ -176,6 +176,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFallRewindsTheCameraToWhereItWasThreeSecondsBefore()
+        {
+            using (GameHost game = GameHost.InALevel())
+            {
+                game.Do("enter TimerStarter");
+                Vector3 before = Camera.main.transform.position;
+                // The car goes on, the camera after it; two seconds later it falls.
+                game.Car.transform.position += new Vector3(0, 0, 50);
+                game.Wait(2);
+                Assert.True(Camera.main.transform.position.z > before.z + 40);
+                game.Do("enter FailPlane");
+                game.Wait(2.5f);
+                Assert.InRange(Vector3.Distance(before, Camera.main.transform.position), 0f, 1f);
+            }
+        }
+
+        [Fact]
         public void AFailWithNoCheckpointShowsTheFailScreenWhoseRetryStartsOver()
         {
             using (GameHost game = GameHost.InALevel())
