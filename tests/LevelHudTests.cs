@@ -85,6 +85,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheWheelTurnsBackAfterATouchLiftedWithoutADrag()
+        {
+            using (var game = GameHost.InALevel(controls: ControlType.F))
+            {
+                VehicleController car = game.Car.GetComponent<VehicleController>();
+                game.Do("hold SteeringWheel");
+                game.Do("drag -100 100");
+                game.Do("release SteeringWheel");
+                // Touched again while it turns back, and lifted where it was put down.
+                game.Do("tap SteeringWheel");
+                game.Wait(1);
+                Assert.Equal(0f, car.steerInput);
+            }
+        }
+
+        [Fact]
         public void KeysSetTheCarInputs()
         {
             using (var game = GameHost.InALevel())

@@ -8,6 +8,7 @@ namespace Assets.Scripts.View.Game.Control
 {
     public class SteerView :     EventView,
                                  IPointerDownHandler,
+                                 IPointerUpHandler,
                                  IDragHandler,
                                  IEndDragHandler {
 
@@ -87,6 +88,11 @@ namespace Assets.Scripts.View.Game.Control
             _isHold = true;
             _touchPos = data.position;
             _wheelTempAngle = Vector2.Angle(Vector2.up, data.position - _wheelCenter);
+        }
+
+        public void OnPointerUp(PointerEventData data) {
+            data.Use();
+            _isHold = false;
         }
 
         public void OnDrag(PointerEventData data) {
