@@ -71,7 +71,7 @@ namespace Assets.Scripts.View.Game.Control
         [UsedImplicitly]
         private void Update()
         {
-            if (gameModel.State != GameState.Playing)
+            if (gameModel.State != GameState.Playing || _controller == null)
             {
                 return;
             }
