@@ -79,6 +79,8 @@ namespace Assets.Scripts.View.Game.Control  {
         public override void OnRemove() {
             _controller = null;
             dispatcher.RemoveListener(GameEvent.StartLevel, OnStartLevel);
+            dispatcher.RemoveListener(ThrottlePedalEvent.Pressed, ThrottlePedalPressed);
+            dispatcher.RemoveListener(BrakePedalEvent.Pressed, BrakeePedalPressed);
         }
     }
 }
