@@ -121,7 +121,8 @@ namespace Assets.Scripts.View.Panel
         }
 
         /// <summary>
-        /// Polls the ad result every 0.1 seconds. Rewarded logs the video and reloads the level.
+        /// Polls the ad result every 0.1 seconds. Rewarded logs the video, marks the checkpoint used
+        /// and reloads the level.
         /// FailedToLoad or Skipped first clears the checkpoint and marks it unused, then reloads.
         /// Any other result keeps the loop polling, and because the countdown is stopped, the panel
         /// waits until one of those results arrives.
@@ -137,6 +138,7 @@ namespace Assets.Scripts.View.Panel
                     case AdResult.Rewarded:
                         applicationLogger.CheckpointVideoClicked(levelModel.CurrentLevelIndex,
                             vehicleModel.CurrentVehicle.Id, 0);
+                        gameModel.CheckPointUsed = true;
                         FinalizeAdEvents();
                         isWaitingForResults = false;
                         yield break;
