@@ -95,7 +95,7 @@ namespace Assets.Scripts.Entity
             }
 
             _controller = vehicleModel.Vehicle.GetComponent<VehicleController>();
-            Camera.main.transform.position = vehicleModel.Vehicle.transform.position - Vector3.back * 5;
+            Camera.main.transform.position = vehicleModel.Vehicle.transform.position + Vector3.back * 5;
             Camera.main.transform.rotation = Quaternion.identity;
             _stuckTime = 0;
         }
