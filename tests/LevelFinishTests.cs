@@ -80,7 +80,7 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(36, new[] { true, false, true }, "400")]
+        [InlineData(36, new[] { true, true, false }, "400")]
         [InlineData(42, new[] { true, false, false }, "100")]
         public void TheStarsComeFromTheTimeAgainstTheLevelTime(float seconds, bool[] stars, string coins)
         {
@@ -113,7 +113,7 @@ namespace Game.Tests
                 game.Wait(5);
 
                 // This run shows its two stars and, with three stars won before, no star bonus.
-                Assert.Equal(new[] { true, false, true }, StarsShown(game));
+                Assert.Equal(new[] { true, true, false }, StarsShown(game));
                 Assert.Equal("100", game.Text("TotalCoinLabel"));
                 LevelResultVo kept = Assert.Single(game.Get<IPlayerModel>().Results);
                 Assert.Equal(3, kept.StarCount);

@@ -47,7 +47,7 @@ namespace Assets.Scripts.View.End
                 else if (value == 2)
                 {
                     _animObjectList.Add(StarContainer[0]);
-                    _animObjectList.Add(StarContainer[2]);
+                    _animObjectList.Add(StarContainer[1]);
                 }
                 else if (value == 3)
                 {
