@@ -43,7 +43,7 @@ namespace Assets.Scripts.Controller.Game
                 _starCount = 3;
             }
 
-            if (gameModel.LastResult.ElapsedTime > _level3 && gameModel.LastResult.ElapsedTime < _level2)
+            if (gameModel.LastResult.ElapsedTime > _level3 && gameModel.LastResult.ElapsedTime <= _level2)
             {
                 _starCount = 2;
             }
