@@ -29,7 +29,7 @@ namespace Assets.Tests.Screen.Fail.Scripts.Controller
             playerModel.GetVehicleById(id1).Updrages[UpgradeType.Engine] = 0;
             playerModel.GetVehicleById(id1).Updrages[UpgradeType.Brakes] = 1;
             playerModel.GetVehicleById(id1).Updrages[UpgradeType.Tires] = 2;
-            playerModel.GetVehicleById(id1).Updrages[UpgradeType.Tires] = 3;
+            playerModel.GetVehicleById(id1).Updrages[UpgradeType.FuelTank] = 3;
             playerModel.SelectedCarId = 1;
 
             dispatcher.Dispatch(Event.ScreenEvent.ChangeScreen, GameElement.FailScreen);
