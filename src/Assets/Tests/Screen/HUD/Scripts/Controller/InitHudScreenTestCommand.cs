@@ -40,7 +40,7 @@ namespace Assets.Tests.Screen.HUD.Scripts.Controller
             playerModel.GetVehicleById(id).Updrages[UpgradeType.Engine] = 0;
             playerModel.GetVehicleById(id).Updrages[UpgradeType.Brakes] = 1;
             playerModel.GetVehicleById(id).Updrages[UpgradeType.Tires] = 2;
-            playerModel.GetVehicleById(id).Updrages[UpgradeType.Tires] = 3;
+            playerModel.GetVehicleById(id).Updrages[UpgradeType.FuelTank] = 3;
             playerModel.SelectedCarId = 1;
 
             gameModel.State = GameState.NotStarted;
