@@ -1,8 +1,10 @@
 /*
  * The start-up: the Main scene boots through loading, login and the save to the garage, and the save
  * made when the application quits is what the next start loads, also from the old save key; a save
- * that can't be read leaves a new player.
+ * that can't be read leaves a new player; the first login's date, kept by the first start, is read
+ * by the next one on a device set to another language.
  */
+using System.Globalization;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
 using UnityEngine;
@@ -84,6 +86,29 @@ namespace Game.Tests
 
                 Assert.Equal(5000, game.Get<IPlayerModel>().Coin);
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
+            }
+        }
+
+        [Fact]
+        public void TheFirstLoginDateIsReadAfterTheDeviceCultureChanged()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("bg-BG");
+                string saves = SaveWithCoins(1234);
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+
+                using (var second = new GameHost(saveFolder: saves))
+                {
+                    second.Wait(5);
+
+                    Assert.Equal(GameElement.GarageScreen, second.Get<IScreenModel>().Current);
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
     }

@@ -8,6 +8,7 @@ using strange.extensions.command.impl;
 using strange.extensions.dispatcher.api;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using NordeTia;
 using UnityEngine;
 
@@ -42,13 +43,18 @@ namespace Assets.Scripts.Controller.Init
             DateTime _currentTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
             if (PlayerPrefs.HasKey("FirstLogin"))
             {
-                DateTime _firstLogin = DateTime.Parse(PlayerPrefs.GetString("FirstLogin"));
+                // Kept as yyyy-MM-dd; an older save keeps the device culture's short date.
+                DateTime _firstLogin;
+                if (!DateTime.TryParseExact(PlayerPrefs.GetString("FirstLogin"), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out _firstLogin))
+                {
+                    _firstLogin = DateTime.Parse(PlayerPrefs.GetString("FirstLogin"));
+                }
                 int _diff = (_currentTime - _firstLogin).Days;
                 applicationLogger.RetentionConversion(_diff);
             }
             else
             {
-                PlayerPrefs.SetString("FirstLogin", _currentTime.ToShortDateString());
+                PlayerPrefs.SetString("FirstLogin", _currentTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
             }
 
             Ads.instance = new AdService(GameObject.Find("ScreenContainer"));
