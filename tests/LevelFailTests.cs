@@ -6,7 +6,8 @@
  * Retry, Main menu, Upgrade and Settings, and its interstitial once a minute; each fail damages the car, ten
  * bring up the garage's damaged-car popup; time running out opens the time-is-up popup, whose
  * Pay and Watch buy more time while the game stands still. Then the branches: too few coins, a
- * skipped or failed ad, the offers' Retry and Close, their countdowns running out.
+ * skipped or failed ad, the offers' Retry and Close, their countdowns running out, a fail after the
+ * audio manager is gone.
  */
 using Assets.Scripts.Config;
 using Assets.Scripts.Enum;
@@ -193,6 +194,20 @@ namespace Game.Tests
                 Assert.Equal(GameState.Playing, game.Get<IGameModel>().State);
                 Assert.NotNull(game.Find("LevelContainer/StartLine(Clone)/StartPoint/Jeep(Clone)"));
                 Assert.Equal("45", game.Text("TimeLabelSeconds"));
+            }
+        }
+
+        [Fact]
+        public void AFailAfterTheAudioManagerIsGoneStillShowsTheFailScreen()
+        {
+            using (GameHost game = GameHost.InALevel())
+            {
+                // Its mediator is removed with it.
+                UnityEngine.Object.Destroy(game.Find("AudioManager"));
+                game.Do("enter TimerStarter");
+                Fail(game, FailType.FellDown);
+
+                Assert.Equal(GameElement.FailScreen, game.Get<IScreenModel>().Current);
             }
         }
 

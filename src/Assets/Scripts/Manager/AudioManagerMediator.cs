@@ -64,6 +64,7 @@ namespace Assets.Scripts.Manager
 
         private void OnClosePopUp(global::strange.extensions.dispatcher.eventdispatcher.api.IEvent payload)
         {
+            IsPaused = false;
             ResumeAllPlayingSounds();
         }
 
@@ -161,8 +162,15 @@ namespace Assets.Scripts.Manager
             playingSounds.Clear();
             playingSounds = null;
 
+            dispatcher.RemoveListener(GameEvent.PlayAudioLoop, OnPlayAudioLoop);
             dispatcher.RemoveListener(GameEvent.PlayAudio, OnPlayAudio);
             dispatcher.RemoveListener(GameEvent.StopAudio, OnStopAudio);
+            dispatcher.RemoveListener(GameEvent.Inited, OnInited);
+            dispatcher.RemoveListener(GameEvent.Failed, OnFailed);
+            dispatcher.RemoveListener(GameEvent.Retry, OnRetry);
+            dispatcher.RemoveListener(ScreenEvent.ChangeScreen, OnShowScreen);
+            dispatcher.RemoveListener(PopupEvents.ShowPopupRequest, OnShowPopUp);
+            dispatcher.RemoveListener(PopupEvents.ClosePopupRequest, OnClosePopUp);
         }
     }
 }
