@@ -208,8 +208,8 @@ namespace Game.Tests
                 Assert.NotNull(game.Find("GiftButton"));
 
                 Application.internetReachability = NetworkReachability.NotReachable;
-                BackToTheGarage(game);
                 game.Get<IShareService>().Share("offline");
+                BackToTheGarage(game);
 
                 Assert.Equal(1, changes);
                 Assert.Null(game.Find("GiftButton"));

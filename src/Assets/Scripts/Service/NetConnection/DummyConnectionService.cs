@@ -19,7 +19,7 @@ namespace Assets.Scripts.Service.NetConnection
 
 
         public bool Auto { get; set; }
-        public bool Available { get; private set; }
+        public bool Available { get { return Status == NetConnectionStatus.Reachable; } }
         public NetConnectionStatus Status { get { return NetConnectionStatus.Reachable; } }
         
     } 

@@ -21,13 +21,12 @@ namespace Assets.Scripts.Service.NetConnection
             {
                 if (Application.internetReachability == NetworkReachability.NotReachable)
                 {
-                    _status = NetConnectionStatus.NotReachable;
+                    return NetConnectionStatus.NotReachable;
                 }
                 else
                 {
-                    _status = NetConnectionStatus.Reachable;
+                    return NetConnectionStatus.Reachable;
                 }
-                return _status;
             }
             private set
             {
