@@ -2,12 +2,13 @@
  * Ads, analytics, remote config, notifications, the network check and the social service, as the
  * Main scene joins them: the garage's rewarded ad for a car too dear (watched: the prize, the reward
  * panel and its OK, the save; skipped; the first network without an ad; neither network with an ad
- * to show: the try-later alert), the ad service of the pause test scene with its AdMob and Unity
- * adapters, analytics reaching both SDKs with Firebase's offline queue, a published remote value
- * applied at start and fetched again when the garage opens after an offline start, the gift button
- * and the share service following the connection, the local notifications, and the profile's
- * Facebook button logging in and out. The pause screen's interstitial is in LevelPauseTests, reached
- * from a race.
+ * to show: the try-later alert), a rewarded video watched to the end still rewarded once closed, the
+ * ad service of the pause test scene with its AdMob and Unity adapters and its wait for a close that
+ * flushing the callbacks ends, analytics reaching both SDKs with Firebase's offline queue, a
+ * published remote value applied at start and fetched again when the garage opens after an offline
+ * start, the gift button and the share service following the connection, the local notifications,
+ * and the profile's Facebook button logging in and out. The pause screen's interstitial is in
+ * LevelPauseTests, reached from a race.
  */
 using System;
 using System.Linq;
@@ -22,6 +23,7 @@ using Assets.Scripts.Service.Share;
 using Assets.Scripts.Service.Social;
 using Firebase.RemoteConfig;
 using GoogleMobileAds.Api;
+using NordeTia;
 using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -137,6 +139,38 @@ namespace Game.Tests
 
                 Assert.Equal(new object[] { AdEvent.AdClosed }, heard);
                 Assert.Equal(AdRewardType.Coin, ads.RewardType);
+            }
+        }
+
+        [Fact]
+        public void FlushingTheCallbacksEndsTheWaitForTheAdToClose()
+        {
+            using (GameHost game = GameHost.InATestScene("PauseScreenTest"))
+            {
+                IAdService ads = game.Get<IAdService>();
+                ads.RewardedZoneId = "rewardedVideo";
+                ads.Init();
+                game.Wait(2);
+                var heard = game.Heard(AdEvent.AdClosed);
+
+                Assert.True(ads.ShowRewardBasedVideo(AdShowType.Now));
+                ads.FlushCallbacks();
+                game.Wait(5);
+
+                Assert.Empty(heard);
+            }
+        }
+
+        [Fact]
+        public void ARewardedVideoWatchedToTheEndIsStillRewardedOnceClosed()
+        {
+            using (GameHost game = GameHost.AtTheGarage())
+            {
+                Ads.instance.ShowRewarded();
+                // Played, rewarded, then closed half a second later.
+                game.Wait(4);
+
+                Assert.Equal(AdResult.Rewarded, Ads.instance.GetRewardedResult());
             }
         }
 

@@ -1,8 +1,9 @@
 /*
  * Wraps the Google Mobile Ads rewarded video singleton behind IAd. Initialize stores the unit ID,
  * hooks seven events on the shared instance and starts a load. The events move an AdResult through
- * Loaded, Opening, Started and Rewarded, then to Skipped on close, and they set a loaded flag that
- * Show clears. Callers poll IsLoaded and GetResult, and closing the ad triggers the next load.
+ * Loaded, Opening, Started and Rewarded, then to Skipped on a close with no reward, and they set a
+ * loaded flag that Show clears. Callers poll IsLoaded and GetResult, and closing the ad triggers the
+ * next load.
  */
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -113,8 +114,7 @@ namespace NordeTia
         private void Ad_OnAdRewarded(object sender, Reward e)
         {
             Debug.Log("#MC_Stunt# : [INFO] => AdService/Rewarded/Admob : Rewarded...");
-            // If this fires before Ad_OnAdClosed, Rewarded can be read only until the close
-            // handler sets Skipped.
+            // Fires before Ad_OnAdClosed, which keeps Rewarded.
             mAdResult = AdResult.Rewarded;
         }
 
@@ -122,9 +122,12 @@ namespace NordeTia
         private void Ad_OnAdClosed(object sender, System.EventArgs e)
         {
             Debug.Log("#MC_Stunt# : [INFO] => AdService/Rewarded/Admob : Ad Closed...");
-            // Every close reports Skipped, whether or not Ad_OnAdRewarded ran, and then requests
-            // the next ad, whose Ad_OnAdLoaded later sets Loaded.
-            mAdResult = AdResult.Skipped;
+            // A close before Ad_OnAdRewarded reports Skipped; then the next ad is requested, whose
+            // Ad_OnAdLoaded later sets Loaded.
+            if (mAdResult != AdResult.Rewarded)
+            {
+                mAdResult = AdResult.Skipped;
+            }
             LoadAd();
         }
     }

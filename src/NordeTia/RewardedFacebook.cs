@@ -2,7 +2,7 @@
  * Wraps an Audience Network rewarded video behind IAd. Initialize creates the ad and registers it
  * with the given GameObject, assigns callbacks that update a loaded flag and an AdResult, then
  * starts a load. The callbacks map an impression to Opening, success to Started, completion to
- * Rewarded, a click to LeavingApp, and a close to Skipped followed by a reload.
+ * Rewarded, a click to LeavingApp, and a close before completion to Skipped; a close reloads.
  */
 using UnityEngine;
 using AudienceNetwork;
@@ -53,15 +53,17 @@ namespace NordeTia
             // Reklam tamamlandığında çağrılır ...
             mAd.RewardedVideoAdComplete = () => {
                 Debug.Log("#MC_Stunt# : [INFO] => AdService/Rewarded/Facebook : Rewarded...");
-                // Rewarded lasts only until another callback fires; a later close replaces it with
-                // Skipped.
+                // A later close keeps Rewarded.
                 mAdResult = AdResult.Rewarded;
             };
 
             // Reklam kapatıldığında çağrılır ...
             mAd.RewardedVideoAdDidClose = () => {
                 Debug.Log("#MC_Stunt# : [INFO] => AdService/Rewarded/Facebook : Ad Skipped...");
-                mAdResult = AdResult.Skipped;
+                if (mAdResult != AdResult.Rewarded)
+                {
+                    mAdResult = AdResult.Skipped;
+                }
                 // Reloads right after closing, so IsLoaded turns true again once
                 // RewardedVideoAdDidLoad fires for the new ad.
                 LoadAd();

@@ -121,12 +121,13 @@ namespace Assets.Scripts.Service.Ad
         }
 
         MonoBehaviour root;
+        Coroutine _waitForClose;
 
         public void WaitForCallbacks()
         {
             // Clears any earlier Close so that only a Close after this call ends the wait.
             _closed = false;
-            root.StartCoroutine(OnCheckIsClosed());
+            _waitForClose = root.StartCoroutine(OnCheckIsClosed());
         }
 
         public void FlushCallbacks()
@@ -134,7 +135,7 @@ namespace Assets.Scripts.Service.Ad
             // Request and reward types return to None, so no reward is pending afterwards.
             this.RequestType = AdRewardType.None;
             this.RewardType = AdRewardType.None;
-            root.StopCoroutine(OnCheckIsClosed());
+            root.StopCoroutine(_waitForClose);
         }
 
         IEnumerator OnCheckIsClosed()
