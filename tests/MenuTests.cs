@@ -76,6 +76,7 @@ namespace Game.Tests
 
                 Assert.Equal(0f, player.Settings.Volume);
                 Assert.Equal(0.25f, player.Settings.Music);
+                Assert.Equal(0f, AudioListener.volume);
                 Assert.Equal("0.25", game.Text("MusicLabel"));
                 Assert.Equal(2, player.Settings.Quality);
                 Assert.Equal(2, QualitySettings.GetQualityLevel());

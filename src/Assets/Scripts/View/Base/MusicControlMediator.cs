@@ -1,7 +1,7 @@
 /*
  * Binds the music slider to the stored Music setting. The view is loaded from that setting on
- * registration. Every slider update writes the level both to the AudioListener volume and back to
- * the setting.
+ * registration. Every slider update writes the level back to the setting; the AudioListener volume
+ * is the game volume's (VolumeControlMediator).
  */
 using Assets.Scripts.Model;
 using strange.extensions.dispatcher.eventdispatcher.api;
@@ -26,9 +26,6 @@ namespace Assets.Scripts.View.Base
 
         private void OnLevelUpdate(IEvent payload)
         {
-            // AudioListener.volume is a single global value, and VolumeControlMediator also writes
-            // to it.
-            AudioListener.volume = view.Level;
             playerModel.Settings.Music = view.Level;
         }
 
