@@ -12,6 +12,12 @@ public class GlobalErrorHandler : MonoBehaviour
         Application.logMessageReceived += OnLogMessageReceived;
     }
 
+    // unsubscribe when the scene that holds the handler goes
+    void OnDestroy()
+    {
+        Application.logMessageReceived -= OnLogMessageReceived;
+    }
+
     // method that gets called on each debug statement
     void OnLogMessageReceived(string condition, string stacktrace, LogType type)
     {
