@@ -95,6 +95,9 @@ namespace UnityEngine
             _pixels = new byte[width * height * 4];
         }
 
+        public int width { get { return _width; } }
+        public int height { get { return _height; } }
+
         public void SetPixel(int x, int y, Color color)
         {
             int i = (y * _width + x) * 4;
@@ -169,6 +172,11 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture };
+        }
     }
 
     public class Mesh : Object

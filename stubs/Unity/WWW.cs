@@ -87,6 +87,12 @@ namespace UnityEngine
             get { return System.Text.Encoding.UTF8.GetString(bytes); }
         }
 
+        /// <summary>No renderer: a blank texture stands for the downloaded image.</summary>
+        public Texture2D texture
+        {
+            get { return new Texture2D(); }
+        }
+
         public AssetBundle assetBundle
         {
             get { return null; }

@@ -16,7 +16,7 @@ using UnityEngine;
 namespace Assets.Scripts.Service.InHouse
 {
     /// <summary>
-    /// IsReady is set only after the entry's image has downloaded without error.
+    /// Image and IsReady are set only after the entry's image has downloaded without error.
     /// </summary>
     public class AdEntry
     {
@@ -127,6 +127,7 @@ namespace Assets.Scripts.Service.InHouse
 
                 if (www.error == null)
                 {
+                    CurrentAd.Image = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f));
                     CurrentAd.IsReady = true;
                 }
             }
