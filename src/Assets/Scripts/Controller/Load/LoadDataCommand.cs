@@ -52,6 +52,7 @@ namespace Assets.Scripts.Controller.Load
             {
                 // Already initialized, signal an app activation App Event
                 FB.ActivateApp();
+                Release();
             }
         }
 

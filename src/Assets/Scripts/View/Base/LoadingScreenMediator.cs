@@ -13,9 +13,11 @@ namespace Assets.Scripts.View.Base
         [Inject]
         public LoadingScreenView view { get; set; }
 
+        private Coroutine _tick;
+
         public override void OnRegister()
         {
-            StartCoroutine(OnTimeTick());
+            _tick = StartCoroutine(OnTimeTick());
         }
 
         IEnumerator OnTimeTick()
@@ -31,12 +33,12 @@ namespace Assets.Scripts.View.Base
             view.LoadingBar.value++;
             // Each tick starts a new coroutine for the next tick instead of looping inside one
             // coroutine.
-            StartCoroutine(OnTimeTick()); // repeat the tick
+            _tick = StartCoroutine(OnTimeTick()); // repeat the tick
         }
 
         public override void OnRemove()
         {
-            StopCoroutine(OnTimeTick());
+            StopCoroutine(_tick);
         }
     }
 }
