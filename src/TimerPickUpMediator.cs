@@ -12,7 +12,6 @@ public class TimerPickUpMediator : EventMediator<TimerPickUpView>
 
     public override void OnRegister()
     {
-        DispatchToContext(GameEvent.TimerPickUpCollected);
         view.dispatcher.AddListener(GameEvent.TimerPickUpCollected, OnTimerPickedUp);
         dispatcher.AddListener(TimerPickUpEvents.OnPickUp, OnPickUp);
     }

@@ -1,7 +1,7 @@
 /*
  * Level play, pick-ups and level entities: the car (the Player's `enter`) picking a coin (counted, its
  * particle, the HUD's collected coins), a NOS pick-up (its particles, NosCollected for the tank), a timer
- * pick-up (+5 s, the bonus text, the hurry stopped or not) and a fix item (the car's damage lowered, not below 0); and,
+ * pick-up (+5 s, told once, the bonus text, the hurry stopped or not) and a fix item (the car's damage lowered, not below 0); and,
  * in level 2, the accelerator strip, the boxes, the attract-NOS trigger (the NOS button shaken), the
  * rock fall, the fragile fence (too slow a hit leaves it whole) and the balloon's drop and mark (the
  * car slips on it).
@@ -65,9 +65,11 @@ namespace Game.Tests
                 game.Do("enter TimerStarter");
                 game.Wait(1);
                 float before = model.RemainingTime;
+                List<object> heard = game.Heard(GameEvent.TimerPickUpCollected);
 
                 game.Do("enter TimerPickUp(Clone)");
 
+                Assert.Single(heard);
                 Assert.InRange(model.RemainingTime, before + 4.9f, before + 5f);
                 Assert.Equal(1, model.LastResult.CollectedTimer);
                 Assert.Equal("+5", game.Text("TimerPickUpText"));
