@@ -104,6 +104,7 @@ namespace Assets.Scripts.Entity
             dispatcher.RemoveListener(GameEvent.StartLevel, OnStartLevel);
             dispatcher.RemoveListener(GameEvent.Retry, OnRetry);
             dispatcher.RemoveListener(GameEvent.CheckPoint, OnCheckPoint);
+            dispatcher.RemoveListener(LevelDataManager.LevelEvents.LevelLoaded, OnLevelLoaded);
             view.dispatcher.RemoveListener(FailPlane.ResultEvent, OnResult);
         }
     }
