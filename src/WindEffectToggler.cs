@@ -27,6 +27,12 @@ public class WindEffectToggler : MonoBehaviour
 
         SceneManager.sceneLoaded += OnLoadCallback;
     }
+
+    private void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnLoadCallback;
+    }
+
     void OnLoadCallback(Scene scene, LoadSceneMode loadSceneMode)
     {
         if (!scene.name.Equals("LevelScene"))
