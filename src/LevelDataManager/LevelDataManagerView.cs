@@ -139,6 +139,10 @@ namespace LevelDataManager
             }
             catch (System.Exception exc)
             {
+                if (levelAssetBundle != null)
+                {
+                    levelAssetBundle.Unload(true);
+                }
                 Debug.LogError("Error while loading level : " + exc.Message + "  Piece :" + pieceName);
             }
 
