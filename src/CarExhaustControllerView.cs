@@ -23,6 +23,8 @@ public class CarExhaustControllerView : EventView
     public AudioSource burstSoundFX;
     public AudioSource flameLoopSoundFX;
 
+    private Coroutine resetSoundFxs;
+
     void Awake()
     {
         // If either source is unassigned, both are taken from this object's first two AudioSource
@@ -39,7 +41,7 @@ public class CarExhaustControllerView : EventView
         burstSoundFX.Stop();
         flameLoopSoundFX.DOFade(0f, 0.5f);
 
-        StartCoroutine(ResetSoundFxs());
+        resetSoundFxs = StartCoroutine(ResetSoundFxs());
 
         foreach (var ps in particles)
         {
@@ -70,6 +72,13 @@ public class CarExhaustControllerView : EventView
         // do not retrigger them; the particle settings below are applied on every call.
         if (!burstSoundFX.isPlaying)
         {
+            // A disable's fade and delayed stop still pending would silence the restarted loop.
+            if (resetSoundFxs != null)
+            {
+                StopCoroutine(resetSoundFxs);
+            }
+            flameLoopSoundFX.DOKill();
+
             flameLoopSoundFX.volume = burstSoundFX.volume * 0.8f;
 
             burstSoundFX.Play();
