@@ -66,6 +66,8 @@ public class TimerItemCreatorView : EventView
 
     public void CreateTimerPoints()
     {
+        items.Clear();
+
         var findGameObject = GameObject.Find("StartLine(Clone)");
         if (findGameObject != null)
         {
