@@ -32,7 +32,7 @@ namespace GhostCar
 
         public static void SerializeGhost(string path, GhostCarView.GhostInfo ghostInfo)
         {
-            FileStream stream = new FileStream(path, FileMode.Create);
+            using FileStream stream = new FileStream(path, FileMode.Create);
             BinaryFormatter bf = new BinaryFormatter();
 
             GhostInfoSerializable sGhost = new GhostInfoSerializable();
@@ -82,7 +82,7 @@ namespace GhostCar
 
         public static void DeserializeGhost(string path, ref GhostCarView.GhostInfo oldValues)
         {
-            FileStream stream = new FileStream(path, FileMode.Open);
+            using FileStream stream = new FileStream(path, FileMode.Open);
             BinaryFormatter bf = new BinaryFormatter();
 
             GhostInfoSerializable sGhost = bf.Deserialize(stream) as GhostInfoSerializable;
