@@ -1,6 +1,6 @@
 /*
  * Each frame places the shadow object 0.1 units above the ground hit by a 10-unit downward
- * raycast, and destroys it with this object.
+ * raycast (with no ground that near, it stays where it was), and destroys it with this object.
  */
 using UnityEngine;
 
@@ -14,8 +14,10 @@ public class CarShadowCaster : MonoBehaviour
 
     void Update()
     {
-        Physics.Raycast(transform.position, transform.TransformDirection(Vector3.down), out raycastHit, 10);
-        ShadowObject.transform.position = raycastHit.point + Vector3.up * 0.1f;
+        if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.down), out raycastHit, 10))
+        {
+            ShadowObject.transform.position = raycastHit.point + Vector3.up * 0.1f;
+        }
     }
 
     private void OnDestroy()
