@@ -120,7 +120,8 @@ namespace Assets.Scripts.Manager
 				if (prefab == null)
 				{
 					GameElement next = screenModel.Current;
-                    ChangeScreen(ref next);
+					if (next != name)
+						ChangeScreen(ref next);
 					return;
 				}
 
