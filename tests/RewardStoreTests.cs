@@ -1,12 +1,14 @@
 /*
  * The garage's rewards and outside screens, driven as the Player drives them: the daily reward (the
  * gift's countdown, today's claim paid, the streak advanced and saved at once, the streak's wrap and
- * its cancellation by the time server's clock, no second claim the same day, the gift hidden offline),
+ * its cancellation by the time server's clock, no second claim the same day, the gift hidden offline and
+ * the reward clock then from this machine's),
  * the store (an add-currency button, the products of the purchase service, a purchase, Close and
  * Escape back to the garage), the
  * messages screen with the garage's unread count, the profile screen's tabs, and rate-us (the
  * first-step popup's Yes; the rate-us panel: Rate, Later, Don't ask).
  */
+using System;
 using System.Linq;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
@@ -133,13 +135,15 @@ namespace Game.Tests
             Application.internetReachability = NetworkReachability.NotReachable;
             try
             {
+                long start = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 using (var game = new GameHost())
                 {
                     game.Wait(5);
 
                     Assert.NotNull(game.Find("CarShop"));
                     Assert.Null(game.Find("GiftButton"));
-                    Assert.Equal(0, game.Get<IRewardModel>().CurrentTime);
+                    // With no time server, the reward clock starts from this machine's clock.
+                    Assert.InRange(game.Get<IRewardModel>().CurrentTime, start, DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 10);
                 }
             }
             finally

@@ -128,23 +128,26 @@ namespace Assets.Scripts.Model.Reward
             var www = new WWW(Url);
             yield return www;
             int currentTime = GetTime();
+            int serverTime;
 
-            bool success = int.TryParse(www.text, out currentTime);
+            bool success = int.TryParse(www.text, out serverTime);
 
             if (success)
             {
-                _currentTime = currentTime;
-                _inited = true; 
-                _root.StartCoroutine(TimeTick());
-
-                if (IsCancel)
-                {
-                    Cancel();
-                }
-
-                dispatcher.Dispatch("RewardModelReady");
-                Debug.Log("_currentTime: " + _currentTime);
+                currentTime = serverTime;
             }
+
+            _currentTime = currentTime;
+            _inited = true; 
+            _root.StartCoroutine(TimeTick());
+
+            if (IsCancel)
+            {
+                Cancel();
+            }
+
+            dispatcher.Dispatch("RewardModelReady");
+            Debug.Log("_currentTime: " + _currentTime);
         }
 
         private IEnumerator TimeTick()
