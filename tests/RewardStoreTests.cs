@@ -4,7 +4,7 @@
  * its cancellation by the time server's clock, no second claim the same day, the gift hidden offline and
  * the reward clock then from this machine's),
  * the store (an add-currency button, the products of the purchase service, a purchase, Close and
- * Escape back to the garage), the
+ * Escape back to the garage, a purchase in a store opened again answered once), the
  * messages screen with the garage's unread count, the profile screen's tabs, and rate-us (the
  * first-step popup's Yes; the rate-us panel: Rate, Later, Don't ask).
  */
@@ -188,6 +188,23 @@ namespace Game.Tests
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
                 Assert.Null(game.Find("StoreScreen(Clone)"));
                 Assert.Equal("5000", game.Text("SoftCurrencyLabel"));
+            }
+        }
+
+        [Fact]
+        public void AStoreOpenedAgainAnswersAPurchaseOnce()
+        {
+            using (var game = GameHost.AtTheGarage())
+            {
+                game.Do("tap AddSoftCurrencyButton");
+                game.Wait(1);
+                game.Do("tap CloseButton");
+                game.Wait(1);
+                game.Do("tap AddSoftCurrencyButton");
+                game.Wait(1);
+                game.Do("tap PriceButton");
+
+                Assert.Equal(1, game.Logged("ProductID:"));
             }
         }
 

@@ -83,6 +83,9 @@ namespace Assets.Scripts.View.Panel
         public override void OnRemove()
         {
             view.dispatcher.RemoveListener(StoreScreenEvent.Close, OnClose);
+            dispatcher.RemoveListener(PurchaseEvent.DataReady, OnDataReady);
+            dispatcher.RemoveListener(AuthenticationEvent.LoggedIn, OnLoggedIn);
+            dispatcher.RemoveListener(PurchaseEvent.Completed, OnPurchaseComplete);
         }
     }
 }
