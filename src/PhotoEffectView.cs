@@ -23,7 +23,7 @@ public class PhotoEffectView : strange.extensions.mediation.impl.EventView
         yield return new WaitForEndOfFrame();
         DOTween.To(() => intensity, x => intensity = x, 1, 1).onUpdate = () =>
          {
-             material.SetFloat("_Intensity", intensity);
+             material?.SetFloat("_Intensity", intensity);
          };
     }
     public void FinalizePhotEffect()

@@ -6,7 +6,7 @@
  * that blink as the camera looks at the car's front or back (also after a car swap), the garage
  * camera (orbit on drag, the shifted view on the paint tab, locked while a popup is open) and the
  * photo screen (Shoot hides the buttons, runs the photo effect, shares a PNG file, unlocks the
- * camera; Back returns to the garage).
+ * camera; Back returns to the garage; Escape during the shot unlocks the camera and ends the effect).
  */
 using System;
 using System.IO;
@@ -244,6 +244,24 @@ namespace Game.Tests
                 game.Wait(1);
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
                 Assert.NotNull(game.Find("Garage/CarHolder/Jeep(Clone)"));
+            }
+        }
+
+        [Fact]
+        public void EscapeDuringTheShotUnlocksTheCameraAndEndsTheEffect()
+        {
+            using (var game = GameHost.AtTheGarage())
+            {
+                game.Do("tap PhotoButton");
+                game.Do("tap ShootButton");
+                game.Wait(0.5f);
+                game.Do("key Escape");
+                game.Wait(2);
+
+                Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
+                Assert.False(Camera(game).GetComponent<GarageCameraController>().locked);
+                Assert.Null(typeof(PhotoEffectView).GetField("material", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(Camera(game).GetComponent<PhotoEffectView>()));
             }
         }
     }

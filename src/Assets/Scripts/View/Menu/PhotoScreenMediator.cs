@@ -31,6 +31,7 @@ namespace Assets.Scripts.View.Menu
         public IApplicationLogger applicationLogger { get; set; }
 
         private bool _busy;
+        private Coroutine _screenshot;
 
         public override void OnRegister()
         {
@@ -44,7 +45,7 @@ namespace Assets.Scripts.View.Menu
             {
                 _busy = true;
                 view.Hide();
-                StartCoroutine(CreateScreenshot());
+                _screenshot = StartCoroutine(CreateScreenshot());
             }
         }
 
@@ -68,7 +69,12 @@ namespace Assets.Scripts.View.Menu
 
         private void OnBack(IEvent payload)
         {
-            StopCoroutine(CreateScreenshot());
+            if (_busy)
+            {
+                StopCoroutine(_screenshot);
+                dispatcher.Dispatch(PhotoEffectEvent.FinalizePhotoEffect);
+                dispatcher.Dispatch(GameEvent.UnlockGarageCamera);
+            }
             dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.Back);
             dispatcher.Dispatch(GameEvent.PlayAudio, AudioClipType.Click);
             Destroy(gameObject);
@@ -76,7 +82,10 @@ namespace Assets.Scripts.View.Menu
 
         public override void OnRemove()
         {
-            StopCoroutine(CreateScreenshot());
+            if (_screenshot != null)
+            {
+                StopCoroutine(_screenshot);
+            }
             view.dispatcher.RemoveListener(PhotoScreenEvent.Back, OnBack);
             view.dispatcher.RemoveListener(PhotoScreenEvent.Shoot, OnShoot);
         }
