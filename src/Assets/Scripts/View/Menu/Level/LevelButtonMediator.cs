@@ -45,6 +45,10 @@ namespace Assets.Scripts.View.Menu.Level
                 view.Sparkles.Play();
                 view.IsLast = true;
                 view.IsLocked = false;
+                if (selected != null)
+                {
+                    selected.Selected = false;
+                }
                 view.Selected = true;
                 selected = view;
                 levelModel.UnlockLevel = false;
@@ -106,8 +110,8 @@ namespace Assets.Scripts.View.Menu.Level
                     view.Selected = true;
                     selected = view;
                     view.dispatcher.Dispatch(LevelButtonEvent.Click, playerModel.LastPlayedLevel);
-                    dispatcher.Dispatch(GameEvent.LevelChange);
                     levelModel.CurrentLevelIndex = playerModel.LastPlayedLevel + 1;
+                    dispatcher.Dispatch(GameEvent.LevelChange);
                 }
             }
         }
