@@ -31,6 +31,7 @@ namespace Assets.Scripts.View.Menu.Profile
 
         public override void OnRemove()
         {
+            dispatcher.RemoveListener(AcvievementsEvent.DataReady, OnDataReady);
             view.Clear();
         }
     }
