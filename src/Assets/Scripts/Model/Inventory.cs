@@ -32,7 +32,7 @@ namespace Assets.Scripts.Model
             InventoryItem item = Items.Find(i => (i.ItemType == itemType && i.ItemId == itemId));
             if (item != null)
             {
-                if (item.Count > 0)
+                if (item.Count >= count)
                     return true;
             }
             return false;
