@@ -20,6 +20,12 @@ public class AtlasToggler : MonoBehaviour
         SceneManager.sceneUnloaded += SceneManager_sceneUnloaded;
     }
 
+    void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= SceneManager_sceneLoaded;
+        SceneManager.sceneUnloaded -= SceneManager_sceneUnloaded;
+    }
+
     void SceneManager_sceneLoaded(Scene LoadedScene, LoadSceneMode LoadingMode) {
         if (LoadedScene.name.Equals("Route"))
             Atlas1.mainTexture = EskiYol;
