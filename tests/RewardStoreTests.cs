@@ -1,12 +1,14 @@
 /*
  * The garage's rewards and outside screens, driven as the Player drives them: the daily reward (the
  * gift's countdown, today's claim paid, the streak advanced and saved at once, the streak's wrap and
- * its cancellation by the time server's clock, no second claim the same day, the gift hidden offline),
+ * its cancellation by the time server's clock, no second claim the same day, the gift hidden offline and
+ * the reward clock then from this machine's),
  * the store (an add-currency button, the products of the purchase service, a purchase, Close and
- * Escape back to the garage), the
+ * Escape back to the garage, a purchase in a store opened again answered once), the
  * messages screen with the garage's unread count, the profile screen's tabs, and rate-us (the
  * first-step popup's Yes; the rate-us panel: Rate, Later, Don't ask).
  */
+using System;
 using System.Linq;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
@@ -133,13 +135,15 @@ namespace Game.Tests
             Application.internetReachability = NetworkReachability.NotReachable;
             try
             {
+                long start = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 using (var game = new GameHost())
                 {
                     game.Wait(5);
 
                     Assert.NotNull(game.Find("CarShop"));
                     Assert.Null(game.Find("GiftButton"));
-                    Assert.Equal(0, game.Get<IRewardModel>().CurrentTime);
+                    // With no time server, the reward clock starts from this machine's clock.
+                    Assert.InRange(game.Get<IRewardModel>().CurrentTime, start, DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 10);
                 }
             }
             finally
@@ -184,6 +188,23 @@ namespace Game.Tests
                 Assert.Equal(GameElement.GarageScreen, game.Get<IScreenModel>().Current);
                 Assert.Null(game.Find("StoreScreen(Clone)"));
                 Assert.Equal("5000", game.Text("SoftCurrencyLabel"));
+            }
+        }
+
+        [Fact]
+        public void AStoreOpenedAgainAnswersAPurchaseOnce()
+        {
+            using (var game = GameHost.AtTheGarage())
+            {
+                game.Do("tap AddSoftCurrencyButton");
+                game.Wait(1);
+                game.Do("tap CloseButton");
+                game.Wait(1);
+                game.Do("tap AddSoftCurrencyButton");
+                game.Wait(1);
+                game.Do("tap PriceButton");
+
+                Assert.Equal(1, game.Logged("ProductID:"));
             }
         }
 
