@@ -40,11 +40,11 @@ namespace Assets.Scripts.View.Menu.Reward
             _active = true;
         }
 
-        public void Passive(int amount, bool disabled)
+        public void Passive(int amount, bool interactable)
         {
             // The button stays clickable only when the second argument is true, but clicks still
             // dispatch nothing because _active is cleared below.
-            GetComponent<Button>().interactable = disabled;
+            GetComponent<Button>().interactable = interactable;
             GetComponent<Image>().sprite = NormalState;
             RewardLabel.text = "+" + amount;
             GetRewardButton.color = NormalButtonColor;
