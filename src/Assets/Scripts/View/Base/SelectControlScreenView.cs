@@ -31,7 +31,7 @@ namespace Assets.Scripts.View.Base
                 if (go == null)
                     return;
 
-                _typeObject = Instantiate(go) as GameObject;
+                _typeObject = Instantiate(go);
                 // Passing false keeps the prefab's local layout values instead of its world
                 // position; the scale is then forced to one.
                 _typeObject.transform.SetParent(ControlTypeContainer, false);
