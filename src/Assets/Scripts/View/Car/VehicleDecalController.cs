@@ -27,9 +27,7 @@ namespace Assets.Scripts.View.Car
 
         public VehicleVinyl GetItem(string id)
         {
-            VehicleVinyl result = Vinyls.Find(x => x.id == id);
-
-            return result;
+            return Vinyls.Find(x => x.id == id);
         }
 
         public void Initialize()
