@@ -63,8 +63,7 @@ namespace Assets.Scripts.View.Menu.Level
         {
             var mainCameraHeight = 2f * _camera.orthographicSize;
             var width = mainCameraHeight * _camera.aspect;
-            var total = (int) ((RightBorder.position.x - LeftBorder.position.x) / width);
-            return total;
+            return (int) ((RightBorder.position.x - LeftBorder.position.x) / width);
         }
 
         public void Init()
