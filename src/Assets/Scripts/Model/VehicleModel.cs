@@ -294,8 +294,7 @@ namespace Assets.Scripts.Model
             rootAttr.IsNullable = true;
             var ser = new System.Xml.Serialization.XmlSerializer(typeof(T), rootAttr);
 
-            var tempmodel = ser.Deserialize(stm) as T;
-            return tempmodel;
+            return ser.Deserialize(stm) as T;
         }
 
         #endregion

@@ -199,8 +199,7 @@ namespace Assets.Scripts.Service.InHouse
             xRoot.ElementName = rootName;
             xRoot.IsNullable = true;
             System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(typeof(T), xRoot);
-            T t = ser.Deserialize(stm) as T;
-            return t;
+            return ser.Deserialize(stm) as T;
         }
     }
 }
