@@ -77,7 +77,7 @@ namespace Assets.Scripts
                     // Saving this key stops OnLevelStart from starting the test again.
                     PlayerPrefs.SetInt("QualityIdentifier", 2);
                     playerModel.Settings.Quality = 2;
-                    QualitySettings.SetQualityLevel((int)playerModel.Settings.Quality, true);
+                    QualitySettings.SetQualityLevel(playerModel.Settings.Quality, true);
 
                     // These calls tell quality selector listeners the new level and close the
                     // alert opened in OnIdentifyQuality.
@@ -88,7 +88,7 @@ namespace Assets.Scripts
                 {
                     PlayerPrefs.SetInt("QualityIdentifier", 1);
                     playerModel.Settings.Quality = 1;
-                    QualitySettings.SetQualityLevel((int)playerModel.Settings.Quality, true);
+                    QualitySettings.SetQualityLevel(playerModel.Settings.Quality, true);
 
                     dispatcher.Dispatch(QualitySelectorEvent.Update, playerModel.Settings.Quality);
                     dispatcher.Dispatch(View.Panel.AlertPanelEvent.Close);
@@ -97,7 +97,7 @@ namespace Assets.Scripts
                 {
                     PlayerPrefs.SetInt("QualityIdentifier", 0);
                     playerModel.Settings.Quality = 0;
-                    QualitySettings.SetQualityLevel((int)playerModel.Settings.Quality, true);
+                    QualitySettings.SetQualityLevel(playerModel.Settings.Quality, true);
 
                     dispatcher.Dispatch(QualitySelectorEvent.Update, playerModel.Settings.Quality);
                     dispatcher.Dispatch(View.Panel.AlertPanelEvent.Close);
@@ -128,7 +128,7 @@ namespace Assets.Scripts
 
             // Sampling starts at level 0 because the view counts levels up from zero after Reset.
             playerModel.Settings.Quality = 0;
-            QualitySettings.SetQualityLevel((int)playerModel.Settings.Quality, true);
+            QualitySettings.SetQualityLevel(playerModel.Settings.Quality, true);
             dispatcher.Dispatch(QualitySelectorEvent.Update, playerModel.Settings.Quality);
 
             dispatcher.Dispatch(View.Panel.AlertPanelEvent.EnableLoadingIndicator);

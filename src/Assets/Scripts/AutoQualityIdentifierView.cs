@@ -54,7 +54,7 @@ namespace Assets.Scripts
                     if (qualityLevel < 3)
                     {
                         playerModel.Settings.Quality = qualityLevel;
-                        QualitySettings.SetQualityLevel((int)playerModel.Settings.Quality, true);
+                        QualitySettings.SetQualityLevel(playerModel.Settings.Quality, true);
                     }
                 }
 

@@ -92,7 +92,7 @@ namespace Assets.Scripts.Controller.Init
                     break;
                 }
             }
-            QualitySettings.SetQualityLevel((int)playerModel.Settings.Quality, true);
+            QualitySettings.SetQualityLevel(playerModel.Settings.Quality, true);
 
             if (playerModel.NextLevelIndex == 0)
             {
