@@ -23,7 +23,7 @@ namespace Assets.Scripts.Controller.Load
             // Release, because the bundle loads in a coroutine run on the context view's
             // MonoBehaviour.
             Retain();
-            MonoBehaviour monoView = (MonoBehaviour)contextView.GetComponent<strange.extensions.context.impl.ContextView>();
+            MonoBehaviour monoView = contextView.GetComponent<strange.extensions.context.impl.ContextView>();
             var path = AssetBundles.Utility.GetAssetBundlePath("items");
             var loadData = new LoadData();
             loadData.Path = path;

@@ -20,7 +20,7 @@ namespace Assets.Scripts.Controller.Load
             // Without Retain the command would be released when Execute returns, before the
             // coroutine reports completion.
             Retain();
-            MonoBehaviour monoView = (MonoBehaviour) contextView.GetComponent<strange.extensions.context.impl.ContextView>();
+            MonoBehaviour monoView = contextView.GetComponent<strange.extensions.context.impl.ContextView>();
             var path = AssetBundles.Utility.GetAssetBundlePath("shaders");
             var loadData = new LoadData();
             loadData.Path = path;
