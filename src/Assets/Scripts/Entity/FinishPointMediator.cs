@@ -88,8 +88,8 @@ namespace Assets.Scripts.Entity
         {
             dispatcher.Dispatch(GameEvent.StopAudio, AudioClipType.Time_Is_Up);
 
-            var cam1Controller = Camera.main.GetComponent<VehicleCameraController>();
-            var cam2Controller = Camera.main.GetComponent<SuccessCameraController>();
+            var vehicleCameraController = Camera.main.GetComponent<VehicleCameraController>();
+            var successCameraController = Camera.main.GetComponent<SuccessCameraController>();
             vehicleModel.SetCamera(CameraMode.LookAt);
             gameModel.State = GameState.Completed;
             yield return new WaitForSeconds(1);
@@ -103,13 +103,13 @@ namespace Assets.Scripts.Entity
 
             dispatcher.Dispatch(GameEvent.Success);
 
-            cam1Controller.enabled = true;
-            cam2Controller.Target = vehicleModel.Vehicle.transform;
-            cam2Controller.enabled = true;
-            cam2Controller.rotateAround = false;
-            cam1Controller.enabled = false;
-            cam2Controller.rotateAround = true;
-            cam2Controller.CameraEffect();
+            vehicleCameraController.enabled = true;
+            successCameraController.Target = vehicleModel.Vehicle.transform;
+            successCameraController.enabled = true;
+            successCameraController.rotateAround = false;
+            vehicleCameraController.enabled = false;
+            successCameraController.rotateAround = true;
+            successCameraController.CameraEffect();
             
             vehicleModel.Vehicle.GetComponent<GhostCarView>().StopRecording();
             vehicleModel.Vehicle.GetComponent<GhostCarView>().SaveValues(false, gameModel.LastResult.ElapsedTime);
