@@ -12,11 +12,11 @@ namespace Assets.Scripts.Controller.Init
 
         public override void Execute()
         {
-            const string tmpKey = "hillClimbRaceSave";
-            if (PlayerPrefs.HasKey(tmpKey))
+            const string oldSaveKey = "hillClimbRaceSave";
+            if (PlayerPrefs.HasKey(oldSaveKey))
             {
-                PlayerPrefs.SetString(Application.identifier, PlayerPrefs.GetString(tmpKey));
-                PlayerPrefs.DeleteKey(tmpKey);
+                PlayerPrefs.SetString(Application.identifier, PlayerPrefs.GetString(oldSaveKey));
+                PlayerPrefs.DeleteKey(oldSaveKey);
                 PlayerPrefs.Save();
                 Debug.LogWarning("Player Data key conversion made!!");
             }
