@@ -36,11 +36,11 @@ namespace Assets.Scripts.Entity
             }
             
             var minY = float.MaxValue;
-            var ts = GameObject.FindGameObjectsWithTag("Road");
-            for (var index = 0; index < ts.Length; index++)
+            var roads = GameObject.FindGameObjectsWithTag("Road");
+            for (var index = 0; index < roads.Length; index++)
             {
-                var t = ts[index];
-                minY = t.transform.position.y < minY ? t.transform.position.y : minY;
+                var road = roads[index];
+                minY = road.transform.position.y < minY ? road.transform.position.y : minY;
             }
 
             transform.position = new Vector3(transform.position.x, minY - 35, transform.position.z);
