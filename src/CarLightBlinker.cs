@@ -16,10 +16,10 @@ public class CarLightBlinker : EventView
     {
         if (!checkAngle) return;
         
-        float velocityMagnitude = Camera.transform.localEulerAngles.y;
-        velocityMagnitude = velocityMagnitude > 180f ? velocityMagnitude - 360f : velocityMagnitude;
+        float cameraAngle = Camera.transform.localEulerAngles.y;
+        cameraAngle = cameraAngle > 180f ? cameraAngle - 360f : cameraAngle;
         
-        if (Mathf.Abs(velocityMagnitude) < angleTresholdBack)
+        if (Mathf.Abs(cameraAngle) < angleTresholdBack)
         {
             if (lastFrameInsideAngle) return;
             
@@ -32,7 +32,7 @@ public class CarLightBlinker : EventView
                 .AppendCallback(() => { dispatcher.Dispatch(GarageEvent.ViewCarNone); }).AppendInterval(0.2f)
                 .SetLoops(1).Play();
         }
-        else if (Mathf.Abs(velocityMagnitude) > 180f - angleTresholdFront)
+        else if (Mathf.Abs(cameraAngle) > 180f - angleTresholdFront)
         {
             if (lastFrameInsideAngle) return;
             
