@@ -69,13 +69,13 @@ void OnTriggerEnter(Collider other)
                 DontDestroyOnLoad(gameModel.LastCheckPoint);
 
                 // A child named StartPoint is required; without it the next line throws.
-                Transform transform1 = this.transform.Find("StartPoint");
+                Transform startPoint = this.transform.Find("StartPoint");
 
                
 
-                gameModel.LastCheckPoint.transform.position = transform1.position;
+                gameModel.LastCheckPoint.transform.position = startPoint.position;
 
-               gameModel.LastCheckPoint.transform.rotation = transform1.rotation;
+               gameModel.LastCheckPoint.transform.rotation = startPoint.rotation;
                 
                 // Turns the marker half a turn about its own Y axis.
                 gameModel.LastCheckPoint.transform.Rotate(new Vector3(0,180,0));
