@@ -47,15 +47,15 @@ public class TimerItemCreatorView : EventView
 
     public Transform FindSuitableItemPlace(float CurrentTime)
     {
-        var menter_Position = GameObject.FindGameObjectWithTag("Player").transform.position;
-        var distanceToStartLine = Vector3.Distance(StartLineTransform.position, menter_Position);
+        var playerPosition = GameObject.FindGameObjectWithTag("Player").transform.position;
+        var distanceToStartLine = Vector3.Distance(StartLineTransform.position, playerPosition);
         for (var j = 0; j < items.Count; j++)
         {
             var i = items[j];
             if (i == null)
                 continue;
             var roadPiecePosition = i.rootTransform.position; 
-            if (i.DistanceToStartline > distanceToStartLine && Vector3.Distance(roadPiecePosition, menter_Position) > 10)
+            if (i.DistanceToStartline > distanceToStartLine && Vector3.Distance(roadPiecePosition, playerPosition) > 10)
             {
                 return i.rootTransform;
             }
