@@ -33,12 +33,12 @@ public class TimerItemCreatorView : EventView
     {
         if(checkForTimerItemCreate && !timerItemCreated && gameModel.RemainingTime > 0.5f && gameModel.RemainingTime < 5)
         {
-            CreateSuitableFixItem();
+            CreateSuitableTimerItem();
             timerItemCreated = true;
         }
     }
 
-    void CreateSuitableFixItem()
+    void CreateSuitableTimerItem()
     {
         var transform = FindSuitableItemPlace(gameModel.CurrentTime);
         if (transform != null)
