@@ -154,7 +154,7 @@ public class LeftMenuView : EventView
     public void ChangePlacementMode()
     {
         placementMode = placementMode + 1;
-        placementMode = (PlacementMode)((int)placementMode % 3);
+        placementMode = (PlacementMode)((int)placementMode % (int)PlacementMode.Size);
         _changePlacementModeInternal();
     }
 
