@@ -13,12 +13,12 @@ namespace Assets.Tests.Screen.Confirm.Scripts.Controller {
         public override void Execute() {
             dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.LoadingScreen);
 
-            int price = Random.Range(1, 4);
+            int level = Random.Range(1, 4);
             screenModel.Title = string.Format(
-                LanguageManager.Instance.GetTextValue("UpgradeBuyTitle"), UpgradeType.Tires, price);
+                LanguageManager.Instance.GetTextValue("UpgradeBuyTitle"), UpgradeType.Tires, level);
             screenModel.Description = string.Format(
                 LanguageManager.Instance.GetTextValue("UpgradeBuyDescription"), 
-                UpgradeType.Tires, price, Random.Range(20, 2000));
+                UpgradeType.Tires, level, Random.Range(20, 2000));
             screenModel.ButtonLabel = LanguageManager.Instance.GetTextValue("ConfirmButton");
             screenModel.CancelButtonLabel = LanguageManager.Instance.GetTextValue("CancelButton");
             screenModel.OnConfirm = delegate {
